@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+namespace MeldeLor.UI.Calendar
+{
+    /// <summary>
+    /// Holiday or flag information for one date, where only the date takes part in equality.
+    /// </summary>
+    public class DateInfo : IEquatable<DateInfo>
+    {
+        public int Year { get; private set; }
+
+        public int Month { get; private set; }
+
+        public int Day { get; private set; }
+
+        public string Name { get; private set; }
+
+        public Color Color { get; set; } = new Color32(153, 153, 153, 255);
+
+        public bool WithFlag { get; set; } = false;
+
+        public DateInfo(int year, int month, int day, string name)
+        { 
+            Year = year;
+            Month = month;
+            Day = day;
+            Name = name;
+        }
+
+        public bool Equals(DateInfo other)
+        {
+            if (other == null) return false;
+            // Name, Color and WithFlag are ignored, so two entries for the same date count as
+            // equal.
+            return Year == other.Year && Month == other.Month && Day == other.Day;
+        }
+
+        public override int GetHashCode()
+        {
+            // This hash is based on the object's identity and not on the date that Equals
+            // compares.
+            return base.GetHashCode();
+        }
+    }
+}

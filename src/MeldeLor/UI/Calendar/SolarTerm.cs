@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+
+namespace MeldeLor.UI.Calendar
+{
+    
+    /// <summary>
+    /// Term dates are computed once per Gregorian year and kept for the lifetime of this instance.
+    /// </summary>
+    public class SolarTerm : ISolarTerm
+    {
+        private readonly Dictionary<int,List<DateTime2SolarTermStr>> _cache;
+
+        private readonly SolarTerm24 _solarTerm24;
+        
+        public SolarTerm()
+        {
+            _cache = new Dictionary<int, List<DateTime2SolarTermStr>>();
+            _solarTerm24 = new SolarTerm24();
+        }
+        
+        public string GetSolarTerm(DateTime dateTime)
+        {
+            // The first request for a year computes all 24 terms; later calls reuse that list.
+            if (!_cache.ContainsKey(dateTime.Year))
+            {
+                var res = _solarTerm24.Get24SolarTerm(dateTime.Year);
+                _cache[dateTime.Year] = res;
+            }
+            return GetFromCache(_cache[dateTime.Year],dateTime);
+        }
+
+        private static string GetFromCache(List<DateTime2SolarTermStr> cache, DateTime dateTime)
+        {
+            foreach (var item in cache)
+            {
+                if (DateTimeEqual(item.DateTime,dateTime))
+                    return item.TermName;
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Compares calendar days only, so the time of day carried by a computed term is ignored.
+        /// </summary>
+        private static bool DateTimeEqual(DateTime l, DateTime h)
+        {
+            return l.Year == h.Year && l.Month == h.Month && l.Day == h.Day;
+        }
+
+        public class DateTime2SolarTermStr
+        {
+            public DateTime DateTime;
+            public string TermName;
+        }
+    }
+
+    public static class SolarTerm24Extend
+    {
+        /// <summary>
+        /// Ordered from the spring equinox in 15-degree steps, matching index i in the loop below.
+        /// </summary>
+        public static string[]JqB = {"春分", "清明","谷雨","立夏","小满","芒种","夏至","小暑","大暑","立秋","处暑","白露","秋分","寒露","霜降","立冬","小雪","大雪","冬至","小寒","大寒","立春","雨水","惊蛰"};
+        private const double J2000 = 2451545.0;
+
+        public static List<SolarTerm.DateTime2SolarTermStr> Get24SolarTerm(this SolarTerm24 term,int y)
+        {
+            // Approximate day offset of year y from J2000 in mean tropical years, used as the
+            // search start.
+            var d = 365.2422 * (y-2000);
+            double bacD;
+            var res = new List<SolarTerm.DateTime2SolarTermStr>();
+            for(int i=0;i<24;i++)
+            {
+                // Guess advances 15.2 days per term while the target longitude advances 15
+                // degrees.
+                bacD = term.jiaoCal(d + i*15.2,15*i,0);
+                // Adds the J2000 base back and shifts by one third of a day before converting to a
+                // calendar date.
+                bacD = bacD + J2000 + 1.0/3.0;
+                term.setFromJD(bacD, true);
+                var dateTime = term.toDateTime();
+                res.Add(new SolarTerm.DateTime2SolarTermStr{DateTime = dateTime,TermName = JqB[i]});
+            }
+            return res;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace MeldeLor.UI
+{
+    /// <summary>
+    /// A non-generic subclass, so a Color event can be serialized and set in the inspector.
+    /// </summary>
+    [Serializable]
+    public class ColorSuckerColorEvent : UnityEvent<Color> { }
+}

@@ -1,0 +1,7 @@
+namespace MeldeLor.UI
+{
+    /// <summary>
+    /// Each value selects one way a dropdown shows or edits its choice.
+    /// </summary>
+    public enum DropDownStyle { Normal, Image, InputField }
+}

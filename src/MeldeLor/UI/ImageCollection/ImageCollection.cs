@@ -1,0 +1,129 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace MeldeLor.UI.ImageCollection
+{
+    public class ImageCollection : MonoBehaviour, IImageCollection
+    {
+        private Image _image;
+        private Button _nextBtn;
+        private Button _forwardBtn;
+
+        /// <summary>
+        /// Keys act as positions. Paging assumes keys 0..Count-1 with no gaps. Adding a key that
+        /// already exists throws.
+        /// </summary>
+        internal  Dictionary<int, string> PathDic { get; set; } = new Dictionary<int, string>();
+        private int _currentIndex = 0;
+
+        void Awake()
+        {
+            _image = GetComponent<Image>();
+            
+            _image.type = Image.Type.Simple;
+
+            _nextBtn = transform.Find("next").GetComponent<Button>();
+            _forwardBtn = transform.Find("forward").GetComponent<Button>();
+
+            _nextBtn.onClick.AddListener(NextImage);
+            _forwardBtn.onClick.AddListener(ForwardImage);
+
+            SetPreserveAsepct(true);
+        }
+
+        /// <summary> 设置是否跟随长宽比 </summary>
+        public void SetPreserveAsepct(bool isAspect)
+        {
+            _image.preserveAspect = isAspect;
+        }
+
+        /// <summary> 添加图片 </summary>
+        public void AddImage(int index, string guid)
+        {
+            PathDic.Add(index, guid);
+            SetCovertImage();
+        }
+
+        private void SetCovertImage()
+        {
+            string coverPath;
+            // A cover is set only when nothing is shown yet, and always from key 0.
+            if (_image.sprite == null && PathDic.TryGetValue(0, out coverPath) && !string.IsNullOrEmpty(coverPath))
+                _image.sprite = CreateSprite(coverPath);
+        }
+
+        /// <summary> 批量添加图片 </summary>
+        public void AddImages(List<string> pathes)
+        {
+            for (int i = 0; i < pathes.Count; i++)
+            {
+                // Keys start at 0 every time, so calling this while images are already present
+                // throws on a duplicate key.
+                PathDic.Add(i, pathes[i]);
+            }
+            SetCovertImage();
+        }
+
+        /// <summary> 移除指定的图片 </summary>
+        public void RemoveImage(int index)
+        {
+            // The index and the shown sprite are left as they are. A gap in the keys makes paging
+            // throw KeyNotFoundException.
+            PathDic.Remove(index);
+        }
+
+        /// <summary> 清除所有的图片 </summary>
+        public void ClearAllImage()
+        {
+            PathDic.Clear();
+            _currentIndex = 0;
+            _image.sprite = null;
+        }
+
+        /// <summary> 下一张图片 </summary>
+        private void NextImage()
+        {
+            // Stops at the last index and does not wrap around.
+            if ((PathDic.Count > 0) && (_currentIndex < PathDic.Count - 1))
+            {
+                _currentIndex++;
+                _image.sprite = CreateSprite(PathDic[_currentIndex]);
+            }
+        }
+
+        /// <summary> 上一张图片 </summary>
+        private void ForwardImage()
+        {
+            if (PathDic.Count>0&&(_currentIndex>0))
+            {
+                _currentIndex--;
+                _image.sprite = CreateSprite(PathDic[_currentIndex]);
+            }
+        }
+
+        private Sprite CreateSprite(string path)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            
+            byte[] bytes = null;
+            try
+            {
+                bytes = File.ReadAllBytes(path);
+            }catch 
+            {
+                return null;
+            }
+            
+            // LoadImage resizes the 1x1 texture to the image's own size, so the sprite's Rect is
+            // read afterwards.
+            Texture2D tempTexture = new Texture2D(1, 1);
+            if (!tempTexture.LoadImage(bytes)) return null;
+
+            Sprite sprite = Sprite.Create(tempTexture,new Rect(0, 0, tempTexture.width, tempTexture.height),new Vector2(.5f,.5f));
+            return sprite;
+        }
+    }
+}

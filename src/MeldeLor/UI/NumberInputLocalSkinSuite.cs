@@ -1,0 +1,26 @@
+namespace MeldeLor.UI
+{
+	using MeldeLor.UI.Skin.Core;
+	using MeldeLor.UI.Skin.Loading;
+    using UnityEngine;
+
+    public class NumberInputLocalSkinSuite : ISkinSuite
+    {
+        public string DefaultIdentifier { get; set; } = "Inputnumber_@1x";
+
+        public NumberInputSkinDefine NumberInputSkinDefine = new NumberInputSkinDefine();
+
+        /// <summary>
+        /// Loose style gets the normal skin. Every other style, including any later one, falls to
+        /// the inline skin.
+        /// </summary>
+        public void Apply(GameObject target)
+        {
+            var skin = target.GetComponent<NumberInput>();
+            if (skin.Style == Style.Loose)
+                new NumberInputLocalSkinSuiteEntity().NormalSkin(target);
+            else
+                new NumberInputLocalSkinSuiteEntity().InlineSkin(target);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace MeldeLor.UI.Spin
+{
+    public enum SpinStyle
+    {
+        PureImage,
+        MixText
+    }
+}

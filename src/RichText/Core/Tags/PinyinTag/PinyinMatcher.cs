@@ -1,0 +1,76 @@
+using RichText.Core.Tag;
+
+namespace RichText.Core.Tags.PinyinTag
+{
+    /// <summary>
+    /// PINYIN标签匹配器
+    /// </summary>
+    public class PinyinMatcher : TagMatcher<bool>
+    {
+        /// <summary>
+        /// 标签
+        /// </summary>
+        public static readonly string Tag = "<p>";
+        /// <summary>
+        /// 解释标签
+        /// </summary>
+        public static readonly string UnTag = "</p>";
+
+
+        /// <summary>
+        /// false is the base value outside any &lt;p&gt; tag.
+        /// </summary>
+        public PinyinMatcher() : base(false)
+        {
+        }
+
+        /// <summary>
+        /// 匹配
+        /// </summary>
+        /// <param name="text"></param>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        public override int Match(string text, int index)
+        {
+            // The opening tag is tried before the closing tag. A stray </p> still pops.
+            var length = MatchTag(text, index);
+            return length > 0 ? length : MatchUnTag(text,index,UnTag);
+        }
+
+        /// <summary>
+        /// 更新
+        /// </summary>
+        /// <param name="meta"></param>
+        public override void Update(Metadata.IMeta meta)
+        {
+            // Records the innermost Pinyin state into the current meta.
+            meta.Pinyin = CurrentValue;
+        }
+
+        /// <summary>
+        /// 更新默认值
+        /// </summary>
+        /// <param name="meta"></param>
+        public override void UpdateTagDefValue(Metadata.IMeta meta)
+        {
+            // The host default replaces the base value of the stack.
+            DefaultValue = meta.Pinyin;
+        }
+
+
+        /// <summary>
+        /// 匹配标签
+        /// </summary>
+        /// <param name="text"></param>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        private int MatchTag(string text, int index)
+        {
+            // 不是标签
+            if (!TagUtility.IsTagFront(text, index, Tag)) return 0;
+            // Each <p> pushes one level, and each </p> removes one.
+            Push(true);
+            return Tag.Length;
+        }
+    }
+}
