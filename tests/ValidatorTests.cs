@@ -11,8 +11,10 @@ namespace MeldeLor.Tests
             var v = new IntegerValidator();
             Assert.Equal('-', v.Validate("12", 0, '-'));
             Assert.Equal('\0', v.Validate("-12", 0, '5'));
-            Assert.Equal('\0', v.Validate("12", 2, '-'));
             Assert.Equal('\0', v.Validate("12", 1, 'a'));
+            v.CaretPosition = 2;
+            v.CaretSelectPosition = 2;
+            Assert.Equal('\0', v.Validate("12", 2, '-'));
             v.CaretPosition = 0;
             v.CaretSelectPosition = 3;
             Assert.Equal('5', v.Validate("-12", 0, '5'));

@@ -1,0 +1,10 @@
+// Stand-in for Unity's UI (uGUI): a plain replacement so the project's code runs on .NET.
+namespace UnityEngine.UI
+{
+    public abstract class MaskableGraphic : Graphic
+    {
+        protected MaskableGraphic()
+        {
+        }
+    }
+}
