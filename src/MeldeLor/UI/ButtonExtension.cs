@@ -57,6 +57,8 @@ namespace MeldeLor.UI
         void Awake()
         {
             _textSelectableColor = gameObject.GetComponent<TextSelectableColor>();
+            if (_text == null)
+                RegisterComponent();
         }
 
         private void UpdateButtonStyle(ButtonStyle style)

@@ -1,4 +1,3 @@
-using MeldeLor.UtilityInternal;
 using System;
 
 namespace MeldeLor.UI

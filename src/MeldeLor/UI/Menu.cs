@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using MeldeLor.Extension;
 using MeldeLor.UI.Extension;
 using MeldeLor.UI.Skin.Core;
 using UnityEngine;

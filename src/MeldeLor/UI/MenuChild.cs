@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MeldeLor.Extension;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -50,9 +50,7 @@ namespace MeldeLor.UI
         public override GameObject Create(GameObject target)
         {
             GameObject root = Create();
-            // Note the argument order: target is passed first and root second to
-            // SetParentAndAlign.
-            Utility.SetParentAndAlign(target, root);
+            Utility.SetParentAndAlign(root, target);
 
             return root;
         }

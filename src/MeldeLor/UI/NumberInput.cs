@@ -1,5 +1,4 @@
 using System;
-using MeldeLor.UI.Extension;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;

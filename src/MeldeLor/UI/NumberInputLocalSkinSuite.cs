@@ -1,7 +1,6 @@
 namespace MeldeLor.UI
 {
 	using MeldeLor.UI.Skin.Core;
-	using MeldeLor.UI.Skin.Loading;
     using UnityEngine;
 
     public class NumberInputLocalSkinSuite : ISkinSuite

@@ -1,4 +1,3 @@
-using Oe.Carousel;
 using MeldeLor.UI.Skin.Core;
 using UnityEngine;
 

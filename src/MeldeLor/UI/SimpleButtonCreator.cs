@@ -1,5 +1,4 @@
 using MeldeLor.UI;
-using MeldeLor.UtilityInternal;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

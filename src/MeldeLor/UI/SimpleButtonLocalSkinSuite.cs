@@ -1,4 +1,3 @@
-using MeldeLor.UtilityInternal;
 using UnityEngine;
 
 namespace MeldeLor.UI

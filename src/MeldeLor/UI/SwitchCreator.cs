@@ -1,5 +1,3 @@
-using MeldeLor.UI.RichText.InputField;
-using MeldeLor.UI.RichText.Core;
 using UnityEngine;
 using UnityEngine.UI;
 namespace MeldeLor.UI

@@ -1,5 +1,5 @@
-using MeldeLor.UI.RichText.InputField;
-using MeldeLor.UI.RichText.Core;
+using RichText.InputField;
+using RichText.Core;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using MeldeLor.UtilityInternal;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

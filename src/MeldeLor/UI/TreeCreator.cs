@@ -107,7 +107,7 @@ namespace MeldeLor.UI {
             // another tint state applies.
             var templateBtn = template.GetComponent<Selectable>();
             templateBtn.transition = Selectable.Transition.ColorTint;
-            ColorBlock color = template.GetComponent<Selectable>().colors;
+            UnityEngine.UI.ColorBlock color = template.GetComponent<Selectable>().colors;
             color.normalColor = new Color(1, 1, 1,0);
             color.disabledColor = new Color(1, 1, 1,0);
             template.GetComponent<Selectable>().colors = color;

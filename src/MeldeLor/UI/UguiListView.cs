@@ -1,6 +1,3 @@
-using MeldeLor.Pattern;
-using MeldeLor.Pattern.Composite;
-using MeldeLor.Pattern.MVC;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MeldeLor.TableForm.Base;
 
 namespace MeldeLor.UI.List
 {
