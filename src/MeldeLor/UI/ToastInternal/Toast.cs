@@ -25,3 +25,13 @@ namespace MeldeLor.UI.ToastInternal
         Left, Right, Top, Bottom
     }
 }
+
+namespace MeldeLor.UI
+{
+    /// <summary>
+    /// The toast control, over the "Icon" and "Text" children ToastCreator gives it.
+    /// </summary>
+    public class Toast : MonoBehaviour
+    {
+    }
+}

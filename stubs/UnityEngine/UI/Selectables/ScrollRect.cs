@@ -32,6 +32,8 @@ namespace UnityEngine.UI
         private Scrollbar _verticalScrollbar;
         private ScrollbarVisibility _horizontalScrollbarVisibility;
         private ScrollbarVisibility _verticalScrollbarVisibility;
+        private float _horizontalScrollbarSpacing;
+        private float _verticalScrollbarSpacing;
         private Vector2 _normalizedPosition = new Vector2(0f, 1f);
 
         [NonSerialized] private bool _dragging;
@@ -109,6 +111,20 @@ namespace UnityEngine.UI
         {
             get { return _verticalScrollbarVisibility; }
             set { _verticalScrollbarVisibility = value; }
+        }
+
+        // The gap Unity leaves between a scrollbar and the viewport it shrinks; the stand-in keeps the
+        // viewport as set, so the gap is only stored (ScrollViewExtend forwards it).
+        public float horizontalScrollbarSpacing
+        {
+            get { return _horizontalScrollbarSpacing; }
+            set { _horizontalScrollbarSpacing = value; }
+        }
+
+        public float verticalScrollbarSpacing
+        {
+            get { return _verticalScrollbarSpacing; }
+            set { _verticalScrollbarSpacing = value; }
         }
 
         public float horizontalNormalizedPosition

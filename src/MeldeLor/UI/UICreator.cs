@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace MeldeLor.UI
+{
+    /// <summary>
+    /// Makes the bare objects the creators build on: a parentless root of a given size, or a child
+    /// aligned under a parent.
+    /// </summary>
+    public static class UICreator
+    {
+        public static GameObject CreateUIElementRoot(string name, Vector2 size)
+        {
+            var root = new GameObject(name);
+            var rectTransform = root.AddComponent<RectTransform>();
+            rectTransform.sizeDelta = size;
+            return root;
+        }
+
+        /// <summary>
+        /// The child keeps the default size of a new RectTransform.
+        /// </summary>
+        public static GameObject CreateUIObject(string name, GameObject parent)
+        {
+            var go = new GameObject(name);
+            go.AddComponent<RectTransform>();
+            Utility.SetParentAndAlign(go, parent);
+            return go;
+        }
+
+        public static GameObject CreateUIObject(string name, Transform parent, Vector2 size)
+        {
+            var go = CreateUIObject(name, parent.gameObject);
+            go.GetComponent<RectTransform>().sizeDelta = size;
+            return go;
+        }
+
+        /// <summary>
+        /// Adds a Text with the default font and colour to go.
+        /// </summary>
+        internal static Text AddText(GameObject go, string content)
+        {
+            var text = go.AddComponent<Text>();
+            text.font = Resources.GetBuiltinResource<Font>("Arial.ttf");
+            text.color = new Color(50f / 255f, 50f / 255f, 50f / 255f);
+            text.text = content;
+            return text;
+        }
+
+        /// <summary>
+        /// Adds a sliced Image of the given colour to go.
+        /// </summary>
+        internal static Image AddSlicedImage(GameObject go, Color color)
+        {
+            var image = go.AddComponent<Image>();
+            image.type = Image.Type.Sliced;
+            image.color = color;
+            return image;
+        }
+
+        /// <summary>
+        /// Stretches rect over its parent with the given offsets.
+        /// </summary>
+        internal static void Stretch(RectTransform rect, Vector2 offsetMin, Vector2 offsetMax)
+        {
+            rect.anchorMin = Vector2.zero;
+            rect.anchorMax = Vector2.one;
+            rect.offsetMin = offsetMin;
+            rect.offsetMax = offsetMax;
+        }
+    }
+}
