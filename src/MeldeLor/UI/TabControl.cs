@@ -142,6 +142,7 @@ namespace MeldeLor.UI
             _optionDirection = new OptionDirection(this, OptionRoot);
             _containerDirection = new ContainerDirection(ContextRoot);
             _tabControlRectTransform = gameObject.GetComponent<RectTransform>();
+            SetDirection(_direction);
         }
         #endregion
 
@@ -328,6 +329,8 @@ namespace MeldeLor.UI
             }
             set
             {
+                _optionSizeType = value;
+                _optionSizeTypeProcessor.SetSizeType(_direction, value);
             }
         }
 
@@ -420,7 +423,14 @@ namespace MeldeLor.UI
             #endregion
 
             // 新增标签页
-            TabPageList.Add(tabPage);
+            TabPageList.Insert(index, tabPage);
+
+            // A page inserted at the selected index is shown in place of the page it pushes back.
+            if (TabPageCount > 1 && index == _currentSelectedIndex)
+            {
+                TabPageList[index + 1].Container.SetActive(false);
+                OnValueChanged?.Invoke(index);
+            }
 
             // 重新注册处理器
             RegisterOptionsHandler();
@@ -431,6 +441,7 @@ namespace MeldeLor.UI
             // Parenting into the option and content roots happens only here, after selection is
             // updated, so the selected container can be moved to the top.
             RefreshLayout(tabPage);
+            toggle.transform.SetSiblingIndex(index);
 
             UpdateTabcontrolSize();
             ForceRefresh();
@@ -487,7 +498,16 @@ namespace MeldeLor.UI
             RegisterOptionsHandler();
 
             // 更新当前选中的索引值
-            CurrentSelectedIndex = _indexCalculator.GetNewIndexWhenSub(index, _currentSelectedIndex);
+            // The list has already shrunk, so the new index is applied directly: the selected page
+            // moved forward, or the selected page was removed and another one is shown.
+            var selectedChanged = index <= _currentSelectedIndex;
+            _currentSelectedIndex = _indexCalculator.GetNewIndexWhenSub(index, _currentSelectedIndex);
+            TabPageList[_currentSelectedIndex].Container.SetActive(true);
+            TabPageList[_currentSelectedIndex].Option.isOn = true;
+            if (selectedChanged)
+            {
+                OnValueChanged?.Invoke(_currentSelectedIndex);
+            }
 
             // The removed page's objects are already destroyed, so this mainly moves the current
             // container to the top.
@@ -640,7 +660,8 @@ namespace MeldeLor.UI
             }
 
             tabPage.Option.gameObject.SetActive(tf);
-            tabPage.Container.gameObject.SetActive(tf);
+            // Only the selected page shows its container.
+            tabPage.Container.gameObject.SetActive(tf && index == _currentSelectedIndex);
         }
 
         /// <summary>
@@ -662,9 +683,8 @@ namespace MeldeLor.UI
 
             _previousDirection = value;
 
-            // Find returns null when the path is missing, and GetComponent is then called on that
-            // null result.
-            var nav = transform.Find("OptionContainer/Viewport/Navigation").GetComponent<NavigationBehavior>();
+            // The navigation object is optional: Find returns null when it is missing.
+            var nav = transform.Find("OptionContainer/Viewport/Navigation")?.GetComponent<NavigationBehavior>();
             nav?.UpdateLayout();
         }
 
@@ -779,8 +799,8 @@ namespace MeldeLor.UI
                 return;
             }
 
-            // Sizes are added on both axes, but only the component along Direction is used for the
-            // navigation check below.
+            // Sizes are added on both axes; the sum across the strip is dropped below, since the
+            // options share one row or column there.
             var tabControlSize = Vector2.zero;
             foreach (var tabPage in TabPageList)
             {
@@ -797,6 +817,7 @@ namespace MeldeLor.UI
             // Direction is used as a Vector2 index (0 = x, 1 = y), so spacing is added only along
             // the strip axis. For 3 options 100 wide with spacing 2, that is 300 + 4 = 304.
             tabControlSize[(int)Direction] += (TabPageCount - 1) * OptionSpacing;
+            tabControlSize[1 - (int)Direction] = 0;
 
             if (AutoExpandTabcontrolSize)
             {
