@@ -5,37 +5,6 @@ using UnityEngine.UI;
 
 namespace MeldeLor.UI {
     /// <summary>
-    ///     风格模式枚举
-    /// </summary>
-    public enum StyleMode {
-        /// <summary>
-        ///     线性风格
-        /// </summary>
-        Liner = 0,
-
-        /// <summary>
-        ///     环形风格
-        /// </summary>
-        Ring = 1,
-    }
-
-    /// <summary>
-    ///     方向枚举
-    /// </summary>
-    public enum Direction {
-        /// <summary>
-        ///     水平
-        /// </summary>
-        Horizontal = 0,
-
-        /// <summary>
-        ///     垂直
-        /// </summary>
-        Vertical = 1,
-    }
-
-
-    /// <summary>
     ///     样式切换事件
     /// </summary>
     public class StyleChangeEvent : UnityEvent<StyleMode> {
