@@ -54,11 +54,6 @@ namespace MeldeLor.UI
 
 
     /// <summary>
-    /// Carries which slot changed, One or Two, and the sprite now in that slot.
-    /// </summary>
-    public class SpriteChanged : UnityEvent<string , Sprite> { }
-
-    /// <summary>
     /// Two sprite slots that raise OnSpriteChanged whenever either one is assigned through its
     /// property.
     /// </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using MeldeLor.UI.Skin.Core;
 
 namespace MeldeLor.UI
 {

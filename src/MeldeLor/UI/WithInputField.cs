@@ -44,9 +44,9 @@ namespace MeldeLor.UI
             }
             else
             {
-                // float.Parse uses the current culture. Example: with min 0 and max 10, typing 15
-                // sets the value to 10.
-                var inputValue = float.Parse(value);
+                // Parsed with the invariant culture the box is written in. Example: with min 0 and
+                // max 10, typing 15 sets the value to 10.
+                var inputValue = float.Parse(value, CultureInfo.InvariantCulture);
                 inputValue = Mathf.Clamp(inputValue, SliderExtension.MinValue, SliderExtension.MaxValue);
                 // Setting Value is expected to come back through OnValueChanged and reformat the
                 // box text.

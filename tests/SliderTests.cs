@@ -1,0 +1,221 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using MeldeLor.UI;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+public class SliderTests
+{
+    private readonly GameObject _root;
+    private readonly Slider _slider;
+    private readonly SliderExtension _ext;
+    private readonly RectTransform _group;
+    private readonly Sprite _on, _off, _rectOn, _rectOff;
+
+    // The slider tree a user builds for SliderExtension: the children its style and add-ons look up.
+    public SliderTests()
+    {
+        Engine.Reset();
+        _root = new GameObject("Slider", typeof(RectTransform), typeof(Slider));
+        ((RectTransform)_root.transform).sizeDelta = new Vector2(300, 20);
+        var background = Add("Background", _root.transform, typeof(Image), typeof(ImageSpriteSwap));
+        background.anchorMin = Vector2.zero;
+        background.anchorMax = Vector2.one;
+        background.sizeDelta = Vector2.zero;
+        var fill = Add("Fill", Add("Fill Area", _root.transform), typeof(Image), typeof(ImageSpriteSwap));
+        var handle = Add("Handle", Add("Handle Slide Area", _root.transform), typeof(Image), typeof(ImageSpriteSwap));
+        Add("Text", Add("Popover", handle, typeof(Image)), typeof(Text));
+        var node = Add("Node", _root.transform);
+        _group = Add("NodeGroup", node);
+        var template = Add("Template", node, typeof(Image));
+        Add("Text", template, typeof(Text));
+        template.gameObject.SetActive(false);
+        var extremum = Add("Extremum", _root.transform);
+        Add("Min", extremum, typeof(Text));
+        Add("Max", extremum, typeof(Text));
+        var input = Add("InputField", _root.transform, typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        input.placeholder = Add("Placeholder", input.transform, typeof(Text)).GetComponent<Text>();
+        input.textComponent = Add("Text", input.transform, typeof(Text)).GetComponent<Text>();
+        Add("Label", _root.transform, typeof(Text));
+        _slider = _root.GetComponent<Slider>();
+        _slider.fillRect = fill;
+        _slider.handleRect = handle;
+        _slider.maxValue = 200;
+        _slider.value = 50;
+        _ext = _root.AddComponent<SliderExtension>();
+        Sprite[] sprites = new[] { 12, 12, 20, 20 }.Select((w, i) =>
+            Sprite.Create(new Texture2D(w, 6), new Rect(0, 0, w, 6), Vector2.zero)).ToArray();
+        _on = sprites[0]; _off = sprites[1]; _rectOn = sprites[2]; _rectOff = sprites[3];
+    }
+
+    private static RectTransform Add(string name, Transform parent, params Type[] types)
+    {
+        var go = new GameObject(name, new[] { typeof(RectTransform) }.Concat(types).ToArray());
+        go.transform.SetParent(parent, false);
+        return (RectTransform)go.transform;
+    }
+
+    private string Text(string path) => _root.transform.Find(path).GetComponent<Text>().text;
+    private Image[] Nodes => _group.GetComponentsInChildren<Image>(true);
+    private Text[] NodeLabels => _group.GetComponentsInChildren<Text>(true);
+
+    [Fact]
+    public void NodeStylesLayOutColourAndLabelTheNodes()
+    {
+        _ext.Style = SliderStyle.CircleNode;
+        var style = (NodeSliderStyle)_ext.CurrentStyle;
+        style.NodeNormalColor = Color.red;
+        _ext.NodeIcon.CircleNormalSprite = _on;
+        _ext.NodeIcon.CircleDisableSprite = _off;
+        _ext.ShowEnum = ShowEnum.ShowAll;
+
+        Assert.Equal(SliderStyle.CircleNode, _ext.Style);
+        Assert.Equal(new float[] { 0, 75, 150, 225, 300 }, Nodes.Select(n => n.rectTransform.anchoredPosition.x));
+        Assert.Equal(new[] { true, true, false, false, false }, Nodes.Select(n => n.color == Color.red));
+        Assert.Equal(new[] { _on, _on, _off, _off, _off }, Nodes.Select(n => n.sprite));
+        Assert.Equal(new[] { "0", "50", "100", "150", "200" }, NodeLabels.Select(t => t.text));
+        Assert.All(NodeLabels, t => Assert.True(t.enabled));
+        Assert.Equal(new[] { "0", "200" }, new[] { Text("Extremum/Min"), Text("Extremum/Max") });
+
+        // The rectangle nodes take the rectangle sprites and their texture size.
+        _ext.NodeIcon.RectangleNormalSprite = _rectOn;
+        _ext.NodeIcon.RectangleDisableSprite = _rectOff;
+        _ext.Style = SliderStyle.RectangleNode;
+        Assert.Same(style, _ext.CurrentStyle);
+        Assert.Equal(SliderStyle.RectangleNode, _ext.Style);
+        Assert.Equal(new[] { _rectOn, _rectOn, _rectOff, _rectOff, _rectOff }, Nodes.Select(n => n.sprite));
+        Assert.All(Nodes, n => Assert.Equal(new Vector2(20, 6), n.rectTransform.sizeDelta));
+
+        style.NodeSegment = 2;
+        Assert.Equal(new float[] { 0, 150, 300 }, Nodes.Select(n => n.rectTransform.anchoredPosition.x));
+        Assert.Equal(new[] { "0", "100", "200" }, NodeLabels.Select(t => t.text));
+        style.NodeSegment = 0;
+        Assert.Equal(3, Nodes.Length);
+
+        _ext.Style = SliderStyle.Normal;
+        Assert.Equal(SliderStyle.Normal, _ext.Style);
+        Assert.False(_root.transform.Find("Node").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void NodesFollowTheSizeTemplateTextAndIconUntilUnloaded()
+    {
+        _ext.Style = SliderStyle.CircleNode;
+        var background = _root.transform.Find("Background");
+        ((RectTransform)_root.transform).sizeDelta = new Vector2(400, 20);
+        Assert.Equal(new float[] { 0, 100, 200, 300, 400 }, Nodes.Select(n => n.rectTransform.anchoredPosition.x));
+
+        _ext.TemplateText.FontSize = 20;
+        _ext.TemplateText.TextOffset = new Vector2(0, 30);
+        _ext.TemplateText.TextColor = Color.red;
+        Assert.All(NodeLabels, t => Assert.Equal((20, new Vector2(0, 30), Color.red),
+            (t.fontSize, t.rectTransform.anchoredPosition, t.color)));
+        _ext.NodeIcon = new SliderNodeIcon { CircleNormalSprite = _on };
+        Assert.Equal(_on, Nodes[0].sprite);
+        _ext.NodeIcon.CircleDisableSprite = _off;
+        Assert.Equal(_off, Nodes[4].sprite);
+
+        _ext.Style = SliderStyle.Normal;
+        Assert.Null(background.GetComponent<RectTransformRectSizeListener>());
+        ((RectTransform)_root.transform).sizeDelta = new Vector2(200, 20);
+        Assert.Equal(400, Nodes[4].rectTransform.anchoredPosition.x);
+    }
+
+    [Fact]
+    public void AddOnsShowTheValuesAndTheBoxSetsTheClampedValue()
+    {
+        _ext.ShowEnum = ShowEnum.ShowExtremum;
+        _ext.SetConfigure<WithLabel>(true);
+        _ext.SetConfigure<WithPopover>(true);
+        _ext.SetConfigure<WithInputField>(true);
+        var box = _root.transform.Find("InputField").GetComponent<InputField>();
+        Assert.Equal(new[] { "0", "200", "25%", "50", "50" }, new[] { Text("Extremum/Min"), Text("Extremum/Max"),
+            Text("Label"), Text("Handle Slide Area/Handle/Popover/Text"), box.text });
+
+        box.onEndEdit.Invoke("500");
+        Assert.Equal(200, _ext.Value);
+        Assert.Equal(new[] { "100%", "200", "200" }, new[] { Text("Label"), Text("Handle Slide Area/Handle/Popover/Text"), box.text });
+        box.text = string.Empty;
+        box.onEndEdit.Invoke(string.Empty);
+        Assert.Equal("200", box.text);
+
+        // The box is written with "." and read back the same way on a comma-decimal machine.
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { box.onEndEdit.Invoke("7.5"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(7.5f, _ext.Value);
+        Assert.Equal(new[] { "3%", "7.5" }, new[] { Text("Label"), Text("Handle Slide Area/Handle/Popover/Text") });
+
+        // Turned off, an add-on hides and no longer follows or sets the slider.
+        _ext.SetConfigure<WithInputField>(false);
+        _ext.ShowEnum = ShowEnum.Hide;
+        box.onEndEdit.Invoke("10");
+        _slider.maxValue = 100;
+        Engine.RunFrames(1);
+        Assert.Equal(7.5f, _ext.Value);
+        Assert.False(box.gameObject.activeSelf);
+        Assert.False(_root.transform.Find("Extremum").gameObject.activeSelf);
+        Assert.Equal("200", Text("Extremum/Max"));
+    }
+
+    [Fact]
+    public void SliderChangesReachTheStyleAndEveryAddOn()
+    {
+        _ext.Style = SliderStyle.CircleNode;
+        ((NodeSliderStyle)_ext.CurrentStyle).NodeNormalColor = Color.red;
+        _ext.ShowEnum = ShowEnum.ShowAll;
+        _ext.SetConfigure<WithLabel>(true);
+        _ext.SetConfigure<WithPopover>(true);
+        _ext.SetConfigure<WithInputField>(true);
+        var box = _root.transform.Find("InputField").GetComponent<InputField>();
+
+        _slider.maxValue = 100;
+        _slider.minValue = 20;
+        _slider.wholeNumbers = true;
+        _slider.direction = Slider.Direction.BottomToTop;
+        Engine.RunFrames(1);
+        Assert.Equal(SliderDirection.Vertical, _ext.Direction);
+        Assert.Equal(new[] { "20", "100", "37%", "50" }, new[] { Text("Extremum/Min"), Text("Extremum/Max"), Text("Label"),
+            Text("Handle Slide Area/Handle/Popover/Text") });
+        Assert.Equal(new[] { "20", "40", "60", "80", "100" }, NodeLabels.Select(t => t.text));
+        Assert.Equal(InputField.ContentType.IntegerNumber, box.contentType);
+        var min = (RectTransform)_root.transform.Find("Extremum/Min");
+        Assert.Equal((270f, new Vector2(0, -40)), (min.localRotation.eulerAngles.z, min.anchoredPosition));
+        Assert.All(NodeLabels, t => Assert.Equal(270f, t.rectTransform.localRotation.eulerAngles.z, 3));
+
+        _slider.value = 90;
+        Assert.Equal(new[] { "87%", "90", "90" }, new[] { Text("Label"), Text("Handle Slide Area/Handle/Popover/Text"), box.text });
+        Assert.Equal(new[] { true, true, true, true, false }, Nodes.Select(n => n.color == Color.red));
+    }
+
+    [Fact]
+    public void TransitionStateSwapsThePartSpritesAndDisablesTheNodes()
+    {
+        var swap = _root.transform.Find("Background").GetComponent<ImageSpriteSwap>();
+        swap.Normal = _on;
+        swap.HighLight = _rectOn;
+        swap.Disabled = _off;
+        _ext.Style = SliderStyle.CircleNode;
+        var style = (NodeSliderStyle)_ext.CurrentStyle;
+        style.NodeNormalColor = Color.red;
+        style.NodeDisableColor = Color.black;
+        _ext.NodeIcon.CircleNormalSprite = _on;
+        _ext.NodeIcon.CircleDisableSprite = _off;
+
+        Pointer.Enter(_root);
+        Assert.Equal(_rectOn, swap.GetComponent<Image>().sprite);
+        Pointer.Exit(_root);
+        Assert.Equal(_on, swap.GetComponent<Image>().sprite);
+
+        _slider.interactable = false;
+        Engine.RunFrames(1);
+        Assert.Equal(_off, swap.GetComponent<Image>().sprite);
+        Assert.All(Nodes, n => Assert.Equal((Color.black, _off), (n.color, n.sprite)));
+        Pointer.Enter(_root);
+        Assert.Equal(_off, swap.GetComponent<Image>().sprite);
+    }
+}
