@@ -29,14 +29,13 @@ namespace RichText.Core.Generator
 
         protected override void PopulateAllChars(string text)
         {
-            // Start and End bracket the whole pass so the notifier sees every placeholder size
-            // request between them.
+            // Start opens the pass, so the notifier sees every placeholder size request after it;
+            // TextPopulator sends End once the rects are reported.
             VirtualCharsNotify?.Start();
             base.PopulateAllChars(text);
             // Runs after the end character is appended, so a run reaching the end of the text is
             // closed too.
             UpdateAppendInfo();
-            VirtualCharsNotify?.End();
         }
 
         protected override void OnPopulatedMetadata(IMeta metadata)

@@ -25,7 +25,7 @@ namespace RichText.Core.Generator
         /// Rounds both ends and keeps at least one pixel, e.g. start 3.4, width 0.2 gives start 3
         /// and end 4.
         /// </summary>
-        public static float LineNextPoint(ref float start, float lineWidth)
+        public static float LineNextPoint(this ref float start, float lineWidth)
         {
             start = Mathf.RoundToInt(start);
             var end = start + lineWidth;

@@ -59,6 +59,7 @@ namespace RichText.Core.Generator
 			var generator = PopulateContent(_characterPopulator.Characters, ref settings);
 			PopulateRectExtents(generator);
 			PopulateCharacters(_characterPopulator.Characters, ref settings);
+			settings.VirtualCharsNotify?.End();
 			PopulateLines(generator);
 
 			if (settings.PopulateVertex)
@@ -93,7 +94,7 @@ namespace RichText.Core.Generator
 		private void Init(ref TextPopulatorSettings settings)
 		{
 			_scaleFactor = settings.ScaleFactor;
-			_charSpacing = settings.CharSpacing;
+			_charSpacing = settings.CharSpacing * settings.ScaleFactor;
 			// The font manager is shared state; set before sizing glyphs.
 			_fontManager.ScaleFactor = _scaleFactor;
 

@@ -39,9 +39,9 @@ namespace RichText.Core.Metadata {
 
         public bool Pinyin { get; set; }
 
-        public OutlineTag.Outline Outline { get; set; }
+        public Tags.OutlineTag.Outline Outline { get; set; }
 
-        public PlaceHolderTag.Placeholder Placeholder { get; set; }
+        public Tags.PlaceHolderTag.Placeholder Placeholder { get; set; }
 
         public Meta() { }
 

@@ -183,7 +183,7 @@ namespace RichText.Core.Metadata {
 
             // Splits so endIdx ends a run: the existing key moves to endIdx+1 and a clone takes
             // its old start. A cloned key can hold different fields from the moved one later.
-            if (locateStartIdx == locateEndIdx || endIdx == locateEndIdx) return;
+            if (ContainsCharKey(endIdx + 1)) return;
 
             var meta = GetChar(locateStartIdx);
 

@@ -11,13 +11,13 @@ namespace RichText.Core.Tags
         /// CurrentTag is the innermost open tag, and DefaultTag is the base used when no tag is
         /// open.
         /// </summary>
-        public T CurrentTag => _statusMachine.Value;
-        public T DefaultTag => _statusMachine.DefValue;
+        public T CurrentTag => _statusMachine.Peek();
+        public T DefaultTag => _statusMachine.DefStatus;
 
         /// <summary>
         /// 状态机
         /// </summary>
-        private StatusMachine<T> _statusMachine;
+        private StatusStack<T> _statusMachine;
 
         /// <summary>
         /// 构造
@@ -78,7 +78,7 @@ namespace RichText.Core.Tags
         /// <param name="defaultTag"></param>
         private void Init(T defaultTag)
         {
-            _statusMachine = new StatusMachine<T>(defaultTag);
+            _statusMachine = new StatusStack<T>(defaultTag);
         }
     }
 }

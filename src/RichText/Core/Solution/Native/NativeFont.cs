@@ -1,3 +1,4 @@
+using RichText.Common;
 using RichText.Core.Fnt;
 using RichText.Core.Generator;
 using UnityEngine;
