@@ -28,6 +28,8 @@ namespace MeldeLor.UI
 
         private Sprite _screenSprite;
 
+        private IEnumerator _screenShot;
+
         public Color Color
         {
             get { return _color; }
@@ -65,11 +67,11 @@ namespace MeldeLor.UI
         {
             if (_isSuckerEnable)
             {
-                StartCoroutine(ScreenShot());
+                StartCoroutine(_screenShot = ScreenShot());
 
                 if (Input.GetMouseButtonDown(0))
                 {
-                    StopCoroutine(ScreenShot());
+                    StopCoroutine(_screenShot);
                     _isSuckerEnable = false;
                 }
             }

@@ -97,6 +97,16 @@ namespace UnityEngine
             return _pixels[y * _width + x];
         }
 
+        // Row by row from the bottom-left pixel; the array holds width x height colours.
+        public void SetPixels(Color[] colors)
+        {
+            if (colors == null || colors.Length != _width * _height)
+            {
+                throw new ArgumentException("SetPixels needs width x height colours");
+            }
+            Array.Copy(colors, Pixels(), colors.Length);
+        }
+
         public void Apply()
         {
         }

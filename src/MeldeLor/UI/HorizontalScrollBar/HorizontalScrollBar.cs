@@ -272,7 +272,7 @@ namespace MeldeLor.UI.HorizontalScrollBar
             {
                 // Removes all listeners from these events, including any added by other
                 // components.
-                _background.GetComponent<Button>().onClick.RemoveAllListeners();
+                _background.GetComponent<Button>()?.onClick.RemoveAllListeners();
                 tempStatus = _background.GetComponent<ObjectStatus>();
                 tempStatus.OnPointerDwon.RemoveAllListeners();
                 tempStatus.OnPointerUp.RemoveAllListeners();
