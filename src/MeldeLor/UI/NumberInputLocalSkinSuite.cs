@@ -17,9 +17,9 @@ namespace MeldeLor.UI
         {
             var skin = target.GetComponent<NumberInput>();
             if (skin.Style == Style.Loose)
-                new NumberInputLocalSkinSuiteEntity().NormalSkin(target);
+                new NumberInputLocalSkinSuiteEntity{DefaultIdentifier = DefaultIdentifier, NumberInputSkinDefine = NumberInputSkinDefine}.NormalSkin(target);
             else
-                new NumberInputLocalSkinSuiteEntity().InlineSkin(target);
+                new NumberInputLocalSkinSuiteEntity{DefaultIdentifier = DefaultIdentifier, NumberInputSkinDefine = NumberInputSkinDefine}.InlineSkin(target);
         }
     }
 }

@@ -32,16 +32,15 @@ namespace MeldeLor.UI
             buttonSkinDefine.Pressed = NumberInputSkinDefine.AddPressed;
             buttonSkinDefine.Disable = NumberInputSkinDefine.AddDisable;
 
-            // GetFuncPlus and GetFuncMinus look up direct children named "Plus" and "Minus" under
-            // target, and throw if they are missing.
-            suite.Apply(NumberInputUtils.GetFuncPlus(target));
+            // The parts are the NumberInput's own, wherever its Hierarchy has moved them.
+            suite.Apply(numberInput.PlusGo);
 
             buttonSkinDefine.Normal = NumberInputSkinDefine.DecNormal;
             buttonSkinDefine.Highlight = NumberInputSkinDefine.DecHighlight;
             buttonSkinDefine.Pressed = NumberInputSkinDefine.DecPressed;
             buttonSkinDefine.Disable = NumberInputSkinDefine.DecDisable;
 
-            suite.Apply(NumberInputUtils.GetFuncMinus(target));
+            suite.Apply(numberInput.MinusGo);
 
             var inputFieldSkinDefine = new InputFieldSkinDefine
             {
@@ -56,7 +55,7 @@ namespace MeldeLor.UI
                 DefaultIdentifier = DefaultIdentifier,
                 InputFieldSkinDefine = inputFieldSkinDefine
             };
-            inputFieldSuite.Apply(NumberInputUtils.GetFuncInput(target));
+            inputFieldSuite.Apply(numberInput.InputGo);
         }
 
         public void InlineSkin(GameObject target)
@@ -77,14 +76,14 @@ namespace MeldeLor.UI
             buttonSkinDefine.Pressed = NumberInputSkinDefine.VAddPressed;
             buttonSkinDefine.Disable = NumberInputSkinDefine.VAddDisable;
 
-            suite.Apply(NumberInputUtils.GetFuncPlus(target));
+            suite.Apply(numberInput.PlusGo);
 
             buttonSkinDefine.Normal = NumberInputSkinDefine.VDecNormal;
             buttonSkinDefine.Highlight = NumberInputSkinDefine.VDecHighlight;
             buttonSkinDefine.Pressed = NumberInputSkinDefine.VDecPressed;
             buttonSkinDefine.Disable = NumberInputSkinDefine.VDecDisable;
 
-            suite.Apply(NumberInputUtils.GetFuncMinus(target));
+            suite.Apply(numberInput.MinusGo);
 
             var inputFieldSkinDefine = new InputFieldSkinDefine
             {
@@ -99,7 +98,7 @@ namespace MeldeLor.UI
                 DefaultIdentifier = DefaultIdentifier,
                 InputFieldSkinDefine = inputFieldSkinDefine
             };
-            inputFieldSuite.Apply(NumberInputUtils.GetFuncInput(target));
+            inputFieldSuite.Apply(numberInput.InputGo);
         }
     }
 }

@@ -1,3 +1,4 @@
+using MeldeLor.UI.Skin.Core;
 using UnityEngine;
 
 namespace MeldeLor.UI.Skin
