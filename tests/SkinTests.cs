@@ -9,11 +9,17 @@ using Xunit;
 
 namespace MeldeLor.Tests
 {
-    public class SkinTests
+    public class SkinTests : IDisposable
     {
         public SkinTests()
         {
             Engine.Reset();
+            SkinSuiteUtility.SetLoaderStrategy(new LocalSkinAssetLoader());
+        }
+
+        // The loader is static: later test classes get the default one back.
+        public void Dispose()
+        {
             SkinSuiteUtility.SetLoaderStrategy(new LocalSkinAssetLoader());
         }
 
