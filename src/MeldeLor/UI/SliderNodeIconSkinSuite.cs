@@ -1,5 +1,5 @@
-using UnityEngine;
 using MeldeLor.UI.Skin.Core;
+using UnityEngine;
 
 namespace MeldeLor.UI
 {
