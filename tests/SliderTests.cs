@@ -218,4 +218,24 @@ public class SliderTests
         Pointer.Enter(_root);
         Assert.Equal(_off, swap.GetComponent<Image>().sprite);
     }
+
+    [Fact]
+    public void LocalSkinSuiteDressesThePartsTheBoxAndTheNodes()
+    {
+        _ext.Style = SliderStyle.CircleNode;
+        new SliderLocalSkinSuite().Apply(_root);
+        var d = new SliderSkinDefine();
+        Func<string, Sprite> sk = name => Resources.Load<Sprite>("GUIExtendLibrary/Skin/Default/Slider_@1x/" + name);
+        Func<string, Image> image = path => _root.transform.Find(path).GetComponent<Image>();
+        var handle = image("Handle Slide Area/Handle").GetComponent<ImageSpriteSwap>();
+        Assert.Equal(new[] { sk(d.BackgroundNormal), sk(d.FillNormal), sk(d.HandleNormal), sk(d.HandlePressed), sk(d.HandleDisabled) },
+            new[] { image("Background").sprite, image("Fill Area/Fill").sprite, image("Handle Slide Area/Handle").sprite,
+                handle.Pressed, handle.Disabled });
+        Assert.Same(Resources.Load<Sprite>("GUIExtendLibrary/Skin/Default/InputField_@1x/" + new InputFieldSkinDefine().Normal),
+            image("InputField").sprite);
+        Assert.Equal(new[] { sk(d.NodeStyleCircleNormal), sk(d.NodeStyleCircleNormal), sk(d.NodeStyleCircleDisable) },
+            Nodes.Take(3).Select(n => n.sprite));
+        Assert.NotSame(sk(d.NodeStyleCircleNormal), sk(d.NodeStyleCircleDisable));
+        Assert.Same(sk(d.NodeStyleRectangleDisable), _ext.NodeIcon.RectangleDisableSprite);
+    }
 }
