@@ -55,10 +55,10 @@ namespace MeldeLor.Tests
             Assert.Equal(new[] { "Option0", "Option1", "Option2" }, pages.Select(p => p.OptionText.text));
             Assert.Equal(new[] { 0f, 102f, 204f }, pages.Select(p => Rect(p.Option).offsetMin.x));
             Assert.Equal(new[] { true, false, false }, Shown(tabControl));
-            Assert.Equal("标签页_选项_normal", ((Image)pages[0].Option.targetGraphic).sprite.name);
-            Assert.Equal("标签页_选项_selected", ((Image)pages[0].Option.graphic).sprite.name);
-            Assert.Equal("标签页_选项_highlighted", pages[0].Option.spriteState.highlightedSprite.name);
-            Assert.Equal("标签页_内容_normal", pages[0].Container.GetComponent<Image>().sprite.name);
+            Assert.Equal("标签页_面板_normal", ((Image)pages[0].Option.targetGraphic).sprite.name);
+            Assert.Equal("标签页_面板_selected", ((Image)pages[0].Option.graphic).sprite.name);
+            Assert.Equal("标签页_面板_highlighted", pages[0].Option.spriteState.highlightedSprite.name);
+            Assert.Equal("标签页_面板_内容", pages[0].Container.GetComponent<Image>().sprite.name);
 
             Pointer.Click(pages[2].Option.gameObject);
             Assert.Equal(2, tabControl.CurrentSelectedIndex);

@@ -1,15 +1,14 @@
 namespace MeldeLor.UI
 {
     /// <summary>
-    /// 标签页内容容器的LocalSkinSuite：容器是一张Image，按Image的方式设置皮肤
+    /// Skins a tab page's content container: its sliced Image gets the tab panel art.
     /// </summary>
     public class ContainerLocalSkinSuite : ImageLocalSkinSuite
     {
         public ContainerLocalSkinSuite()
         {
-            // The container shares the tab control's skin identifier with OptionLocalSkinSuite.
             DefaultIdentifier = "Tabs_@1x";
-            ImageSkinDefine.AssetName = "标签页_内容_normal";
+            ImageSkinDefine.AssetName = "标签页_面板_内容";
         }
     }
 }

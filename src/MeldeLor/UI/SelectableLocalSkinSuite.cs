@@ -1,4 +1,3 @@
-using System;
 using MeldeLor.UI.Skin.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,52 +5,52 @@ using UnityEngine.UI;
 namespace MeldeLor.UI
 {
     /// <summary>
-    /// 储存Selectable 各状态皮肤（SKin assetName）的LocalSkinSuite
+    /// Puts the highlighted, pressed and disabled sprites into the target Selectable's spriteState
+    /// and switches it to the SpriteSwap transition. The normal look stays with the Image.
     /// </summary>
     public class SelectableLocalSkinSuite : ISkinSuite
     {
-        public string DefaultIdentifier { get; set; }
+        public string DefaultIdentifier { get; set; } = string.Empty;
 
-        public string Highlight { get; set; }
+        public string Highlight { get; set; } = string.Empty;
 
-        public string Pressed { get; set; }
+        public string Pressed { get; set; } = string.Empty;
 
-        public string Disable { get; set; }
+        public string Disable { get; set; } = string.Empty;
 
-        /// <summary>
-        /// The target must have a Selectable; it switches to sprite swap. SpriteState is a struct,
-        /// so each state is written back as a whole.
-        /// </summary>
         public void Apply(GameObject target)
         {
             var selectable = target.GetComponent<Selectable>();
             selectable.transition = Selectable.Transition.SpriteSwap;
-            Load(Highlight, sprite =>
+            // SpriteState is a struct: each state is written into a copy that is assigned back.
+            // An empty name leaves that state as it was.
+            if (!string.IsNullOrEmpty(Highlight))
             {
-                var spriteState = selectable.spriteState;
-                spriteState.highlightedSprite = sprite;
-                selectable.spriteState = spriteState;
-            });
-            Load(Pressed, sprite =>
+                SkinSuiteUtility.Load(DefaultIdentifier, Highlight, sp =>
+                {
+                    var spriteState = selectable.spriteState;
+                    spriteState.highlightedSprite = sp;
+                    selectable.spriteState = spriteState;
+                });
+            }
+            if (!string.IsNullOrEmpty(Pressed))
             {
-                var spriteState = selectable.spriteState;
-                spriteState.pressedSprite = sprite;
-                selectable.spriteState = spriteState;
-            });
-            Load(Disable, sprite =>
+                SkinSuiteUtility.Load(DefaultIdentifier, Pressed, sp =>
+                {
+                    var spriteState = selectable.spriteState;
+                    spriteState.pressedSprite = sp;
+                    selectable.spriteState = spriteState;
+                });
+            }
+            if (!string.IsNullOrEmpty(Disable))
             {
-                var spriteState = selectable.spriteState;
-                spriteState.disabledSprite = sprite;
-                selectable.spriteState = spriteState;
-            });
-        }
-
-        private void Load(string assetName, Action<Sprite> callback)
-        {
-            //如果没有指定，则跳过该状态的皮肤设置
-            if (string.IsNullOrEmpty(assetName))
-                return;
-            SkinSuiteUtility.Load(DefaultIdentifier, assetName, callback);
+                SkinSuiteUtility.Load(DefaultIdentifier, Disable, sp =>
+                {
+                    var spriteState = selectable.spriteState;
+                    spriteState.disabledSprite = sp;
+                    selectable.spriteState = spriteState;
+                });
+            }
         }
     }
 }
