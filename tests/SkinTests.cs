@@ -153,6 +153,22 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
+        public void SelectListGetsItsIconsBackgroundAndTemplateStates()
+        {
+            var d = new SelectListSkinSuiteDefine();
+            var list = new SelectListCreator().Create();
+            new SelectListLocalSkinSuite().Apply(list);
+            var icons = list.GetComponent<SelectList>().SelectIcon;
+            Assert.Same(Sk("Select_@1x", d.RadioSelect), icons.SpriteOne);
+            Assert.Same(Sk("Select_@1x", d.CheckboxSelect), icons.SpriteTwo);
+            Assert.Same(Sk("Select_@1x", d.Background), Img(list, "Background"));
+            Assert.Same(icons.SpriteOne, Img(list, "Template/Background/Checkmark"));
+            var template = list.transform.Find("Template").GetComponent<Selectable>();
+            Assert.Same(Sk("Select_@1x", d.Highlight), template.spriteState.pressedSprite);
+            Assert.Null(template.spriteState.disabledSprite);
+        }
+
+        [Fact]
         public void NumberInputGetsTheSkinOfItsStyleUnderTheSuitesOwnSettings()
         {
             var n = new NumberInputSkinDefine();
