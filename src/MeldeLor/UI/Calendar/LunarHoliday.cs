@@ -25,7 +25,8 @@ namespace MeldeLor.UI.Calendar
         {
             var date = new DateTime(year, month, day);
             var chineseDateTime = new ChineseDateTime(date);
-            string name = GetDateNameByLunar(chineseDateTime.Year,chineseDateTime.Month,chineseDateTime.Day);
+            // A leap month repeats a month's number but not its festivals.
+            string name = chineseDateTime.IsLeap ? string.Empty : GetDateNameByLunar(chineseDateTime.Year,chineseDateTime.Month,chineseDateTime.Day);
 
             // A twelfth-month day with no listed festival may be the last day of the year, so the
             // following day is checked for the new year label.

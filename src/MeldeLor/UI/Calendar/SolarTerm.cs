@@ -21,13 +21,21 @@ namespace MeldeLor.UI.Calendar
         
         public string GetSolarTerm(DateTime dateTime)
         {
+            // The terms 小寒 to 惊蛰 searched for a year fall in the next January to March, so the
+            // list of the year before is searched too.
+            var name = GetFromCache(GetTerms(dateTime.Year), dateTime);
+            return name != string.Empty ? name : GetFromCache(GetTerms(dateTime.Year - 1), dateTime);
+        }
+
+        private List<DateTime2SolarTermStr> GetTerms(int year)
+        {
             // The first request for a year computes all 24 terms; later calls reuse that list.
-            if (!_cache.ContainsKey(dateTime.Year))
+            if (!_cache.ContainsKey(year))
             {
-                var res = _solarTerm24.Get24SolarTerm(dateTime.Year);
-                _cache[dateTime.Year] = res;
+                var res = _solarTerm24.Get24SolarTerm(year);
+                _cache[year] = res;
             }
-            return GetFromCache(_cache[dateTime.Year],dateTime);
+            return _cache[year];
         }
 
         private static string GetFromCache(List<DateTime2SolarTermStr> cache, DateTime dateTime)
