@@ -127,6 +127,7 @@ namespace MeldeLor.UI.Calendar
                     _currentDateTime.Year = _maxYear;
                     SetDateTime(_currentDateTime);
                 }
+                else SetYeardown(_currentDateTime.Year);
             }
         }
 
@@ -150,13 +151,14 @@ namespace MeldeLor.UI.Calendar
                     _currentDateTime.Year = _minYear;
                     SetDateTime(_currentDateTime);
                 }
+                else SetYeardown(_currentDateTime.Year);
             }
         }
 
         /// <summary>
         /// 当前日历语言
         /// </summary>
-        private Language CurrentLanguage
+        public Language CurrentLanguage
         {
             get => _currentLanguage;
             set
@@ -197,6 +199,8 @@ namespace MeldeLor.UI.Calendar
                 _currentDateOfShow = value;
                 FreshWeek();
                 FreshDateTime();
+                // The selected cell now shows another day, as after a month change.
+                ClearSelectedState();
             }
         }
 
@@ -397,6 +401,8 @@ namespace MeldeLor.UI.Calendar
             _textSetting = new WithTextSetting();
 
             OnSelectedDateTime = new SelectedDateTimeEvent();
+            // A clicked day becomes the current date; only days of the shown month can be clicked.
+            OnSelectedDateTime.AddListener(d => _currentDateTime.Day = d.Day);
             //获取日期子状态切换控件
             var childs = DateTimePanel.GetComponentsInChildren<Toggle>();
             _calendarItems = new CalendarItem[childs.Length];
@@ -459,6 +465,8 @@ namespace MeldeLor.UI.Calendar
             }
 
             YearDropDown.AddOptions(years);
+            // The options are localized as Refresh does, since MinYear and MaxYear rebuild them.
+            FreshYearDropDown();
         }
 
         /// <summary>
@@ -520,7 +528,8 @@ namespace MeldeLor.UI.Calendar
         {
             if (year > MaxYear || year < MinYear) return;
 
-            SetDateTime(new CalendarDateTime(year, month, day));
+            _currentDateTime = new CalendarDateTime(year, month, day);
+            SetDateTime(_currentDateTime);
         }
         
         /// <summary>

@@ -77,9 +77,9 @@ namespace MeldeLor.UI.Calendar
 
             if (_textSetting != null)
             {
-                if (_style == Calendar.Style.Lunar)
+                if (_style != Calendar.Style.Solar)
                     _text.text = _textSetting.GetText(dateTime);
-                else if (_style == Calendar.Style.WithFlag)
+                if (_style == Calendar.Style.WithFlag)
                 {
                     var info = _textSetting.GetFlag(dateTime);
                     SetFlag(info);
@@ -88,7 +88,7 @@ namespace MeldeLor.UI.Calendar
 
             // Reapplies the selection colours because the new date may have changed the flag
             // colour.
-            OnValueChanged(DayUi.isOn);
+            SetColours(DayUi.isOn);
         }
 
         public void Release()
@@ -129,10 +129,12 @@ namespace MeldeLor.UI.Calendar
                         var info = _textSetting.GetFlag(DateTime);
                         SetFlag(info);
                     }
+                    else if (_flag)
+                        _flag.gameObject.SetActive(false);
                     break;
             }
 
-            OnValueChanged(DayUi.isOn);
+            SetColours(DayUi.isOn);
         }
 
         private Text CreateText()
@@ -202,6 +204,21 @@ namespace MeldeLor.UI.Calendar
             // event.
             if (!DayUi.IsInteractable()) return;
 
+            SetColours(isOn);
+
+            // Only selecting a day raises the event; deselecting raises nothing.
+            if (isOn)
+                OnSelectedDateTime?.Invoke(new Calendar.CalendarDateTime(DateTime.Year, DateTime.Month, DateTime.Day));
+        }
+
+        /// <summary>
+        /// The colours of the selected or unselected day, without the selection event, so a
+        /// redraw raises none.
+        /// </summary>
+        private void SetColours(bool isOn)
+        {
+            if (!DayUi.IsInteractable()) return;
+
             var textSelectableColor = RectTransform.GetComponent<TextSelectableColor>();
             textSelectableColor.ColorBlock = isOn ? _isOnColorBlock : _normalColorBlock;
 
@@ -210,10 +227,6 @@ namespace MeldeLor.UI.Calendar
                 _text.color = isOn ? Color.white : _textColor;
             if (_style == Calendar.Style.WithFlag && _flag && !string.IsNullOrEmpty(_flag.text))
                 _flag.color = isOn ? Color.white : _flagColor;
-
-            // Only selecting a day raises the event; deselecting raises nothing.
-            if (isOn)
-                OnSelectedDateTime?.Invoke(new Calendar.CalendarDateTime(DateTime.Year, DateTime.Month, DateTime.Day));
         }
     }
 }
