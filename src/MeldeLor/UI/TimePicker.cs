@@ -120,7 +120,8 @@ namespace MeldeLor.UI
                 _timeData.TimeChangedAction = OnTimeDataChanged;
 
                 //选中时间点
-                if(!_timeData.IsEmpty) SetScrollView();
+                // The lists exist from Start on; Start itself marks the time's rows.
+                if(!_timeData.IsEmpty && _scrollViewReady) SetScrollView();
 
                 //设置输入框文本
                 InputField.text = _timeData.ToString();
@@ -271,7 +272,7 @@ namespace MeldeLor.UI
             _isFocus = isUiAndInputSelect;
         }
 
-        private void OnDestory()
+        private void OnDestroy()
         {
             _hourScrollRect.Dispose();
             _minuteScrollRect.Dispose();
@@ -397,7 +398,7 @@ namespace MeldeLor.UI
                 (go.transform as RectTransform).anchoredPosition = new Vector2(0, -(height * i));
                 // 12-hour labels run 01 to 12, 24-hour labels 00 to 23.
                 int realIndex = Format._24HourSystem == _timeData.Format ? i : i + 1;
-                go.GetComponentInChildren<Text>().text = realIndex.ToString("D2");
+                go.GetComponentInChildren<Text>(true).text = realIndex.ToString("D2");
                 go.gameObject.SetActive(true);
             }
 
@@ -436,7 +437,7 @@ namespace MeldeLor.UI
             {
                 GameObject go = _minuteScrollRect.Content.GetChild(i).gameObject;
                 (go.transform as RectTransform).anchoredPosition = new Vector2(0, -(height * i));
-                go.GetComponentInChildren<Text>().text = i.ToString("D2");
+                go.GetComponentInChildren<Text>(true).text = i.ToString("D2");
                 go.gameObject.SetActive(true);
             }
 
@@ -477,7 +478,7 @@ namespace MeldeLor.UI
                 GameObject go = _secondScrollRect.Content.GetChild(i).gameObject;
 
                 (go.transform as RectTransform).anchoredPosition = new Vector2(0, -(height * i));
-                go.GetComponentInChildren<Text>().text = i.ToString("D2");
+                go.GetComponentInChildren<Text>(true).text = i.ToString("D2");
 
                 go.gameObject.SetActive(true);
             }
@@ -707,8 +708,8 @@ namespace MeldeLor.UI
             internal void CollectButtons()
             {
                 // Takes a snapshot of the buttons, so it must run after rows are created or
-                // replaced.
-                _buttonGroup = _root.GetComponentsInChildren<Button>();
+                // replaced; rows under the closed panel count too.
+                _buttonGroup = _root.GetComponentsInChildren<Button>(true);
             }
 
             /// <summary>
@@ -939,12 +940,20 @@ namespace MeldeLor.UI
                     //转变成12小时制样式时，判断小时是否大于12
                     if (!_empty && _format == Format._12HourSystem)
                     {
-                        // Only the change to 12-hour adjusts the hour: 13..23 become 1..11 and 0
-                        // becomes 12. IsAm is not changed here.
+                        // 13..23 become 1..11 PM and 0 becomes 12 AM.
+                        _isAm = _hour < 12;
                         if (_hour > 12)
                             _hour -= 12;
                         else if (_hour == 0)
                             _hour = 12;
+                    }
+                    // Back to 24-hour: 1..11 PM become 13..23 and 12 AM becomes 0.
+                    else if (!_empty)
+                    {
+                        if (!_isAm && _hour < 12)
+                            _hour += 12;
+                        else if (_isAm && _hour == 12)
+                            _hour = 0;
                     }
                     OnTimeChanged();
                 }
@@ -1051,13 +1060,13 @@ namespace MeldeLor.UI
 
             if (components.Length == 0) return time;
             
-            time.Hour = ParseHour(format, TimeStringHandler(components[0]));
+            // Set from the last part to the first: the first value set on an empty time fills the
+            // other parts with 0, and a part that is not valid must then still end as -1.
+            if (components.Length > 2)
+                time.Second = ParseMinuteOrSecond(TimeStringHandler(components[2]));
             if (components.Length > 1)
-            {
                 time.Minute = ParseMinuteOrSecond(TimeStringHandler(components[1]));
-                if (components.Length > 2)
-                    time.Second = ParseMinuteOrSecond(TimeStringHandler(components[2]));
-            }
+            time.Hour = ParseHour(format, TimeStringHandler(components[0]));
 
             return time;
         }

@@ -1,0 +1,252 @@
+using MeldeLor.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+using Format = MeldeLor.UI.TimePicker.Format;
+
+namespace MeldeLor.Tests
+{
+    // TimePicker has no creator: each test builds the tree it looks up, as a user would, and adds it.
+    public class TimePickerTests
+    {
+        private readonly GameObject _canvas;
+        private readonly TimePicker _picker;
+        // The Content of the hour, minute and second lists, which hold the rows.
+        private readonly Transform[] _rows = new Transform[3];
+
+        public TimePickerTests()
+        {
+            Engine.Reset();
+            _canvas = new GameObject("Canvas");
+            _canvas.AddComponent<GraphicRaycaster>();
+            var root = UICreator.CreateUIObject("TimePicker", _canvas.transform, new Vector2(160f, 30f));
+            root.GetComponent<RectTransform>().anchoredPosition = new Vector2(-500f, 300f);
+            var input = new UguiInputFieldCreator().Create();
+            input.SetParentAndAlign(root);
+            var clean = new UguiButtonCreator().Create();
+            clean.name = "CleanButton";
+            clean.SetParentAndAlign(input);
+            UICreator.CreateUIObject("Icon", input).AddComponent<Image>();
+            var panel = UICreator.CreateUIObject("PickerPanel", root.transform, new Vector2(180f, 200f));
+            panel.AddComponent<Image>().rectTransform.anchoredPosition = new Vector2(0f, -130f);
+            for (int i = 0; i < 3; i++)
+            {
+                var view = new ScrollviewCreator().Create();
+                view.name = new[] { "HourView", "MinuteView", "SecondView" }[i];
+                view.SetParentAndAlign(panel);
+                view.GetComponent<RectTransform>().sizeDelta = new Vector2(60f, 200f);
+                view.GetComponent<RectTransform>().anchoredPosition = new Vector2(60f * i - 60f, 0f);
+                _rows[i] = view.transform.Find("Viewport/Content");
+            }
+            var extend = UICreator.CreateUIObject("ExtendPanel", panel);
+            extend.AddComponent<Image>();
+            var group = extend.AddComponent<ToggleGroup>();
+            foreach (var name in new[] { "AmToggle", "PmToggle" })
+            {
+                var toggle = new UguiToggleCreator().Create();
+                toggle.name = name;
+                toggle.SetParentAndAlign(extend);
+                toggle.GetComponent<Toggle>().isOn = name == "AmToggle";
+                toggle.GetComponent<Toggle>().group = group;
+            }
+            var template = new UguiButtonCreator().Create();
+            template.name = "Template";
+            template.SetParentAndAlign(root);
+            template.GetComponent<RectTransform>().sizeDelta = new Vector2(60f, 40f);
+            _picker = root.AddComponent<TimePicker>();
+        }
+
+        // A left click as the player sends it: the press selects go's selectable (or none), the click
+        // reaches go, and the release is seen by the next frame's Update.
+        private static void ClickOn(Component target)
+        {
+            var go = target.gameObject;
+            Pointer.Select(Pointer.GetHandler<ISelectHandler>(go));
+            Pointer.Click(go);
+            Engine.SetMousePosition(Pointer.CenterOf(go));
+            Engine.ReleaseMouse(0);
+            Engine.RunFrames(1);
+        }
+
+        [Fact]
+        public void StartFillsTheListsAndHidesThePanel()
+        {
+            Engine.RunFrames(1);
+            var hours = _rows[0] as RectTransform;
+            Assert.Equal(24, hours.childCount);
+            Assert.Equal("23", hours.GetChild(23).GetComponentInChildren<Text>(true).text);
+            Assert.Equal(60, _rows[1].childCount);
+            Assert.Equal("59", _rows[2].GetChild(59).GetComponentInChildren<Text>(true).text);
+            // 40 high rows in a 200 high view: 200/40-1 = 4 rows of padding.
+            Assert.Equal(40f * 28, hours.rect.height);
+            Assert.False(_picker.PickerPanel.gameObject.activeSelf);
+            Assert.False(_picker.ExtendPanel.gameObject.activeSelf);
+
+            _picker.CurrentFormat = Format._12HourSystem;
+            Assert.Equal(12, hours.childCount);
+            Assert.Equal("01", hours.GetChild(0).GetComponentInChildren<Text>(true).text);
+            Assert.Equal("12", hours.GetChild(11).GetComponentInChildren<Text>(true).text);
+            Assert.Equal(40f * 16, hours.rect.height);
+            Assert.True(_picker.ExtendPanel.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void RowClicksSetTheTimeAndItsText()
+        {
+            Engine.RunFrames(1);
+            int changes = 0;
+            _picker.OnTimeChanged.AddListener(t => changes++);
+            ClickOn(_picker.InputField);
+            ClickOn(_rows[0].GetChild(13));
+            Assert.Equal(13, _picker.Time.Hour);
+            Assert.Equal("13:00:00", _picker.InputField.text);
+            Assert.Equal(1, changes);
+            ClickOn(_rows[1].GetChild(30));
+            ClickOn(_rows[2].GetChild(45));
+            Assert.Equal("13:30:45", _picker.InputField.text);
+
+            // 13:30 is 01:30 PM, and 12 AM is 00 again in the 24-hour format.
+            _picker.CurrentFormat = Format._12HourSystem;
+            Assert.Equal("01:30:45 PM", _picker.InputField.text);
+            Assert.True(_picker.PmToggle.isOn);
+            ClickOn(_picker.AmToggle);
+            ClickOn(_rows[0].GetChild(11));
+            Assert.Equal("12:30:45 AM", _picker.InputField.text);
+            _picker.CurrentFormat = Format._24HourSystem;
+            Assert.Equal("00:30:45", _picker.InputField.text);
+        }
+
+        [Fact]
+        public void TypedTextIsParsedAndBadTextRefused()
+        {
+            Engine.RunFrames(1);
+            ClickOn(_picker.InputField);
+            _picker.InputField.text = "08:15:30";
+            Assert.Equal("08:15:30", _picker.Time.ToString());
+            foreach (var bad in new[] { "25:61:30", "ab" })
+            {
+                _picker.InputField.text = bad;
+                Assert.Equal("08:15:30", _picker.Time.ToString());
+            }
+
+            // Closing writes the time back; text set from code is not parsed.
+            ClickOn(_canvas.transform);
+            Assert.Equal("08:15:30", _picker.InputField.text);
+            _picker.InputField.text = "10:00:00";
+            Assert.Equal(8, _picker.Time.Hour);
+        }
+
+        [Fact]
+        public void AClickOverThePickerOpensThePanelAndOneElsewhereClosesIt()
+        {
+            Engine.RunFrames(1);
+            TimePicker.TimeData picked = null;
+            _picker.OnTimePicked.AddListener(t => picked = t);
+            ClickOn(_picker.InputField);
+            Assert.True(_picker.PickerPanel.gameObject.activeSelf);
+            Assert.True(_picker.CleanButton.gameObject.activeSelf);
+            Assert.False(_picker.Icon.gameObject.activeSelf);
+            ClickOn(_rows[1].GetChild(5));
+            Assert.True(_picker.PickerPanel.gameObject.activeSelf);
+            Assert.Null(picked);
+
+            ClickOn(_canvas.transform);
+            Assert.False(_picker.PickerPanel.gameObject.activeSelf);
+            Assert.False(_picker.CleanButton.gameObject.activeSelf);
+            Assert.True(_picker.Icon.gameObject.activeSelf);
+            Assert.Equal("00:05:00", picked.ToString());
+        }
+
+        [Fact]
+        public void ListsScrollToThePickedValuesOverFramesUntilThePickerIsGone()
+        {
+            Engine.RunFrames(1);
+            ClickOn(_picker.InputField);
+            var hours = _picker.HourView.GetComponent<ScrollRect>();
+            var minutes = _picker.MinuteView.GetComponent<ScrollRect>();
+            ClickOn(_rows[0].GetChild(13));
+            Assert.InRange(hours.verticalNormalizedPosition, 0.5f, 0.99f);
+            Engine.RunFrames(60);
+            Assert.Equal(1f - 13f / 23f, hours.verticalNormalizedPosition, 3);
+
+            // The list's scrollbar shows only while the pointer is over the list.
+            var bar = _picker.MinuteView.transform.Find("Scrollbar Vertical").gameObject;
+            Pointer.Enter(_picker.MinuteView.gameObject);
+            Assert.True(bar.activeSelf);
+            Pointer.Exit(_picker.MinuteView.gameObject);
+            Assert.False(bar.activeSelf);
+
+            ClickOn(_rows[1].GetChild(59));
+            float position = minutes.verticalNormalizedPosition;
+            UnityEngine.Object.DestroyImmediate(_picker);
+            Engine.RunFrames(5);
+            Assert.Equal(position, minutes.verticalNormalizedPosition);
+        }
+
+        [Fact]
+        public void HourMinuteStyleHidesTheSeconds()
+        {
+            Engine.RunFrames(1);
+            ClickOn(_picker.InputField);
+            ClickOn(_rows[2].GetChild(45));
+            _picker.CurrentStyle = TimePicker.Style.HourMinute;
+            Assert.False(_picker.SecondView.gameObject.activeSelf);
+            Assert.Equal(120f, _picker.PickerPanel.rectTransform.sizeDelta.x);
+            Assert.Equal("00:00:00", _picker.InputField.text);
+            ClickOn(_picker.InputField);
+            _picker.InputField.text = "14:20:10";
+            Assert.Equal("14:20:00", _picker.Time.ToString());
+
+            _picker.CurrentStyle = TimePicker.Style.HourMinuteSecond;
+            Assert.True(_picker.SecondView.gameObject.activeSelf);
+            Assert.Equal(180f, _picker.PickerPanel.rectTransform.sizeDelta.x);
+        }
+
+        [Fact]
+        public void TheCleanButtonEmptiesTheTime()
+        {
+            Engine.RunFrames(1);
+            ClickOn(_picker.InputField);
+            ClickOn(_rows[0].GetChild(13));
+            TimePicker.TimeData changed = null;
+            _picker.OnTimeChanged.AddListener(t => changed = t);
+            ClickOn(_picker.CleanButton);
+            Assert.True(changed.IsEmpty);
+            Assert.Equal(-1, _picker.Time.Hour);
+            Assert.Equal("", _picker.InputField.text);
+        }
+
+        [Fact]
+        public void ATimeSetBeforeStartIsShownOnceStarted()
+        {
+            var time = new TimePicker.TimeData();
+            time.Hour = 7;
+            _picker.Time = time;
+            Assert.Equal("07:00:00", _picker.InputField.text);
+            Engine.RunFrames(1);
+            Assert.Equal((Color)new Color32(238, 238, 238, 255), _rows[0].GetChild(7).GetComponent<Image>().color);
+            Assert.Equal(Color.white, _rows[0].GetChild(8).GetComponent<Image>().color);
+        }
+
+        [Fact]
+        public void TheParserTakesOnlyPartsInRange()
+        {
+            Assert.Equal(23, TextParseTimeData.ParseHour(Format._24HourSystem, "23"));
+            Assert.Equal(-1, TextParseTimeData.ParseHour(Format._24HourSystem, "24"));
+            Assert.Equal(-1, TextParseTimeData.ParseHour(Format._12HourSystem, "0"));
+            Assert.Equal(12, TextParseTimeData.ParseHour(Format._12HourSystem, "12"));
+            Assert.Equal(-1, TextParseTimeData.ParseHour(Format._12HourSystem, "13"));
+            Assert.Equal(-1, TextParseTimeData.ParseMinuteOrSecond("60"));
+            Assert.Equal(-1, TextParseTimeData.ParseMinuteOrSecond(""));
+
+            var time = TextParseTimeData.Parse(Format._12HourSystem, "09:3 PM");
+            Assert.Equal(new[] { 9, 3, 0 }, new[] { time.Hour, time.Minute, time.Second });
+            Assert.False(time.IsAm);
+            // A part out of range stays -1 although the others are set.
+            time = TextParseTimeData.Parse(Format._24HourSystem, "24:61:07");
+            Assert.Equal(new[] { -1, -1, 7 }, new[] { time.Hour, time.Minute, time.Second });
+        }
+    }
+}
