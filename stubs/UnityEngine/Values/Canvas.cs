@@ -8,6 +8,9 @@ namespace UnityEngine
     {
         private static Material _defaultMaterial;
 
+        // Canvas units per screen pixel; text graphics lay out at this many pixels per unit.
+        public float scaleFactor { get; set; } = 1f;
+
         public static Material GetDefaultCanvasMaterial()
         {
             if (_defaultMaterial == null)

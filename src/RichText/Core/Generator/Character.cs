@@ -5,9 +5,9 @@ namespace RichText.Core.Generator
 
     using UnityEngine;
 
-    using RichText.Common;
-    using RichText.Core.Fnt;
-    using RichText.Core.Metadata;
+    using global::RichText.Common;
+    using global::RichText.Core.Fnt;
+    using global::RichText.Core.Metadata;
 
     /// <summary>
     /// One styled character; style lives in a shared IMeta obtained from MetaManager, so property

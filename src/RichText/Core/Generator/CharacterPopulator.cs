@@ -2,9 +2,9 @@ namespace RichText.Core.Generator
 {
     using System;
     using UnityEngine;
-    using RichText.Core.Fnt;
-    using RichText.Core.Metadata;
-    using RichText.Core.Tags;
+    using global::RichText.Core.Fnt;
+    using global::RichText.Core.Metadata;
+    using global::RichText.Core.Tags;
 
 
     /// <summary>

@@ -3,8 +3,8 @@ namespace RichText.Core.Generator
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using RichText.Core.Metadata;
-    using RichText.Core.Tags;
+    using global::RichText.Core.Metadata;
+    using global::RichText.Core.Tags;
 
     /// <summary>
     /// Walks the text, lets the tag parser update style at each tag, and makes one Character per

@@ -4,10 +4,10 @@ namespace RichText.Core.Generator
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 	using UnityEngine;
-	using RichText.Core.Fnt;
-	using RichText.Core.Rendering;
-	using RichText.Core.Tags;
-	using RichText.Core.Solution.Native;
+	using global::RichText.Core.Fnt;
+	using global::RichText.Core.Rendering;
+	using global::RichText.Core.Tags;
+	using global::RichText.Core.Solution.Native;
 
 	/// <summary>
 	/// Runs character population, layout, line and vertex building; results stay in its lists until

@@ -1,8 +1,8 @@
 namespace RichText.Core.Generator
 {
     using UnityEngine;
-    using RichText.Core.Fnt;
-    using RichText.Core.Rendering;
+    using global::RichText.Core.Fnt;
+    using global::RichText.Core.Rendering;
 
     /// <summary>
     /// Passed by ref; spacing and extents are in unscaled units and multiplied by ScaleFactor

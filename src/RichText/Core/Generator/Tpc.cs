@@ -3,9 +3,9 @@ namespace RichText.Core.Generator
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using RichText.Common;
-    using RichText.Core.Fnt;
-    using RichText.Core.Generator.Typopraphic;
+    using global::RichText.Common;
+    using global::RichText.Core.Fnt;
+    using global::RichText.Core.Generator.Typopraphic;
     using UnityEngine;
     using UnityEngine.UI;
 

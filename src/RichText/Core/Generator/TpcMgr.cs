@@ -1,8 +1,8 @@
 namespace RichText.Core.Generator
 {
     using System;
-    using RichText.Common;
-    using RichText.Core.Generator.Typopraphic;
+    using global::RichText.Common;
+    using global::RichText.Core.Generator.Typopraphic;
     using UnityEngine;
     using UnityEngine.Events;
 

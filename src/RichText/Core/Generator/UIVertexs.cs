@@ -1,6 +1,6 @@
 namespace RichText.Core.Generator
 {
-    using RichText.Common;
+    using global::RichText.Common;
     using UnityEngine;
     using UnityEngine.Events;
 

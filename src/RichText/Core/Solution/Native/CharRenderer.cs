@@ -10,7 +10,7 @@ namespace RichText.Core.Solution.Native
     /// Draws each character with the default canvas material and the texture of the character's own
     /// Unity font.
     /// </summary>
-    public class CharRenderer : RichText.Core.Rendering.Renderer
+    public class CharRenderer : global::RichText.Core.Rendering.Renderer
     {
         protected override void OnPopulateRenderingInfo(ref Character character, ref TextPopulatorSettings settings, out Material mat,
             out Texture mainTexture)
