@@ -1,0 +1,164 @@
+using System;
+using RichText.Core;
+using RichText.Core.Tags;
+using RichText.Core.Tags.BgColorTag;
+using RichText.Core.Tags.BoldTag;
+using RichText.Core.Tags.FontColorTag;
+using RichText.Core.Tags.FontNameTag;
+using RichText.Core.Tags.FontSizeTag;
+using RichText.Core.Tags.HyperlinkTag;
+using RichText.Core.Tags.ItalicTag;
+using RichText.Core.Tags.OutlineTag;
+using RichText.Core.Tags.PinyinTag;
+using RichText.Core.Tags.PlaceHolderTag;
+using RichText.Core.Tags.StrikeTag;
+using RichText.Core.Tags.SubTag;
+using RichText.Core.Tags.SupTag;
+using RichText.Core.Tags.UnderlineTag;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace RichText.InputField
+{
+    /// <summary>
+    /// A rich-text input field. Its range methods style the chars of its text component through
+    /// the matching marker of that text's tag marker; the ranges are inclusive.
+    /// </summary>
+    [RequireComponent(typeof(ContentSizeFitter))]
+    public class RichInputField : Selectable, IRichInputField
+    {
+        public enum ScrollbarVisibility
+        {
+            Permanent,
+            AutoHide
+        }
+
+        [SerializeField] private Core.RichText _textComponent;
+        [SerializeField] private Graphic _placeholder;
+        [SerializeField] private Scrollbar _verticalScrollbar;
+        [SerializeField] private ScrollbarVisibility _verticalScrollbarVisibility;
+
+        public Core.RichText TextComponent
+        {
+            get { return _textComponent; }
+            set { _textComponent = value; }
+        }
+
+        public Graphic Placeholder
+        {
+            get { return _placeholder; }
+            set { _placeholder = value; }
+        }
+
+        public Scrollbar verticalScrollbar
+        {
+            get { return _verticalScrollbar; }
+            set { _verticalScrollbar = value; }
+        }
+
+        public ScrollbarVisibility verticalScrollbarVisibility
+        {
+            get { return _verticalScrollbarVisibility; }
+            set { _verticalScrollbarVisibility = value; }
+        }
+
+        public int Length => _textComponent.TagMarker.Length;
+
+        public TextAnchor Alignment
+        {
+            get { return _textComponent.Alignment; }
+            set { _textComponent.Alignment = value; }
+        }
+
+        public float LineSpacing
+        {
+            get { return _textComponent.LineSpacing; }
+            set { _textComponent.LineSpacing = value; }
+        }
+
+        public T GetMarker<T>() where T : IMarker, new()
+        {
+            return _textComponent.TagMarker.GetMarker<T>();
+        }
+
+        public Color GetBgColor(int startCharIdx, int endCharIdx) => GetMarker<BgColorMarker>().GetColor(startCharIdx, endCharIdx);
+
+        public void SetBgColor(int startCharIdx, int endCharIdx, Color col) => GetMarker<BgColorMarker>().SetColor(startCharIdx, endCharIdx, col);
+
+        public void UnBgColor(int startCharIdx, int endCharIdx) => GetMarker<BgColorMarker>().UnColor(startCharIdx, endCharIdx);
+
+        public bool GetBold(int startCharIdx, int endCharIdx) => GetMarker<BoldMarker>().GetBold(startCharIdx, endCharIdx);
+
+        public void SetBold(int startCharIdx, int endCharIdx) => GetMarker<BoldMarker>().SetBold(startCharIdx, endCharIdx);
+
+        public void UnBold(int startCharIdx, int endCharIdx) => GetMarker<BoldMarker>().UnBold(startCharIdx, endCharIdx);
+
+        public Color GetColor(int startCharIdx, int endCharIdx) => GetMarker<FontColorMarker>().GetColor(startCharIdx, endCharIdx);
+
+        public void SetColor(int startCharIdx, int endCharIdx, Color col) => GetMarker<FontColorMarker>().SetColor(startCharIdx, endCharIdx, col);
+
+        public void UnColor(int startCharIdx, int endCharIdx) => GetMarker<FontColorMarker>().UnColor(startCharIdx, endCharIdx);
+
+        public string GetFont(int startCharIdx, int endCharIdx) => GetMarker<FontMarker>().GetFont(startCharIdx, endCharIdx);
+
+        public void SetFont(int startCharIdx, int endCharIdx, String font) => GetMarker<FontMarker>().SetFont(startCharIdx, endCharIdx, font);
+
+        public void UnFont(int startCharIdx, int endCharIdx) => GetMarker<FontMarker>().UnFont(startCharIdx, endCharIdx);
+
+        public int GetSize(int startCharIdx, int endCharIdx) => GetMarker<FontSizeMarker>().GetSize(startCharIdx, endCharIdx);
+
+        public void SetSize(int startCharIdx, int endCharIdx, int size) => GetMarker<FontSizeMarker>().SetSize(startCharIdx, endCharIdx, size);
+
+        public void UnSize(int startCharIdx, int endCharIdx) => GetMarker<FontSizeMarker>().UnSize(startCharIdx, endCharIdx);
+
+        public string GetHyperlink(int startCharIdx, int endCharIdx) => GetMarker<HyperlinkMarker>().GetUrl(startCharIdx, endCharIdx);
+
+        public void SetHyperlink(int startCharIdx, int endCharIdx, String url) => GetMarker<HyperlinkMarker>().SetHyperlink(startCharIdx, endCharIdx, url);
+
+        public void UnHyperlink(int startCharIdx, int endCharIdx) => GetMarker<HyperlinkMarker>().UnHyperlink(startCharIdx, endCharIdx);
+
+        public bool GetItalic(int startCharIdx, int endCharIdx) => GetMarker<ItalicMarker>().GetItalic(startCharIdx, endCharIdx);
+
+        public void SetItalic(int startCharIdx, int endCharIdx) => GetMarker<ItalicMarker>().SetItalic(startCharIdx, endCharIdx);
+
+        public void UnItalic(int startCharIdx, int endCharIdx) => GetMarker<ItalicMarker>().UnItalic(startCharIdx, endCharIdx);
+
+        public bool GetPinyin(int startCharIdx, int endCharIdx) => GetMarker<PinyinMarker>().GetPinyin(startCharIdx, endCharIdx);
+
+        public void SetPinyin(int startCharIdx, int endCharIdx) => GetMarker<PinyinMarker>().SetPinyin(startCharIdx, endCharIdx);
+
+        public void UnPinyin(int startCharIdx, int endCharIdx) => GetMarker<PinyinMarker>().UnPinyin(startCharIdx, endCharIdx);
+
+        public bool GetStrike(int startCharIdx, int endCharIdx) => GetMarker<StrikeMarker>().GetStrike(startCharIdx, endCharIdx);
+
+        public void SetStrike(int startCharIdx, int endCharIdx) => GetMarker<StrikeMarker>().SetStrike(startCharIdx, endCharIdx);
+
+        public void UnStrike(int startCharIdx, int endCharIdx) => GetMarker<StrikeMarker>().UnStrike(startCharIdx, endCharIdx);
+
+        public bool GetSub(int startCharIdx, int endCharIdx) => GetMarker<SubMarker>().GetSub(startCharIdx, endCharIdx);
+
+        public void SetSub(int startCharIdx, int endCharIdx) => GetMarker<SubMarker>().SetSub(startCharIdx, endCharIdx);
+
+        public void UnSub(int startCharIdx, int endCharIdx) => GetMarker<SubMarker>().UnSub(startCharIdx, endCharIdx);
+
+        public bool GetSup(int startCharIdx, int endCharIdx) => GetMarker<SupMarker>().GetSup(startCharIdx, endCharIdx);
+
+        public void SetSup(int startCharIdx, int endCharIdx) => GetMarker<SupMarker>().SetSup(startCharIdx, endCharIdx);
+
+        public void UnSup(int startCharIdx, int endCharIdx) => GetMarker<SupMarker>().UnSup(startCharIdx, endCharIdx);
+
+        public bool GetUnderline(int startCharIdx, int endCharIdx) => GetMarker<UnderlineMarker>().GetUnderline(startCharIdx, endCharIdx);
+
+        public void SetUnderline(int startCharIdx, int endCharIdx) => GetMarker<UnderlineMarker>().SetUnderline(startCharIdx, endCharIdx);
+
+        public void UnUnderline(int startCharIdx, int endCharIdx) => GetMarker<UnderlineMarker>().UnUnderline(startCharIdx, endCharIdx);
+
+        public Outline GetOutline(int startCharIdx, int endCharIdx) => GetMarker<OutlineMarker>().Get(startCharIdx, endCharIdx);
+
+        public void SetOutline(int startCharIdx, int endCharIdx, Outline outline) => GetMarker<OutlineMarker>().SetOutline(startCharIdx, endCharIdx, outline);
+
+        public void UnOutline(int startCharIdx, int endCharIdx) => GetMarker<OutlineMarker>().UnOutline(startCharIdx, endCharIdx);
+
+        public void AddVirtualChar(int index, String charData) => GetMarker<PlaceholderMarker>().AddPlaceholder(index, charData);
+    }
+}
