@@ -71,8 +71,8 @@ namespace RichText.Core.Solution.Native {
             //基础48%线的位置
             int minY = charInfo.minY;
             int maxY = charInfo.maxY;
-            float baseline = minY + (size - minY + maxY) * 0.48f;
-            baseline = Mathf.Round((size - baseline) / 2f);
+            float baseline = minY + (size * ScaleFactor - minY + maxY) * 0.48f;
+            baseline = Mathf.Round((size * ScaleFactor - baseline) / 2f);
             return baseline;
         }
 
