@@ -39,6 +39,8 @@ public static class Program
         if (t is RectTransform rt) line.Append($" {rt.rect.width:0.#}x{rt.rect.height:0.#}");
         var text = t.GetComponent<Text>();
         if (text != null) line.Append($" text=\"{text.text}\"");
+        var richText = t.GetComponent<RichText.Core.RichText>();
+        if (richText != null) line.Append($" text=\"{richText.Text}\" verts={richText.LastMesh?.currentVertCount}");
         var toggle = t.GetComponent<Toggle>();
         if (toggle != null) line.Append($" isOn={toggle.isOn}");
         var image = t.GetComponent<Image>();
