@@ -59,23 +59,7 @@ namespace MeldeLor.UI
         /// <param name="staus"></param>
         private void SetStaus(TranstionStaus staus)
         {
-            // States not listed here leave spriteTemp null, which clears the Image.
-            Sprite spriteTemp = null;
-            switch (staus)
-            {
-                case TranstionStaus.Normal:
-                    spriteTemp = Normal;
-                    break;
-                case TranstionStaus.HightLight:
-                    spriteTemp = HighLight;
-                    break;
-                case TranstionStaus.Pressed:
-                    spriteTemp = Pressed;
-                    break;
-                case TranstionStaus.Disabled:
-                    spriteTemp = Disabled;
-                    break;
-            }
+            Sprite spriteTemp = SpriteOf(staus, Normal, HighLight, Pressed, Disabled);
 
             // The state can be set before Awake runs, for example by a skin suite right after
             // AddComponent, so the Image is fetched here as well.
@@ -83,6 +67,31 @@ namespace MeldeLor.UI
                 _image = GetComponent<Image>();
 
             _image.sprite = spriteTemp;
+        }
+
+        /// <summary>
+        /// The sprite of a state; ImageTranstion uses it as well.
+        /// </summary>
+        internal static Sprite SpriteOf(TranstionStaus staus, Sprite normal, Sprite highLight, Sprite pressed, Sprite disabled)
+        {
+            // States not listed here leave spriteTemp null, which clears the Image.
+            Sprite spriteTemp = null;
+            switch (staus)
+            {
+                case TranstionStaus.Normal:
+                    spriteTemp = normal;
+                    break;
+                case TranstionStaus.HightLight:
+                    spriteTemp = highLight;
+                    break;
+                case TranstionStaus.Pressed:
+                    spriteTemp = pressed;
+                    break;
+                case TranstionStaus.Disabled:
+                    spriteTemp = disabled;
+                    break;
+            }
+            return spriteTemp;
         }
     }
 }

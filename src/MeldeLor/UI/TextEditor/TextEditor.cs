@@ -132,7 +132,7 @@ namespace MeldeLor.UI.TextEditor {
 			Strike,
 			TextColor,
 			TextBgColor,
-			TextDirction,
+			TextDirection,
 			LeftAlign,
 			CenterAlign,
 			RightAlign,
