@@ -223,5 +223,26 @@ namespace MeldeLor.Tests
             Pointer.Click(_editor.CloseButtton.gameObject);
             Assert.False(_go.activeSelf);
         }
+
+        [Fact]
+        public void LocalSkinSuiteDressesTheToolbarAndItsStatesFollowThePointer()
+        {
+            new TextEditorLocalSkinSuite().Apply(_go);
+            string Sprite(Transform root, string path) => root.Find(path).GetComponent<Image>().sprite?.name;
+            Assert.Equal(("TextEditor_Panel_Spilt_Line", "TextEditor_Close_Normal"), (Sprite(_go.transform, "Line"), Sprite(_go.transform, "TitlePanel/CloseButton")));
+            foreach (var (path, name) in new[] {
+                ("Top/FontSize/DropdownInputNumberField/Dropdown", "TextEditor_FontSize_Panel_Normal"), ("Top/Font/Arrow", "TextEditor_FontSize_Arrow_Normal"),
+                ("Top/Group/Bold/SelectArea", "TextEditor_Bold_Normal"), ("Top/Group/Bold/SelectArea/Check/Frame", "TextEditor_Panel_Pressed"),
+                ("Top/Group/Bold/SelectArea/Check/Image", "TextEditor_Bold_Highlighted_Pressed"), ("Top/TextDirection/List/Vertical/Icon", "TextEditor_TextDir_Vertical_Normal"),
+                ("Buttom/Rowspacing/Template/Viewport/Content/Item/Item Checkmark", "TextEditor_Dropdown_SelectAreaNormal_SMAL"),
+                ("Buttom/Charspacing/ArrowBorder/Arrow", "TextEditor_Picker_Arrow_Normal"), ("Top/Group/Bold/Border", null) })
+                Assert.Equal(name, Sprite(_main, path));
+            var bold = Button("Top/Group/Bold");
+            Assert.Equal("TextEditor_Bold_Highlighted_Pressed", bold.GetComponent<Button>().spriteState.highlightedSprite.name);
+            Pointer.Enter(bold);
+            Assert.Equal("TextEditor_Panel_Highlighted", Sprite(_main, "Top/Group/Bold/Border"));
+            Pointer.Down(bold);
+            Assert.Equal("TextEditor_Panel_Pressed", Sprite(_main, "Top/Group/Bold/Border"));
+        }
     }
 }
