@@ -12,15 +12,15 @@ using Editor = MeldeLor.UI.TextEditor.TextEditor;
 namespace MeldeLor.Tests
 {
     // What a user hands the toolbar: the text being edited (its calls are logged), the state shown, a command.
-    public class Fake : System.Reflection.DispatchProxy
+    public class TextEditorFake : System.Reflection.DispatchProxy
     {
         public List<string> Log;
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
         public static T Make<T>(List<string> log)
         {
-            var fake = System.Reflection.DispatchProxy.Create<T, Fake>();
-            ((Fake)(object)fake).Log = log;
+            var fake = System.Reflection.DispatchProxy.Create<T, TextEditorFake>();
+            ((TextEditorFake)(object)fake).Log = log;
             return fake;
         }
 
@@ -47,8 +47,8 @@ namespace MeldeLor.Tests
             Engine.Reset();
             _go = new TextEditorCreator().Create();
             _editor = _go.GetComponent<Editor>();
-            _editor.RichText = Fake.Make<IRichText>(_log);
-            _editor.Paragraph = Fake.Make<IParagraph>(_log);
+            _editor.RichText = TextEditorFake.Make<IRichText>(_log);
+            _editor.Paragraph = TextEditorFake.Make<IParagraph>(_log);
             _main = _editor.MainPanelTransform;
             Engine.RunFrames(1);
         }
@@ -147,7 +147,7 @@ namespace MeldeLor.Tests
         {
             _editor.AddFont("Arial");
             _editor.AddFont("SimSun");
-            var info = Fake.Make<IRichTextInfo>(_log);
+            var info = TextEditorFake.Make<IRichTextInfo>(_log);
             info.Font = "SimSun";
             info.FontSize = 22;
             info.IsBold = true;
@@ -162,7 +162,7 @@ namespace MeldeLor.Tests
             Assert.False(Checked("Top/Group/Italic"));
             Assert.Equal(Color.clear, Button("Top/TextColor/TextColorSetter").transform.Find("Color").GetComponent<Image>().color);
 
-            var paragraph = Fake.Make<IParagraphInfo>(_log);
+            var paragraph = TextEditorFake.Make<IParagraphInfo>(_log);
             paragraph.Alignment = TextAnchor.MiddleRight;
             paragraph.TextDirection = "Vertical";
             paragraph.LineSpacing = 16;
@@ -206,7 +206,7 @@ namespace MeldeLor.Tests
 
             var prefab = new GameObject("Side", typeof(RectTransform));
             ((RectTransform)prefab.transform).sizeDelta = new Vector2(80, 50);
-            _editor.AddExtendItem(new TextEditorExtendItem("L", prefab, Placement.Left) { OnInstantiated = Fake.Make<ICommand>(_log) });
+            _editor.AddExtendItem(new TextEditorExtendItem("L", prefab, Placement.Left) { OnInstantiated = TextEditorFake.Make<ICommand>(_log) });
             _editor.AddExtendItem(new TextEditorExtendItem("R", prefab, Placement.Right));
             _editor.AddExtendItem(new TextEditorExtendItem("L", null, Placement.Right));
             _editor.RefreshExtendItem();
