@@ -10,7 +10,7 @@ namespace MeldeLor.UI
         public override GameObject Create()
         {
             var root = UICreator.CreateUIElementRoot("AudioCard", new Vector2(300, 60));
-            Create(root);
+            CreateInContainer(root);
 
             return root;
         }

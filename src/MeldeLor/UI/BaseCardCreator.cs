@@ -14,7 +14,7 @@ namespace MeldeLor.UI
         public override GameObject Create()
         {
             var parent = UICreator.CreateUIElementRoot("BaseCard", new Vector2(160, 100));
-            Create(parent);
+            CreateInContainer(parent);
 
             return parent;
         }

@@ -10,7 +10,7 @@ namespace MeldeLor.UI
         public override GameObject Create()
         {
             var parent = UICreator.CreateUIElementRoot("BigImageCard", new Vector2(160, 100));
-            Create(parent);
+            CreateInContainer(parent);
 
             return parent;
         }

@@ -14,5 +14,16 @@ namespace MeldeLor.UI
         public GameObject Root { get; set; }
 
         #endregion
+
+        /// <summary>
+        /// A parameterless Create builds into a new Container of root, where the lookups from Root
+        /// find the parts.
+        /// </summary>
+        protected void CreateInContainer(GameObject root)
+        {
+            Root = root;
+            CardUtils.CreateContainer(root);
+            Create(CardUtils.GetContainer(root));
+        }
     }
 }
