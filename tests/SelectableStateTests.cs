@@ -72,6 +72,9 @@ namespace MeldeLor.Tests
             Assert.Same(swap.Pressed, image.sprite);
             Pointer.Up(go);
             Pointer.Exit(go);
+            // The press selected the button: it stays highlighted until the selection moves.
+            Assert.Same(swap.HighLight, image.sprite);
+            Pointer.Select(null);
             Assert.Same(swap.Normal, image.sprite);
             Pointer.Select(go);
             go.GetComponent<Button>().interactable = false;
@@ -79,8 +82,8 @@ namespace MeldeLor.Tests
             Assert.Same(swap.Disabled, image.sprite);
             Assert.Equal(new[]
             {
-                TranstionStaus.HightLight, TranstionStaus.Pressed, TranstionStaus.HightLight, TranstionStaus.Normal,
-                TranstionStaus.HightLight, TranstionStaus.Disabled
+                TranstionStaus.HightLight, TranstionStaus.HightLight, TranstionStaus.Pressed, TranstionStaus.HightLight,
+                TranstionStaus.HightLight, TranstionStaus.Normal, TranstionStaus.HightLight, TranstionStaus.Disabled
             }, states);
             swap.TranstionStaus = TranstionStaus.Selected;
             Assert.Null(image.sprite);

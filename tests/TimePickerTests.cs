@@ -1,6 +1,5 @@
 using MeldeLor.UI;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
@@ -58,12 +57,11 @@ namespace MeldeLor.Tests
             _picker = root.AddComponent<TimePicker>();
         }
 
-        // A left click as the player sends it: the press selects go's selectable (or none), the click
-        // reaches go, and the release is seen by the next frame's Update.
+        // A left click as the player sends it: the press moves the selection, the click reaches go,
+        // and the release is seen by the next frame's Update.
         private static void ClickOn(Component target)
         {
             var go = target.gameObject;
-            Pointer.Select(Pointer.GetHandler<ISelectHandler>(go));
             Pointer.Click(go);
             Engine.SetMousePosition(Pointer.CenterOf(go));
             Engine.ReleaseMouse(0);

@@ -10,7 +10,8 @@ namespace UnityEngine.StandIn
     /// [host] The console's event system: one mouse pointer whose state carries over between calls.
     /// Enter/Exit/Select go to the object itself; Down/Click/Scroll/drags go to the nearest object in
     /// the hierarchy (self, then ancestors) with a handler, and Up to the pressed one, as Unity's
-    /// input module does. A position left out is the centre of the object's rect in screen pixels.
+    /// input module does; a press moves the selection (Selectable.OnPointerDown selects its object).
+    /// A position left out is the centre of the object's rect in screen pixels.
     /// </summary>
     public static class Pointer
     {
@@ -103,6 +104,8 @@ namespace UnityEngine.StandIn
             data.pointerPress = null;
             data.pointerPressRaycast = PressRaycast(go, data.position);
             data.pointerCurrentRaycast = data.pointerPressRaycast;
+            // A press away from the selection clears it; a selectable then selects itself in OnPointerDown.
+            if (GetHandler<ISelectHandler>(go) != _selected) Select(null);
             var pressed = ExecuteHierarchy<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             if (pressed == null) pressed = GetHandler<IPointerClickHandler>(go);
             data.pointerPress = pressed;

@@ -2,6 +2,7 @@
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
 
 namespace UnityEngine.UI
 {
@@ -152,6 +153,7 @@ namespace UnityEngine.UI
         {
             base.OnPointerDown(eventData);
             if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return;
+            if (IsActive() && IsInteractable()) Pointer.Select(gameObject);
             ActivateInputField();
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI (uGUI): a plain replacement so the project's code runs on .NET.
 using System;
 using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
 
 namespace UnityEngine.UI
 {
@@ -134,6 +135,7 @@ namespace UnityEngine.UI
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return;
+            if (IsInteractable() && navigation.mode != Navigation.Mode.None) Pointer.Select(gameObject);
             _isPointerDown = true;
         }
 
