@@ -14,10 +14,6 @@ namespace UnityEngine
         [NonSerialized] internal bool _activeSelf = true;
         [NonSerialized] internal bool _engineDestroying;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;

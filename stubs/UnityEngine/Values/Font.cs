@@ -21,7 +21,6 @@ namespace UnityEngine
         }
 
         public int fontSize { get; private set; }
-        public bool dynamic => true;
 
         public Material material
         {
@@ -51,11 +50,6 @@ namespace UnityEngine
             return c >= '\u0020';
         }
 
-        public void RequestCharactersInTexture(string characters)
-        {
-            RequestCharactersInTexture(characters, 0, FontStyle.Normal);
-        }
-
         public void RequestCharactersInTexture(string characters, int size)
         {
             RequestCharactersInTexture(characters, size, FontStyle.Normal);
@@ -71,11 +65,6 @@ namespace UnityEngine
             {
                 _requested.Add(c);
             }
-        }
-
-        public bool GetCharacterInfo(char ch, out CharacterInfo info)
-        {
-            return GetCharacterInfo(ch, out info, 0, FontStyle.Normal);
         }
 
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
@@ -97,9 +86,6 @@ namespace UnityEngine
         {
             var info = new CharacterInfo
             {
-                index = ch,
-                size = size,
-                style = style,
                 uvBottomLeft = new Vector2(0f, 0f),
                 uvTopLeft = new Vector2(0f, 1f),
                 uvTopRight = new Vector2(1f, 1f),
@@ -137,12 +123,6 @@ namespace UnityEngine
                 info.maxY = Round(0.8m * size);
             }
             return info;
-        }
-
-        // Advance of one character at the given size, as Text measures it.
-        internal static int Advance(char ch, int size)
-        {
-            return Metrics(ch, size, FontStyle.Normal).advance;
         }
 
         private static bool IsControl(char ch)

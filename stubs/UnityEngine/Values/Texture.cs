@@ -37,7 +37,6 @@ namespace UnityEngine
             }
             _width = width;
             _height = height;
-            format = textureFormat;
             _fill = Color.clear;
         }
 
@@ -54,8 +53,6 @@ namespace UnityEngine
                 return _whiteTexture;
             }
         }
-
-        public TextureFormat format { get; private set; }
 
         public override int width
         {
@@ -111,10 +108,6 @@ namespace UnityEngine
         {
         }
 
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
         // Copies from the host screen (Engine.ScreenPixels, origin bottom-left), clipped to the screen and the texture.
         public void ReadPixels(Rect source, int destX, int destY)
         {
@@ -147,11 +140,6 @@ namespace UnityEngine
             }
         }
 
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
-        {
-            ReadPixels(source, destX, destY);
-        }
-
         // Reads only the image size from a PNG (IHDR), JPEG (SOF) or GIF header; pixels stay blank.
         public bool LoadImage(byte[] data)
         {
@@ -161,11 +149,6 @@ namespace UnityEngine
             }
             Resize(w, h);
             return true;
-        }
-
-        public bool LoadImage(byte[] data, bool markNonReadable)
-        {
-            return LoadImage(data);
         }
 
         private Color[] Pixels()

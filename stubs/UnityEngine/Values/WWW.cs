@@ -9,13 +9,10 @@ namespace UnityEngine
     {
         public WWW(string url)
         {
-            this.url = url;
             Load(url);
         }
 
-        public string url { get; }
         public bool isDone => true;
-        public float progress => 1f;
         public string error { get; private set; }
         public byte[] bytes { get; private set; }
 
