@@ -30,11 +30,6 @@ namespace UnityEngine.StandIn
             }
         }
 
-        public static GameObject Selected
-        {
-            get { return _selected; }
-        }
-
         public static void Reset()
         {
             _data = null;
@@ -103,13 +98,11 @@ namespace UnityEngine.StandIn
             data.pressPosition = data.position;
             data.pointerPress = null;
             data.pointerPressRaycast = PressRaycast(go, data.position);
-            data.pointerCurrentRaycast = data.pointerPressRaycast;
             // A press away from the selection clears it; a selectable then selects itself in OnPointerDown.
             if (GetHandler<ISelectHandler>(go) != _selected) Select(null);
             var pressed = ExecuteHierarchy<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             if (pressed == null) pressed = GetHandler<IPointerClickHandler>(go);
             data.pointerPress = pressed;
-            data.rawPointerPress = go;
             _pressed = true;
             data.pointerDrag = GetHandler<IDragHandler>(go);
             return data;
@@ -140,7 +133,6 @@ namespace UnityEngine.StandIn
             _pressed = false;
             data.eligibleForClick = false;
             data.pointerPress = null;
-            data.rawPointerPress = null;
             if (data.pointerDrag != null && data.dragging)
             {
                 Execute<IEndDragHandler>(data.pointerDrag, h => h.OnEndDrag(data));
@@ -172,7 +164,6 @@ namespace UnityEngine.StandIn
             }
             data.position = position;
             data.delta = delta;
-            data.pointerCurrentRaycast = PressRaycast(go, position);
             var target = DragTarget(go);
             data.pointerDrag = target;
             Execute<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
@@ -182,7 +173,6 @@ namespace UnityEngine.StandIn
                 Execute<IPointerUpHandler>(data.pointerPress, h => h.OnPointerUp(data));
                 data.eligibleForClick = false;
                 data.pointerPress = null;
-                data.rawPointerPress = null;
             }
         }
 
@@ -191,7 +181,6 @@ namespace UnityEngine.StandIn
             var data = Data;
             data.position = position;
             data.delta = delta;
-            data.pointerCurrentRaycast = PressRaycast(go, position);
             var target = data.pointerDrag != null ? data.pointerDrag : DragTarget(go);
             data.pointerDrag = target;
             Execute<IDragHandler>(target, h => h.OnDrag(data));
@@ -206,14 +195,6 @@ namespace UnityEngine.StandIn
             Execute<IEndDragHandler>(target, h => h.OnEndDrag(data));
             data.pointerDrag = null;
             data.dragging = false;
-        }
-
-        public static void Scroll(GameObject go, Vector2 scrollDelta, Vector2? position = null)
-        {
-            var data = MoveTo(go, position);
-            data.scrollDelta = scrollDelta;
-            ExecuteHierarchy<IScrollHandler>(go, h => h.OnScroll(data));
-            data.scrollDelta = Vector2.zero;
         }
 
         /// <summary>OnDeselect to the previous selection, then OnSelect to go (null deselects). Same object: no-op.</summary>
@@ -280,7 +261,7 @@ namespace UnityEngine.StandIn
                     if (t.gameObject == go) return hit;
                 }
             }
-            return new RaycastResult { gameObject = go, screenPosition = position };
+            return new RaycastResult { gameObject = go };
         }
 
         private static bool HasHandler<T>(GameObject go)

@@ -5,10 +5,6 @@ namespace UnityEngine.EventSystems
     {
         private GameObject _gameObject;
 
-        /// <summary>Position in depth-first drawing order: higher is on top.</summary>
-        public int depth;
-        public Vector2 screenPosition;
-
         public GameObject gameObject
         {
             get { return _gameObject; }

@@ -77,12 +77,7 @@ namespace UnityEngine.UI
 
             for (int i = hits.Count - 1; i >= 0; i--)
             {
-                results.Add(new RaycastResult
-                {
-                    gameObject = hits[i].gameObject,
-                    depth = i,
-                    screenPosition = screenPos
-                });
+                results.Add(new RaycastResult { gameObject = hits[i].gameObject });
             }
         }
 

@@ -15,7 +15,6 @@ namespace UnityEngine.UI
         [SerializeField] private int _fontSize = 14;
         [SerializeField] private FontStyle _fontStyle = FontStyle.Normal;
         [SerializeField] private TextAnchor _alignment = TextAnchor.UpperLeft;
-        [SerializeField] private HorizontalWrapMode _horizontalOverflow = HorizontalWrapMode.Wrap;
         [SerializeField] private VerticalWrapMode _verticalOverflow = VerticalWrapMode.Truncate;
         [SerializeField] private bool _resizeTextForBestFit;
 
@@ -80,18 +79,6 @@ namespace UnityEngine.UI
                 if (_alignment == value) return;
                 _alignment = value;
                 SetVerticesDirty();
-            }
-        }
-
-        public HorizontalWrapMode horizontalOverflow
-        {
-            get { return _horizontalOverflow; }
-            set
-            {
-                if (_horizontalOverflow == value) return;
-                _horizontalOverflow = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
             }
         }
 

@@ -29,12 +29,6 @@ namespace UnityEngine.UI
             get { return _vertices; }
         }
 
-        /// <summary>[host] The triangle indices, three per triangle.</summary>
-        public IReadOnlyList<int> Indices
-        {
-            get { return _indices; }
-        }
-
         public void Clear()
         {
             _vertices.Clear();
@@ -46,19 +40,9 @@ namespace UnityEngine.UI
             vertex = _vertices[i];
         }
 
-        public void SetUIVertex(UIVertex vertex, int i)
-        {
-            _vertices[i] = vertex;
-        }
-
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
         {
             _vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0 });
-        }
-
-        public void AddVert(UIVertex v)
-        {
-            _vertices.Add(v);
         }
 
         public void AddTriangle(int idx0, int idx1, int idx2)

@@ -5,13 +5,6 @@ namespace UnityEngine.UI
     {
         public struct Resources
         {
-            public Sprite standard;
-            public Sprite background;
-            public Sprite inputField;
-            public Sprite knob;
-            public Sprite checkmark;
-            public Sprite dropdown;
-            public Sprite mask;
         }
 
         private static readonly Color DefaultTextColor = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
@@ -20,7 +13,6 @@ namespace UnityEngine.UI
         {
             GameObject root = CreateUIObject("Button", new Vector2(160f, 30f));
             Image image = root.AddComponent<Image>();
-            image.sprite = resources.standard;
             image.type = Image.Type.Sliced;
             Button button = root.AddComponent<Button>();
             button.targetGraphic = image;

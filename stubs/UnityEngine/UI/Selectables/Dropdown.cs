@@ -11,33 +11,16 @@ namespace UnityEngine.UI
         public class OptionData
         {
             private string _text;
-            private Sprite _image;
-
-            public OptionData()
-            {
-            }
 
             public OptionData(string text)
             {
                 _text = text;
             }
 
-            public OptionData(string text, Sprite image)
-            {
-                _text = text;
-                _image = image;
-            }
-
             public string text
             {
                 get { return _text; }
                 set { _text = value; }
-            }
-
-            public Sprite image
-            {
-                get { return _image; }
-                set { _image = value; }
             }
         }
 
@@ -107,12 +90,6 @@ namespace UnityEngine.UI
         {
             foreach (string s in options)
                 _options.Add(new OptionData(s));
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<OptionData> options)
-        {
-            _options.AddRange(options);
             RefreshShownValue();
         }
 

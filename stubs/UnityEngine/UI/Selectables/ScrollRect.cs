@@ -27,7 +27,6 @@ namespace UnityEngine.UI
         private bool _horizontal = true;
         private bool _vertical = true;
         private MovementType _movementType = MovementType.Elastic;
-        private float _scrollSensitivity = 1f;
         private Scrollbar _horizontalScrollbar;
         private Scrollbar _verticalScrollbar;
         private ScrollbarVisibility _horizontalScrollbarVisibility;
@@ -69,12 +68,6 @@ namespace UnityEngine.UI
         {
             get { return _movementType; }
             set { _movementType = value; }
-        }
-
-        public float scrollSensitivity
-        {
-            get { return _scrollSensitivity; }
-            set { _scrollSensitivity = value; }
         }
 
         public Scrollbar horizontalScrollbar
@@ -127,26 +120,10 @@ namespace UnityEngine.UI
             set { _verticalScrollbarSpacing = value; }
         }
 
-        public float horizontalNormalizedPosition
-        {
-            get { return GetNormalizedPosition(0); }
-            set { SetNormalizedPosition(value, 0); }
-        }
-
         public float verticalNormalizedPosition
         {
             get { return GetNormalizedPosition(1); }
             set { SetNormalizedPosition(value, 1); }
-        }
-
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(GetNormalizedPosition(0), GetNormalizedPosition(1)); }
-            set
-            {
-                SetNormalizedPosition(value.x, 0);
-                SetNormalizedPosition(value.y, 1);
-            }
         }
 
         protected RectTransform viewRect
@@ -188,7 +165,7 @@ namespace UnityEngine.UI
                 if (Mathf.Abs(delta.y) > Mathf.Abs(delta.x)) delta.x = delta.y;
                 delta.y = 0f;
             }
-            Vector2 position = _content.anchoredPosition + delta * _scrollSensitivity;
+            Vector2 position = _content.anchoredPosition + delta;
             if (_movementType != MovementType.Unrestricted)
                 position += CalculateOffset(position - _content.anchoredPosition);
             SetContentAnchoredPosition(position);
