@@ -21,9 +21,8 @@ namespace MeldeLor.UI
 			set {
 				_thumbSprites = value;
 				// Assigning an empty list leaves the previous image, name and counter on screen.
-				// _currentIndex is not reset here, so the counter shows its old position while the
-				// first sprite is displayed.
 				if (ThumbSprites.Count > 0) {
+					_currentIndex = 0;
 					_contentImage.sprite = ThumbSprites [0];
 					RefreshSpriteName (ThumbSprites [0].name);
 					_contentImage.preserveAspect = true;
@@ -170,7 +169,7 @@ namespace MeldeLor.UI
 				data [i].onClick.AddListener (delegate {
 					// Jumps by the Index stored on the item, not by button order, so the item
 					// indices must match positions in ThumbSprites.
-					JumpToTargetImage (data [k].GetComponent<AlbumThumbItem> ().Index);
+					JumpToTargetImage (data [k].GetComponent<ThumbItem> ().Index);
 				});
 			}
 		}

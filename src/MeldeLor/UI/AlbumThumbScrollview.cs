@@ -177,7 +177,7 @@ namespace MeldeLor.UI
                 #region 组件注册
                 var img = item.AddComponent<Image>();
                 var button = item.AddComponent<Button>();
-                var itemCompoment = item.AddComponent<AlbumThumbItem>();
+                var itemCompoment = item.AddComponent<ThumbItem>();
 
                 itemCompoment.Index = i;
                 itemCompoment.Sprite = data[i];

@@ -279,6 +279,10 @@ namespace MeldeLor.UI
             _paginationMgr = new PaginationMgr(this);
         }
 
+        void IPagination.Enter(GameObject owner) { }
+
+        void IPagination.Exit() { }
+
         #region API
 
         public void ToPrePage()
@@ -428,8 +432,7 @@ namespace MeldeLor.UI
                 case Style.Text:
                     return TextStyleCreator.Create(gameObject);
                 case Style.Image:
-                    // Both Image and ImageAndText use the same creator.
-                    return ImageAndTextStyleCreator.Create(gameObject);
+                    return ImageStyleCreator.Create(gameObject);
                 case Style.ImageAndText:
                     return ImageAndTextStyleCreator.Create(gameObject);
             }

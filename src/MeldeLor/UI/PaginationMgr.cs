@@ -27,7 +27,7 @@ namespace MeldeLor.UI
         {
             _paginations = new IPagination[]
             {
-                new NonePagination(), new TextPagination(proxy), new ImagePagination(proxy),
+                new NonePagination(), new TextPagination(proxy), new ImageOldPagination(proxy),
                 new ImageAndTextPagination(proxy)
             };
         }
