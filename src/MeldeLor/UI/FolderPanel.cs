@@ -82,15 +82,15 @@ namespace MeldeLor.UI
                 buttonItem.GetComponentInChildren<Text>().text = layoutElement.name;
                 Image img = buttonItem.transform.Find("Image").GetComponent<Image>();
                 if (img == null) throw new System.ArgumentNullException("img 找不到icon对应的image");
-                img.sprite = _titleIconOpen;
                 // The content is taken as the second child by position, not by the name Content
                 // that CheckItem looks for, so TitleButton must come first.
                 GameObject content = layoutElement.transform.GetChild(1).gameObject;
                 // Captured per item by the listener below, so each section keeps its own open or
-                // closed state; every section starts shown with the open icon.
-                bool hide = false;
-                // Each refresh adds another listener to every existing title button, so after
-                // several refreshes one click runs several toggles that share no state.
+                // closed state; a refresh takes it, and the icon, from the content as it is.
+                bool hide = !content.activeSelf;
+                img.sprite = hide ? _titleIconClose : _titleIconOpen;
+                // The listener of an earlier refresh is dropped, so one click toggles once.
+                buttonItem.onClick.RemoveAllListeners();
                 buttonItem.onClick.AddListener(() =>
                 {
                     hide = !hide;

@@ -36,7 +36,7 @@ namespace MeldeLor.UI
         [SerializeField][HideInInspector]
         public int Index = 0;
         [HideInInspector]
-        UnityEvent OnClickEvent;
+        public UnityEvent OnClickEvent;
         [HideInInspector]
         public Color TextNormalColor = new Color(0,0,0,1);
         [HideInInspector]

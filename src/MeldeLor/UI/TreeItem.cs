@@ -48,7 +48,7 @@ namespace MeldeLor.UI
             _expanded.onClick.AddListener(OnExpanded);
             _expandedImg = _expanded.targetGraphic as Image;
             _collapsed = RectTransform.Find("Expander/Collapsed").GetComponent<Button>();
-            _collapsed.onClick.RemoveListener(OnExpanded);
+            _collapsed.onClick.RemoveListener(OnCollapsed);
             _collapsed.onClick.AddListener(OnCollapsed);
             _collapsedImg = _collapsed.targetGraphic as Image;
             var button = RectTransform.GetComponent<Button>();

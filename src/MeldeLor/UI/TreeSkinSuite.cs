@@ -1,5 +1,4 @@
 using MeldeLor.UI.Skin.Core;
-using MeldeLor.UI.Skin.Core.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

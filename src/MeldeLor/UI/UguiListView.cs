@@ -42,6 +42,23 @@ namespace MeldeLor.UI
 
     }
     /// <summary>
+    /// The list view as TableViewCreator builds it: the rows go under the "Root" child, below a
+    /// "Header" row that holds the headers.
+    /// </summary>
+    public class TableView : ListView
+    {
+        public void InitTableView()
+        {
+            var root = transform.Find("Root");
+            var header = new GameObject("Header");
+            header.AddComponent<LayoutElement>().preferredHeight = Headers.Height;
+            header.AddComponent<HorizontalLayoutGroup>().spacing = 1;
+            header.transform.SetParent(root, false);
+            Headers.Parent = header.transform;
+            Items.Parent = root;
+        }
+    }
+    /// <summary>
     /// Each added Row gets its own "row" object under Parent, with one cell per item built by the
     /// creator. ContextItemCreator is the default.
     /// </summary>
@@ -50,6 +67,7 @@ namespace MeldeLor.UI
     {
         readonly IListViewCreator _creator;
         readonly List<Row> _rows = new List<Row>();
+        readonly List<Transform> _rowObjects = new List<Transform>();
         [SerializeField] Transform _parent;
 
         public Transform Parent { get => _parent; set => _parent = value; }
@@ -92,6 +110,7 @@ namespace MeldeLor.UI
                 var item = _creator.Create(data);
                 item.transform.SetParent(rowTrans);
             }
+            _rowObjects.Add(rowTrans);
         }
 
         private Transform CreateRowParent(Transform subItemParent, float height)
@@ -114,6 +133,8 @@ namespace MeldeLor.UI
                 throw new ArgumentOutOfRangeException("rowIndex");
             }
             _rows.RemoveAt(rowIndex);
+            UnityEngine.Object.Destroy(_rowObjects[rowIndex].gameObject);
+            _rowObjects.RemoveAt(rowIndex);
         }
 
         public Row Get(int rowIndex)
