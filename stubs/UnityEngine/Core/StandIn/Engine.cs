@@ -128,6 +128,7 @@ namespace UnityEngine.StandIn
             ScreenPixels = DefaultPixels;
             MicrophoneDevices = new string[0];
             Platform = RuntimePlatform.LinuxPlayer;
+            Microphone.Reset();
             Pointer.Reset();
         }
 
