@@ -156,19 +156,19 @@ namespace MeldeLor.UI {
                 if (RectTransformUtility.ScreenPointToLocalPointInRectangle(_rectTransform, Input.mousePosition, null,
                         out localMousePosition)) {
                     //获取鼠标滑动的方向轴线上&矩形变换区间的 起始坐标值
-                    float startPosition = transform.localPosition[(int) Slider.direction] -
-                                          _rectTransform.rect.size[(int) Slider.direction] / 2f;
-                    // Bounds come from this transform's local position and rect size along the
-                    // slider axis; Slider.direction is cast to 0 for x or 1 for y, so vertical
-                    // directions read the y axis.
-                    float endPosition = transform.localPosition[(int) Slider.direction] +
-                                        _rectTransform.rect.size[(int) Slider.direction] / 2f;
+                    // Both the bounds and the mouse point are in this rect's own space; the
+                    // directions come in pairs per axis (x, then y), the second of each reversed.
+                    int axis = (int) Slider.direction / 2;
+                    float startPosition = _rectTransform.rect.min[axis];
+                    float endPosition = _rectTransform.rect.max[axis];
                     //当前滑动条的区间范围宽度
                     float totalRange = Slider.maxValue - Slider.minValue;
                     //当前区间与播放条区间的比值
-                    float ratio = totalRange / _rectTransform.rect.size[(int) Slider.direction];
+                    float ratio = totalRange / _rectTransform.rect.size[axis];
                     //实际鼠标位置按比例映射到当前区间的鼠标位置
-                    float value = ratio * (localMousePosition[(int) Slider.direction] - startPosition) + Slider.minValue;
+                    float value = (int) Slider.direction % 2 == 0
+                        ? ratio * (localMousePosition[axis] - startPosition) + Slider.minValue
+                        : ratio * (endPosition - localMousePosition[axis]) + Slider.minValue;
                     //当前鼠标滑动位置区间范围限制在之前创建的滑动条区间范围内
                     value = Mathf.Clamp(value, Slider.minValue, Slider.maxValue);
                     //偏移超过1%时，触发鼠标指向位置改变事件
