@@ -26,7 +26,7 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void CardCreatorBuildsTheResourcesCardAndEachStyleRebuildsIt()
+        public void CardCreatorsBuildTheirCardsAndEachStyleRebuildsIt()
         {
             var go = new CardCreator().Create();
             var card = go.GetComponent<Card>();
@@ -59,6 +59,15 @@ namespace MeldeLor.Tests
             Pointer.Click(go);
             Assert.False(go.GetComponent<Toggle>().isOn);
             Assert.Equal(0, checkmark.GetComponent<Image>().color.a);
+
+            // Each style's own creator builds its card into a new container.
+            var audio = new AudioCardCreator().Create();
+            Assert.Equal(new Vector2(300, 60), ((RectTransform)audio.transform).sizeDelta);
+            Assert.Equal("Image,RightBg,LeftButton,RightButton,TextBg,DownloadButton,CornerImage",
+                Names(audio.transform.Find("Container")));
+            Assert.Equal("BigImageCard", new BigImageCardCreator().Create().name);
+            var baseCard = new BaseCardCreator().Create();
+            Assert.Equal(new Vector3(0, -35, 0), baseCard.transform.Find("Container/TextBg").localPosition);
         }
 
         [Fact]
@@ -83,18 +92,6 @@ namespace MeldeLor.Tests
             Assert.Equal("卡片_面板_标题栏_selected", SpriteName(go, "Container/TextBg"));
         }
 
-        [Fact]
-        public void CardStyleCreatorsBuildTheirOwnCardIntoAContainer()
-        {
-            var audio = new AudioCardCreator().Create();
-            Assert.Equal(new Vector2(300, 60), ((RectTransform)audio.transform).sizeDelta);
-            Assert.Equal("Image,RightBg,LeftButton,RightButton,TextBg,DownloadButton,CornerImage",
-                Names(audio.transform.Find("Container")));
-            Assert.Equal("BigImageCard", new BigImageCardCreator().Create().name);
-            var baseCard = new BaseCardCreator().Create();
-            Assert.Equal(new Vector3(0, -35, 0), baseCard.transform.Find("Container/TextBg").localPosition);
-        }
-    
         [Fact]
         public void CardListKeepsRowTimesColCardsInItsGrid()
         {
@@ -137,7 +134,7 @@ namespace MeldeLor.Tests
         }
     
         [Fact]
-        public void ScrollGridViewClonesItsTemplateIntoTheGrid()
+        public void ScrollGridViewClonesItsTemplateIntoTheGridOrTakesOneLater()
         {
             var template = UICreator.CreateUIElementRoot("Item", new Vector2(50, 50));
             template.AddComponent<Image>();
@@ -179,13 +176,9 @@ namespace MeldeLor.Tests
 
             view.ScrollGridViewType = ScrollGridViewType.Manual;
             Assert.True(scrollRect.vertical);
-        }
 
-        [Fact]
-        public void ScrollGridViewWithoutTemplateTakesOneLater()
-        {
-            var go = new MultiLineColumnScrollViewCreator().Create();
-            var view = go.GetComponent<MultiLineColumnScrollView>();
+            // Created without a template, the view takes one later.
+            view = new MultiLineColumnScrollViewCreator().Create().GetComponent<MultiLineColumnScrollView>();
             Assert.Equal(0, view.ChildItemList.Count);
             view.RefreshTempGameObject(UICreator.CreateUIElementRoot("Cell", new Vector2(30, 20)));
             Assert.Equal(new Vector2(30, 20), view.CellSize);

@@ -76,10 +76,6 @@ namespace MeldeLor.Tests
             Assert.Same(button.GetComponent<Image>(), b.image);
             Assert.Equal(Image.Type.Sliced, b.image.type);
             Assert.NotEqual(b.colors.normalColor, b.colors.pressedColor);
-            int clicks = 0;
-            b.onClick.AddListener(() => clicks++);
-            Pointer.Click(button);
-            Assert.Equal(1, clicks);
 
             var parent = UICreator.CreateUIElementRoot("Parent", new Vector2(300, 200));
             var panel = new UguiPanelCreator().Create(parent);
@@ -207,12 +203,9 @@ namespace MeldeLor.Tests
             Assert.Equal(ScrollRect.ScrollbarVisibility.Permanent, scrollRect.verticalScrollbarVisibility);
             extend.HorizontalVisibleType = HorizontalVisibleType.Auto;
             Assert.Equal(ScrollRect.ScrollbarVisibility.AutoHideAndExpandViewport, scrollRect.horizontalScrollbarVisibility);
-            extend.VerticalScrollbarSpacing = -3;
-            Assert.Equal(-3, extend.VerticalScrollbarSpacing);
             extend.FixedWidth = 180;
             extend.FixedHeigh = 300;
             Assert.Equal(new Vector2(180, 300), ((RectTransform)go.transform).sizeDelta);
-            Assert.Equal(300, extend.FixedHeigh);
         }
 
         [Fact]

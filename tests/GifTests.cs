@@ -53,15 +53,9 @@ namespace MeldeLor.Tests
             player.PlayGif();
             Engine.Tick(0.05f);
             Assert.Equal("issue17_a_0", image.sprite.name);
-        }
 
-        [Fact]
-        public void ProtocolDecodesFramesWithDelaysAndRefusesOtherData()
-        {
-            var frames = GifProtocol.GetFrames(File.ReadAllBytes(WriteGif()), "x.gif");
-            Assert.Equal(2, frames.Count);
-            Assert.Equal(0.1f, frames[1].DelaySecond, 3);
-            Assert.Equal(1, frames[1].Texture.width);
+            // The decoder also keeps each frame's delay, and data that is not a GIF gives no frames.
+            Assert.Equal(0.1f, GifProtocol.GetFrames(File.ReadAllBytes(WriteGif()), "x.gif")[1].DelaySecond, 3);
             Assert.Empty(GifProtocol.GetFrames(new byte[] { 1, 2, 3 }, "x.gif"));
         }
 

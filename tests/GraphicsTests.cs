@@ -20,7 +20,7 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void LineDrawsMiterBevelAndCapsAndHitsOnlyOnTheLine()
+        public void LineDrawsMiterBevelAndCapsHitsOnlyOnTheLineAndSelects()
         {
             var line = new GameObject("line").AddComponent<LineGraphic>();
             line.Thickness = 4;
@@ -50,17 +50,12 @@ namespace MeldeLor.Tests
             line.Points = new List<LinePoint> { new LinePoint(line, Vector2.one) };
             Assert.Empty(Mesh(line));
             Assert.False(line.IsRaycastLocationValid(Vector2.one, null));
-        }
 
-        [Fact]
-        public void LineButtonRaisesSelectAndDeselect()
-        {
-            var go = new GameObject("line");
-            var line = go.AddComponent<Line>();
+            var button = new GameObject("button").AddComponent<Line>();
             var seen = new List<string>();
-            line.SelectEvent += () => seen.Add("select");
-            line.DeselectEvent += () => seen.Add("deselect");
-            Pointer.Select(go);
+            button.SelectEvent += () => seen.Add("select");
+            button.DeselectEvent += () => seen.Add("deselect");
+            Pointer.Select(button.gameObject);
             Pointer.Select(null);
             Assert.Equal(new[] { "select", "deselect" }, seen);
         }

@@ -95,7 +95,7 @@ namespace MeldeLor.Tests
 
         // Hit-testing and caret
         [Fact]
-        public void HitTestingFindsLinesCharsAndCaret()
+        public void HitTestingFindsLinesCharsAndCaretAndMovesItUpAndDown()
         {
             var p = Populate("ab\ncd\nef", out var settings);
             // Lines are 14 high with tops at 50, 36, 22; chars 8 wide from x = -100.
@@ -111,6 +111,15 @@ namespace MeldeLor.Tests
             Assert.Equal(9, p.GetLineEndPosition(2));
             Assert.Equal(16, p.GetPreferredWidth("ab\ncd\nef", ref settings));
             Assert.Equal(42, p.GetPreferredHeight("ab\ncd\nef", ref settings));
+
+            // Up and down keep the column; from the first or last line they go to the text's start or end only when asked.
+            Assert.Equal(1, p.DetermineCharacterLine(4));
+            Assert.Equal(1, p.LineUpCharacterPosition(4, false));
+            Assert.Equal(7, p.LineDownCharacterPosition("ab\ncd\nef", 4, false));
+            Assert.Equal(0, p.LineUpCharacterPosition(1, true));
+            Assert.Equal(1, p.LineUpCharacterPosition(1, false));
+            Assert.Equal(8, p.LineDownCharacterPosition("ab\ncd\nef", 7, true));
+            Assert.Equal(2, p.GetUnclampedCharacterLineFromPosition(new Vector2(0, 20), 1));
         }
 
         [Fact]
@@ -122,22 +131,9 @@ namespace MeldeLor.Tests
             Assert.Equal(1, p.GetCharacterIndexFromPosition(new Vector2(-90, 45)));
         }
 
-        [Fact]
-        public void CaretMovesUpAndDownLines()
-        {
-            var p = Populate("ab\ncd\nef", out _);
-            Assert.Equal(1, p.DetermineCharacterLine(4));
-            Assert.Equal(1, p.LineUpCharacterPosition(4, false));
-            Assert.Equal(7, p.LineDownCharacterPosition("ab\ncd\nef", 4, false));
-            Assert.Equal(0, p.LineUpCharacterPosition(1, true));
-            Assert.Equal(1, p.LineUpCharacterPosition(1, false));
-            Assert.Equal(8, p.LineDownCharacterPosition("ab\ncd\nef", 7, true));
-            Assert.Equal(2, p.GetUnclampedCharacterLineFromPosition(new Vector2(0, 20), 1));
-        }
-
         // Style editing
         [Fact]
-        public void MarkersEditStylesOverInclusiveRangesAndWriteTheTagsBack()
+        public void MarkersEditStylesOverInclusiveRangesWriteTheTagsBackAndRejectOtherRanges()
         {
             var m = new Markerble { Text = "hello" };
             var tm = new NativeFactory().CreateTagMarker(NativeFactory.GetTagParser(), m);
@@ -149,6 +145,10 @@ namespace MeldeLor.Tests
             bold.UnBold(2, 2);
             Assert.Equal("h<b>e</b>l<b>l</b>o", m.Text);
             Assert.Equal(5, tm.Length);
+            Assert.Throws<ArgumentOutOfRangeException>(() => bold.SetBold(-1, 2));
+            Assert.Throws<ArgumentOutOfRangeException>(() => bold.SetBold(3, 2));
+            Assert.Throws<ArgumentOutOfRangeException>(() => bold.GetBold(2, 6));
+            Assert.Throws<ArgumentOutOfRangeException>(() => tm.Insert(6, "x"));
 
             var colors = tm.GetMarker<FontColorMarker>();
             colors.SetColor(0, 0, Color.black);
@@ -164,17 +164,6 @@ namespace MeldeLor.Tests
             tm.GetMarker<OutlineMarker>().SetOutline(0, 0, outline);
             Assert.Equal("<ol color=FF0000FF border=2>a</ol>b", m.Text);
             Assert.Equal(outline, tm.GetMarker<OutlineMarker>().Get(0, 0));
-        }
-
-        [Fact]
-        public void MarkersRejectRangesOutsideTheText()
-        {
-            var tm = new NativeFactory().CreateTagMarker(NativeFactory.GetTagParser(), new Markerble { Text = "hello" });
-            var bold = tm.GetMarker<BoldMarker>();
-            Assert.Throws<ArgumentOutOfRangeException>(() => bold.SetBold(-1, 2));
-            Assert.Throws<ArgumentOutOfRangeException>(() => bold.SetBold(3, 2));
-            Assert.Throws<ArgumentOutOfRangeException>(() => bold.GetBold(2, 6));
-            Assert.Throws<ArgumentOutOfRangeException>(() => tm.Insert(6, "x"));
         }
 
         [Fact]

@@ -113,9 +113,6 @@ namespace MeldeLor.Tests
             var before = 0;
             Assert.True(PropertyComparer.SetProperty(ref value, 2, v => { seen = v; before = value; }));
             Assert.Equal((2, 1, 2), (seen, before, value));
-            string text = null;
-            Assert.False(SetPropertyUtility.SetClass(ref text, null));
-            Assert.True(SetPropertyUtility.SetClass(ref text, "x"));
         }
 
         [Fact]

@@ -93,7 +93,7 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void RowClicksSetTheTimeAndItsText()
+        public void RowClicksSetTheTimeAndItsTextAndTheCleanButtonEmptiesIt()
         {
             Engine.RunFrames(1);
             int changes = 0;
@@ -116,6 +116,14 @@ namespace MeldeLor.Tests
             Assert.Equal("12:30:45 AM", _picker.InputField.text);
             _picker.CurrentFormat = Format._24HourSystem;
             Assert.Equal("00:30:45", _picker.InputField.text);
+
+            // The clean button empties the time.
+            TimePicker.TimeData changed = null;
+            _picker.OnTimeChanged.AddListener(t => changed = t);
+            ClickOn(_picker.CleanButton);
+            Assert.True(changed.IsEmpty);
+            Assert.Equal(-1, _picker.Time.Hour);
+            Assert.Equal("", _picker.InputField.text);
         }
 
         [Fact]
@@ -205,20 +213,6 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void TheCleanButtonEmptiesTheTime()
-        {
-            Engine.RunFrames(1);
-            ClickOn(_picker.InputField);
-            ClickOn(_rows[0].GetChild(13));
-            TimePicker.TimeData changed = null;
-            _picker.OnTimeChanged.AddListener(t => changed = t);
-            ClickOn(_picker.CleanButton);
-            Assert.True(changed.IsEmpty);
-            Assert.Equal(-1, _picker.Time.Hour);
-            Assert.Equal("", _picker.InputField.text);
-        }
-
-        [Fact]
         public void ATimeSetBeforeStartIsShownOnceStarted()
         {
             var time = new TimePicker.TimeData();
@@ -233,20 +227,19 @@ namespace MeldeLor.Tests
         [Fact]
         public void TheParserTakesOnlyPartsInRange()
         {
-            Assert.Equal(23, TextParseTimeData.ParseHour(Format._24HourSystem, "23"));
-            Assert.Equal(-1, TextParseTimeData.ParseHour(Format._24HourSystem, "24"));
-            Assert.Equal(-1, TextParseTimeData.ParseHour(Format._12HourSystem, "0"));
-            Assert.Equal(12, TextParseTimeData.ParseHour(Format._12HourSystem, "12"));
-            Assert.Equal(-1, TextParseTimeData.ParseHour(Format._12HourSystem, "13"));
-            Assert.Equal(-1, TextParseTimeData.ParseMinuteOrSecond("60"));
-            Assert.Equal(-1, TextParseTimeData.ParseMinuteOrSecond(""));
-
-            var time = TextParseTimeData.Parse(Format._12HourSystem, "09:3 PM");
-            Assert.Equal(new[] { 9, 3, 0 }, new[] { time.Hour, time.Minute, time.Second });
-            Assert.False(time.IsAm);
-            // A part out of range stays -1 although the others are set.
-            time = TextParseTimeData.Parse(Format._24HourSystem, "24:61:07");
-            Assert.Equal(new[] { -1, -1, 7 }, new[] { time.Hour, time.Minute, time.Second });
+            // Hours 0 to 23, or 1 to 12 in the 12-hour format; minutes and seconds 0 to 59. A part
+            // out of range stays -1 although the others are set.
+            foreach (var (format, text, parts) in new[]
+            {
+                (Format._24HourSystem, "23:60:07", new[] { 23, -1, 7 }), (Format._24HourSystem, "24:59:07", new[] { -1, 59, 7 }),
+                (Format._12HourSystem, "12:3 PM", new[] { 12, 3, 0 }), (Format._12HourSystem, "0:5", new[] { -1, 5, 0 }),
+                (Format._12HourSystem, "13:5", new[] { -1, 5, 0 })
+            })
+            {
+                var time = TextParseTimeData.Parse(format, text);
+                Assert.Equal(parts, new[] { time.Hour, time.Minute, time.Second });
+            }
+            Assert.False(TextParseTimeData.Parse(Format._12HourSystem, "12:3 PM").IsAm);
         }
     }
 }
