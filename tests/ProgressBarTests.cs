@@ -19,10 +19,10 @@ public class ProgressBarTests
     {
         Engine.Reset();
         _root = new GameObject("ProgressBar", typeof(RectTransform), typeof(Slider));
-        Add("Background", _root.transform, typeof(Image));
-        var fill = Add("Fill", Add("Fill Area", _root.transform), typeof(Image));
-        var handle = Add("Handle", Add("Handle Slide Area", _root.transform), typeof(Image));
-        Add("Text", _root.transform, typeof(Text));
+        SliderTests.Add("Background", _root.transform, typeof(Image));
+        var fill = SliderTests.Add("Fill", SliderTests.Add("Fill Area", _root.transform), typeof(Image));
+        var handle = SliderTests.Add("Handle", SliderTests.Add("Handle Slide Area", _root.transform), typeof(Image));
+        SliderTests.Add("Text", _root.transform, typeof(Text));
         var slider = _root.GetComponent<Slider>();
         slider.fillRect = fill;
         slider.handleRect = handle;
@@ -31,13 +31,6 @@ public class ProgressBarTests
         _bar = _root.AddComponent<ProgressBar>();
         _bar.OnProgressValueChanged.AddListener(_values.Add);
         _bar.OnStyleValueChanged.AddListener(_styles.Add);
-    }
-
-    private static RectTransform Add(string name, Transform parent, params Type[] types)
-    {
-        var go = new GameObject(name, new[] { typeof(RectTransform) }.Concat(types).ToArray());
-        go.transform.SetParent(parent, false);
-        return (RectTransform)go.transform;
     }
 
     private RectTransform Root => (RectTransform)_root.transform;

@@ -51,7 +51,7 @@ public class SliderTests
         _on = sprites[0]; _off = sprites[1]; _rectOn = sprites[2]; _rectOff = sprites[3];
     }
 
-    private static RectTransform Add(string name, Transform parent, params Type[] types)
+    internal static RectTransform Add(string name, Transform parent, params Type[] types)
     {
         var go = new GameObject(name, new[] { typeof(RectTransform) }.Concat(types).ToArray());
         go.transform.SetParent(parent, false);
