@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using MeldeLor.UI;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -103,6 +105,55 @@ namespace MeldeLor.Tests
             icons.OnSpriteChanged.AddListener((key, s) => seen = (key, s));
             icons.SpriteTwo = sprite;
             Assert.Equal((TwoSprite.Two, sprite), seen);
+        }
+
+        [Fact]
+        public void SelectListAddsItemsAndReportsSingleChoiceClicks()
+        {
+            var list = new SelectListCreator().Create().GetComponent<SelectList>();
+            var raised = new List<int>();
+            list.OnValueChanged.AddListener(raised.Add);
+            list.AddItem("A");
+            var b = list.AddItem("B");
+            var c = list.AddItem("C");
+            var background = list.transform.Find("Background");
+            Assert.Equal(3, background.childCount);
+            Assert.Equal("B", background.GetChild(1).Find("Label").GetComponent<Text>().text);
+            Assert.Equal(Vector3.one, b.RectTransform.localScale);
+            Assert.Equal(-1, list.SelectedIndex);
+
+            Pointer.Click(b.Toggle.gameObject);
+            Assert.Equal(1, list.SelectedIndex);
+            Assert.Equal(new[] {1}, raised);
+            Pointer.Click(c.Toggle.gameObject);
+            Assert.Equal(new[] {2}, list.SelectedIndexes);
+            Assert.Equal(new[] {1, 1, 2}, raised);
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => list.SelectedIndex = 5);
+            Assert.Equal(new[] {2}, list.SelectedIndexes);
+            Assert.Equal(3, raised.Count);
+
+            list.RemoveItem(0);
+            Assert.Equal(1, list.SelectedIndex);
+            list.Clear();
+            Assert.Equal(0, background.childCount);
+        }
+
+        [Fact]
+        public void SelectListInMultipleChoiceKeepsSeveralOnUnderTheCheckboxIcon()
+        {
+            var list = new SelectListCreator().Create().GetComponent<SelectList>();
+            list.SelectIcon = new TwoSprite {SpriteOne = Resources.Load<Sprite>("radio")};
+            var items = new[] {list.AddItem("A"), list.AddItem("B"), list.AddItem("C")};
+            Assert.Same(list.SelectIcon.SpriteOne, items[0].CheckmarkSprite);
+
+            list.IsMultiple = true;
+            var checkbox = Resources.Load<Sprite>("checkbox");
+            list.SelectIcon.SpriteTwo = checkbox;
+            Pointer.Click(items[1].Toggle.gameObject);
+            Pointer.Click(items[2].Toggle.gameObject);
+            Assert.Equal(new[] {1, 2}, list.SelectedIndexes);
+            Assert.All(items, item => Assert.Same(checkbox, item.CheckmarkSprite));
         }
     }
 }
