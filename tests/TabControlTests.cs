@@ -164,13 +164,31 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void OptionsGrowTheControlOrReportTheOverflow()
+        public void OptionsGrowTheControlOrReportTheOverflowAndShowTheNavigation()
         {
             var tabControl = Create();
+            var navigation = tabControl.transform.Find("OptionContainer/Viewport/Navigation").gameObject;
+            Assert.False(navigation.activeSelf);
             var overflow = new List<bool>();
             tabControl.OnNavigationStatusChanged.AddListener(overflow.Add);
             tabControl.AddTabPage();
             Assert.Equal(new[] { true }, overflow.Distinct());
+            Assert.True(navigation.activeSelf);
+            Engine.RunFrames(1);
+
+            // The 406-wide strip hides 102, so a step of 0.1 moves it 10.2; it stops at its start.
+            var strip = Rect(tabControl, "OptionContainer/Viewport/Option");
+            Pointer.Click(navigation.transform.Find("Previous").gameObject);
+            Assert.Equal(0f, strip.anchoredPosition.x);
+            Pointer.Click(navigation.transform.Find("Next").gameObject);
+            Assert.Equal(-10.2f, strip.anchoredPosition.x, 3);
+            Pointer.Click(navigation.transform.Find("Previous").gameObject);
+            Assert.Equal(0f, strip.anchoredPosition.x, 3);
+
+            // Once the rest fit, the navigation hides again.
+            tabControl.RemoveTabPage();
+            Assert.False(navigation.activeSelf);
+            tabControl.AddTabPage();
 
             // Growing follows the strip only, also when an option widens with its label.
             tabControl.AutoExpandTabcontrolSize = true;

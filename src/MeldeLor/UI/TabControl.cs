@@ -142,7 +142,6 @@ namespace MeldeLor.UI
             _optionDirection = new OptionDirection(this, OptionRoot);
             _containerDirection = new ContainerDirection(ContextRoot);
             _tabControlRectTransform = gameObject.GetComponent<RectTransform>();
-            SetDirection(_direction);
         }
         #endregion
 
@@ -349,6 +348,9 @@ namespace MeldeLor.UI
         [SerializeField]
         private float _step = 0.1f;
 
+        /// <summary>
+        /// The share of the option strip's normalized position that a navigation button moves it.
+        /// </summary>
         public float Step
         {
             get
@@ -683,8 +685,9 @@ namespace MeldeLor.UI
 
             _previousDirection = value;
 
-            // The navigation object is optional: Find returns null when it is missing.
-            var nav = transform.Find("OptionContainer/Viewport/Navigation")?.GetComponent<NavigationBehavior>();
+            // Find returns null when the path is missing, and GetComponent is then called on that
+            // null result.
+            var nav = transform.Find("OptionContainer/Viewport/Navigation").GetComponent<NavigationBehavior>();
             nav?.UpdateLayout();
         }
 

@@ -120,6 +120,16 @@ namespace UnityEngine.UI
             set { _verticalScrollbarSpacing = value; }
         }
 
+        public Vector2 normalizedPosition
+        {
+            get { return new Vector2(GetNormalizedPosition(0), GetNormalizedPosition(1)); }
+            set
+            {
+                SetNormalizedPosition(value.x, 0);
+                SetNormalizedPosition(value.y, 1);
+            }
+        }
+
         public float verticalNormalizedPosition
         {
             get { return GetNormalizedPosition(1); }
