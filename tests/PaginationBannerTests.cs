@@ -191,7 +191,7 @@ namespace MeldeLor.Tests
 
             banner.JumpToPage(1);
             Engine.RunFrames(1);
-            Assert.Equal("0:s1", Items(go));
+            Assert.Equal(("0:s1", 1), (Items(go), dots.Cur));
             dots.Cur = 2;
             Engine.RunFrames(1);
             Assert.Equal("0:s2", Items(go));
@@ -206,7 +206,7 @@ namespace MeldeLor.Tests
             Assert.Equal("s1", thumbs.Items[1].GetComponent<Image>().sprite.name);
             Pointer.Click(thumbs.Items[1].gameObject);
             Engine.RunFrames(1);
-            Assert.Equal("0:s1", Items(go));
+            Assert.Equal(("0:s1", 1), (Items(go), dots.Cur));
         }
 
         [Fact]

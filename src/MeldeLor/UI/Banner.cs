@@ -347,7 +347,7 @@ namespace MeldeLor.UI
             
             // 注册游标跳转到当前索引对应的item
             _pagination.OnCurPageChanged.AddListener(JumpToPage);
-            // The page dots follow automatic looping through this callback.
+            // The page dots follow automatic looping and jumps through this callback.
             _mgr.OnLoopAction = OnLoopChangeAction;
         }
 

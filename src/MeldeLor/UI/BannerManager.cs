@@ -13,7 +13,7 @@ namespace MeldeLor.UI
     public class BannerManager<T>
     {
         /// <summary>
-        /// Raised with the data index the loop moves to.
+        /// Raised with the data index the loop or a seek moves to.
         /// </summary>
         public Action<int> OnLoopAction;
 
@@ -91,10 +91,11 @@ namespace MeldeLor.UI
 
         public void SeekToTargetItem(int index)
         {
-            // OnLoopAction may come back here with the index the loop is already moving to.
+            // OnLoopAction may come back here with the index already being moved to.
             if (_data.Count == 0 || Wrap(index) == Wrap(_target))
                 return;
             MoveTo(Wrap(index));
+            OnLoopAction?.Invoke(_target);
         }
 
         private void MoveTo(int target)
