@@ -66,6 +66,7 @@ namespace MeldeLor.Tests
             Assert.Equal("Image,RightBg,LeftButton,RightButton,TextBg,DownloadButton,CornerImage",
                 Names(audio.transform.Find("Container")));
             Assert.Equal("BigImageCard", new BigImageCardCreator().Create().name);
+            Assert.Equal("CornerImage", CardUtils.GetCorner(new ResourcesCardCreator().Create()).name);
             var baseCard = new BaseCardCreator().Create();
             Assert.Equal(new Vector3(0, -35, 0), baseCard.transform.Find("Container/TextBg").localPosition);
         }
@@ -107,6 +108,10 @@ namespace MeldeLor.Tests
             Assert.Equal(6, go.transform.childCount);
             Assert.Equal(3, grid.constraintCount);
             Assert.Equal(new Vector2(160, 130), grid.cellSize);
+            // The cards share the list's ToggleGroup, so one is on at a time.
+            Assert.Same(list.Get(5), Assert.Single(list.Cards, c => c.GetComponent<Toggle>().isOn));
+            Pointer.Click(list.Get(2).gameObject);
+            Assert.Same(list.Get(2), Assert.Single(list.Cards, c => c.GetComponent<Toggle>().isOn));
 
             list.CardStyle = Card.Style.Audio;
             Assert.Equal(new Vector2(300, 60), grid.cellSize);

@@ -151,6 +151,7 @@ namespace MeldeLor.UI
             // Reads the _gridLayoutGroup field directly, so GridLayoutGroup must have been read at
             // least once before this. Refresh and the setters do that.
             Utility.SetParentAndAlign(card.gameObject, _gridLayoutGroup.gameObject);
+            card.GetComponent<Toggle>().group = GetComponent<ToggleGroup>();
             card.CardStyle = CardStyle;
             return card;
         }

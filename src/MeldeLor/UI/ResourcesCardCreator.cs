@@ -13,7 +13,7 @@ namespace MeldeLor.UI
         public override GameObject Create()
         {
             var root = UICreator.CreateUIElementRoot("ResourcesCard", new Vector2(160, 130));
-            Create(root);
+            CreateInContainer(root);
 
             return root;
         }
