@@ -114,13 +114,14 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void TableViewPutsHeadersAndRowsUnderRootAndRemovesRowsFromScreen()
+        public void TableViewPutsHeadersAndRowsUnderRootAndRemovesThemFromScreen()
         {
             var go = new TableViewCreator().Create();
             var table = go.GetComponent<TableView>();
             var root = go.transform.Find("Root");
             Assert.True(table.Headers.Add(new HeaderItem { Name = "h", Text = "Name" }));
             Assert.False(table.Headers.Add(table.Headers.Get(Vector2.zero)));
+            Assert.True(table.Headers.Add(new HeaderItem { Name = "q", Text = "Qty" }));
             var rows = new[] { "x", "y", "z" }.Select(t =>
             {
                 var r = new Row();
@@ -143,6 +144,13 @@ namespace MeldeLor.Tests
             Assert.Equal("x,z", Cells());
             Assert.Same(rows[2], table.Items.Get(1));
             Assert.Throws<System.ArgumentNullException>(() => table.Items.Add(null));
+            var header = root.Find("Header");
+            table.Headers.Remove(Vector2.right);
+            Engine.RunFrames(1);
+            Assert.Equal((1, 1, "h"), (table.Headers.Count, header.childCount, header.GetChild(0).name));
+            table.Headers.Clear();
+            Engine.RunFrames(1);
+            Assert.Equal(0, header.childCount);
 
             table.IsHeaderEnabled = false;
             Assert.False(root.Find("Header").gameObject.activeSelf);

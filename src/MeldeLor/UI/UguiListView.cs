@@ -203,6 +203,7 @@ namespace MeldeLor.UI
     public class HeaderList : ItemDataList
     {
         readonly IListViewCreator _creator;
+        readonly List<GameObject> _headerObjects = new List<GameObject>();
         public HeaderList() : this(new HeaderItemCreator())
         {
 
@@ -229,9 +230,28 @@ namespace MeldeLor.UI
             {
                 var header = _creator.Create(data);
                 header.transform.SetParent(Parent);
+                _headerObjects.Add(header);
                 return true;
             }
             return false;
+        }
+
+        public override bool Remove(Vector2 index)
+        {
+            if (!base.Remove(index))
+            {
+                return false;
+            }
+            UnityEngine.Object.Destroy(_headerObjects[(int)index.x]);
+            _headerObjects.RemoveAt((int)index.x);
+            return true;
+        }
+
+        public override bool Clear()
+        {
+            _headerObjects.ForEach(UnityEngine.Object.Destroy);
+            _headerObjects.Clear();
+            return base.Clear();
         }
     }
     [Serializable]
