@@ -82,7 +82,10 @@ namespace MeldeLor.Tests
             Assert.False(_picker.PickerPanel.gameObject.activeSelf);
             Assert.False(_picker.ExtendPanel.gameObject.activeSelf);
 
+            // The toggles under the closed panel follow a PM time.
+            _picker.Time.Hour = 13;
             _picker.CurrentFormat = Format._12HourSystem;
+            Assert.True(_picker.PmToggle.isOn && !_picker.AmToggle.isOn);
             Assert.Equal(12, hours.childCount);
             Assert.Equal("01", hours.GetChild(0).GetComponentInChildren<Text>(true).text);
             Assert.Equal("12", hours.GetChild(11).GetComponentInChildren<Text>(true).text);
@@ -142,6 +145,11 @@ namespace MeldeLor.Tests
             Assert.Equal("08:15:30", _picker.InputField.text);
             _picker.InputField.text = "10:00:00";
             Assert.Equal(8, _picker.Time.Hour);
+
+            // A part out of range keeps its value.
+            ClickOn(_picker.InputField);
+            _picker.InputField.text = "10:20:75";
+            Assert.Equal("10:20:30", _picker.Time.ToString());
         }
 
         [Fact]
@@ -230,6 +238,7 @@ namespace MeldeLor.Tests
             foreach (var (format, text, parts) in new[]
             {
                 (Format._24HourSystem, "23:60:07", new[] { 23, -1, 7 }), (Format._24HourSystem, "24:59:07", new[] { -1, 59, 7 }),
+                (Format._24HourSystem, "12:30:75", new[] { 12, 30, -1 }), (Format._24HourSystem, "12:75", new[] { 12, -1, 0 }),
                 (Format._12HourSystem, "12:3 PM", new[] { 12, 3, 0 }), (Format._12HourSystem, "0:5", new[] { -1, 5, 0 }),
                 (Format._12HourSystem, "13:5", new[] { -1, 5, 0 })
             })

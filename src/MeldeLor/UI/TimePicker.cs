@@ -677,8 +677,8 @@ namespace MeldeLor.UI
 
         private void OnToggleChange(Toggle toggle, bool isOn)
         {
-            var select = toggle.GetComponentInChildren<TextSelectableColor>();
-            var text = toggle.GetComponentInChildren<Text>();
+            var select = toggle.GetComponentInChildren<TextSelectableColor>(true);
+            var text = toggle.GetComponentInChildren<Text>(true);
 
             text.color = isOn ? select.ColorBlock.HightLightColor : select.ColorBlock.NormalColor;
         }
@@ -1060,13 +1060,18 @@ namespace MeldeLor.UI
 
             if (components.Length == 0) return time;
             
-            // Set from the last part to the first: the first value set on an empty time fills the
-            // other parts with 0, and a part that is not valid must then still end as -1.
-            if (components.Length > 2)
-                time.Second = ParseMinuteOrSecond(TimeStringHandler(components[2]));
-            if (components.Length > 1)
-                time.Minute = ParseMinuteOrSecond(TimeStringHandler(components[1]));
-            time.Hour = ParseHour(format, TimeStringHandler(components[0]));
+            // All parts are parsed first. The valid ones are set first, since the first value set on
+            // an empty time fills the other parts with 0; then every given part is set again, which
+            // leaves the valid ones as they are and puts -1 back into a part that is not valid.
+            int hour = ParseHour(format, TimeStringHandler(components[0]));
+            int minute = components.Length > 1 ? ParseMinuteOrSecond(TimeStringHandler(components[1])) : -1;
+            int second = components.Length > 2 ? ParseMinuteOrSecond(TimeStringHandler(components[2])) : -1;
+            if (hour != -1) time.Hour = hour;
+            if (minute != -1) time.Minute = minute;
+            if (second != -1) time.Second = second;
+            time.Hour = hour;
+            if (components.Length > 1) time.Minute = minute;
+            if (components.Length > 2) time.Second = second;
 
             return time;
         }
