@@ -66,6 +66,8 @@ namespace MeldeLor.Tests
             Assert.Equal("7", p.GetCharacter(12).Placeholder.Data);
             // An unknown font stays literal text: "<font=Nope>m" is 12 chars, then the end char.
             Assert.Equal(13 + 12 + 1, p.CharacterCount);
+            // So does a tag whose name only begins with a known one ("ph", "ol").
+            Assert.Equal(new[] { 10 + 1, 7 + 1 }, new[] { "a<photo>bc", "x<old>y" }.Select(t => Populate(t, out _).CharacterCount));
             Assert.Equal(1, p.LineCount);
             Assert.Equal(20, p.RectExtents.height);
             // bg, outline (5 copies of g), glyphs (bold a is 4 quads, the placeholder none), strike, underline

@@ -17,10 +17,10 @@ namespace RichText.Core.Tag
         public int Length { get; private set; }
 
         /// <summary>
-        /// False when index is not at '&lt;', there is no '&gt;', or a part after the name is not
-        /// key=value.
+        /// False when index is not at '&lt;', there is no '&gt;', the tag is not named name, or a
+        /// part after the name is not key=value.
         /// </summary>
-        public bool Parse(string text, int index)
+        public bool Parse(string text, int index, string name)
         {
             _attributes.Clear();
             Length = 0;
@@ -29,7 +29,7 @@ namespace RichText.Core.Tag
             if (end == -1) return false;
 
             var parts = text.Substring(index + 1, end - index - 1).Split(new[] {' '}, StringSplitOptions.RemoveEmptyEntries);
-            if (parts.Length == 0 || parts[0].IndexOf('=') >= 0) return false;
+            if (parts.Length == 0 || parts[0] != name) return false;
             for (var i = 1; i < parts.Length; i++)
             {
                 var eq = parts[i].IndexOf('=');

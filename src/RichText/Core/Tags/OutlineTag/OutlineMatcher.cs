@@ -58,7 +58,7 @@ namespace RichText.Core.Tags.OutlineTag
             // tag is rejected quickly.
             if (!TagUtility.MaybeThisTag(text, Tag, index)) return 0;
 
-            if(!Parser.Parse(text, index)) return 0;
+            if(!Parser.Parse(text, index, Tag)) return 0;
 
             // Starts from the current value, so a tag that sets only the border inherits the
             // enclosing color, and the other way round.

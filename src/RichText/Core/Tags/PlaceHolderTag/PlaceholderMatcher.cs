@@ -83,7 +83,7 @@ namespace RichText.Core.Tags.PlaceHolderTag
             // the shared parser.
             if (!TagUtility.MaybeThisTag(text, Tag, index)) return 0;
             // 解释失败
-            if (!Parser.Parse(text, index)) return 0;
+            if (!Parser.Parse(text, index, Tag)) return 0;
             // Without an info attribute, the new placeholder inherits the enclosing one's data.
             var info = CurrentValue.Data;//当前占位数据 
             if (Parser.HasAttribute(InfoKey))
