@@ -53,6 +53,12 @@ namespace MeldeLor.Tests
             player.PlayGif();
             Engine.Tick(0.05f);
             Assert.Equal("issue17_a_0", image.sprite.name);
+            // A file that is not a GIF stops the player.
+            var bad = Path.Combine(Path.GetTempPath(), "issue25_bad.gif");
+            File.WriteAllBytes(bad, new byte[] { 1, 2, 3 });
+            player.SetGifPath(bad);
+            Engine.Tick(0.05f);
+            Assert.False(player.enabled);
 
             // The decoder also keeps each frame's delay, and data that is not a GIF gives no frames.
             Assert.Equal(0.1f, GifProtocol.GetFrames(File.ReadAllBytes(WriteGif()), "x.gif")[1].DelaySecond, 3);

@@ -108,7 +108,10 @@ namespace MeldeLor.UI
         {
             enabled = true;
             if (_mFrames == null || _mFrames.Count <= 0)
+            {
+                StopGif();
                 return;
+            }
             _mStop = false;
         }
 
