@@ -83,7 +83,7 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
-        public void FrameFitterInsetsContentByBorderTimesFactors()
+        public void FrameBorderDrawsItsStripsAndTheFitterInsetsContentByThemTimesFactors()
         {
             var frame = new GameObject("frame").AddComponent<FrameBorder>();
             frame.rectTransform.sizeDelta = new Vector2(200, 100);
@@ -99,6 +99,12 @@ namespace MeldeLor.Tests
             Assert.Equal(new Vector2(15, 10), content.offsetMin);
             Assert.Equal(new Vector2(-20, 0), content.offsetMax);
             Assert.Equal(new Vector2(165, 90), content.rect.size);
+
+            // The border draws and is hit only on its strips (left, bottom, right, top), not over the body.
+            Assert.Equal(new[] { new Vector2(-100, -50), new Vector2(-80, 50), new Vector2(-80, -50), new Vector2(80, -40),
+                new Vector2(80, -50), new Vector2(100, 50), new Vector2(-80, 40), new Vector2(80, 50) }, Mesh(frame).Where((v, i) => i % 2 == 0));
+            Assert.Equal(new[] { frame.gameObject }, Pointer.RaycastAll(new Vector2(-90, 0)).Select(hit => hit.gameObject));
+            Assert.Empty(Pointer.RaycastAll(Vector2.zero));
 
             // Not driven: switched off, or content that is not a direct child.
             fitter.DrivenContentLayout = false;

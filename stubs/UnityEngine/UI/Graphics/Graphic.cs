@@ -96,6 +96,12 @@ namespace UnityEngine.UI
             _lastMesh = vh;
         }
 
+        // Asked after the rect check; the stand-in's raycast applies the ICanvasRaycastFilters itself.
+        public virtual bool Raycast(Vector2 sp, Camera eventCamera)
+        {
+            return true;
+        }
+
         protected virtual void OnPopulateMesh(VertexHelper vh)
         {
             Rect r = GetPixelAdjustedRect();

@@ -70,7 +70,7 @@ namespace UnityEngine.UI
                     if (!graphic.enabled || !graphic.raycastTarget || !graphic.gameObject.activeInHierarchy) continue;
                     if (canvas != null && graphic.canvas != canvas) continue;
                     if (!Contains(graphic.rectTransform, screenPos)) continue;
-                    if (!PassesFilters(graphic.transform, screenPos, filters)) continue;
+                    if (!PassesFilters(graphic.transform, screenPos, filters) || !graphic.Raycast(screenPos, null)) continue;
                     hits.Add(graphic);
                 }
             }
