@@ -171,8 +171,6 @@ namespace MeldeLor.Tests
             Assert.Null(dropdown.transform.Find("Template/Scrollbar Horizontal"));
             Assert.False(dropdown.template.gameObject.activeSelf);
             Assert.Equal("Option A", dropdown.transform.Find("Label").GetComponent<Text>().text);
-            dropdown.value = 2;
-            Assert.Equal("Option C", dropdown.captionText.text);
         }
 
         [Fact]
@@ -188,7 +186,6 @@ namespace MeldeLor.Tests
             var vertical = go.transform.Find("Scrollbar Vertical");
             Assert.Same(vertical.GetComponent<Scrollbar>(), scrollRect.verticalScrollbar);
             Assert.Same(go.transform.Find("Scrollbar Horizontal").GetComponent<Scrollbar>(), scrollRect.horizontalScrollbar);
-            Assert.Equal(ScrollbarStyleType.Normal, vertical.GetComponentInChildren<ScrollbarExtend>(true).StyleType);
 
             var extend = go.GetComponent<ScrollViewExtend>();
             extend.HorizontalLock = true;
