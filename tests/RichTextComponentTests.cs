@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using MeldeLor.UI;
 using RichText.Core;
 using RichText.Core.Tags.OutlineTag;
 using RichText.InputField;
+using RichText.InputField.Validation;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -97,6 +99,109 @@ namespace MeldeLor.Tests
             Assert.Equal(Color.black, field.GetColor(6, 10));
             Assert.EndsWith("<ph info=0>0</ph>", text.Text);
             Assert.Equal(12, field.Length);
+        }
+
+        // A box from TextBoxCreator on the canvas, after its first frame.
+        private RichInputField NewBox()
+        {
+            var box = new TextBoxCreator().Create();
+            box.transform.SetParent(_canvas.transform, false);
+            Engine.RunFrames(1);
+            return box.GetComponent<RichInputField>();
+        }
+
+        private static void Type(string chars, KeyCode? key = null)
+        {
+            Engine.TypeText(chars);
+            if (key.HasValue) Engine.PressKey(key.Value);
+            Engine.RunFrames(1);
+        }
+
+        [Fact]
+        public void SelectedTextBoxTakesTypedCharsAtTheCaretKeepingTheStylesAndHidesThePlaceholder()
+        {
+            var field = NewBox();
+            var changes = new List<string>();
+            field.onValueChanged.AddListener(changes.Add);
+            Type("ab");
+            Assert.Equal(string.Empty, field.text);
+            Assert.True(field.Placeholder.enabled);
+
+            Pointer.Select(field.gameObject);
+            Type("ab");
+            field.SetBold(0, 1);
+            Type(string.Empty, KeyCode.LeftArrow);
+            Type("X");
+            Assert.Equal("<b>aXb</b>", field.text);
+            Assert.Equal(new[] { "a", "ab", "<b>aXb</b>" }, changes);
+            Assert.Equal(2, field.caretPosition);
+            Assert.False(field.Placeholder.enabled);
+
+            // A press at the left of the first line puts the caret before its first char, where a
+            // char takes the style of plain text.
+            var rect = field.TextComponent.rectTransform.rect;
+            Pointer.Down(field.gameObject, Pointer.CenterOf(field.TextComponent.gameObject) + new Vector2(1 - rect.width / 2, rect.height / 2 - 2));
+            Type("Y");
+            Assert.Equal("Y<b>aXb</b>", field.text);
+
+            // Up and down keep the column on the laid-out lines.
+            field.text = "ab\ncd";
+            Engine.RunFrames(1);
+            field.caretPosition = 5;
+            Type(string.Empty, KeyCode.UpArrow);
+            Assert.Equal(2, field.caretPosition);
+            Type(string.Empty, KeyCode.DownArrow);
+            Assert.Equal(5, field.caretPosition);
+
+            Pointer.Select(null);
+            Type("c\b", KeyCode.LeftArrow);
+            Assert.Equal("ab\ncd", field.text);
+            Assert.Equal(5, field.caretPosition);
+        }
+
+        [Fact]
+        public void TextBoxValidatorRefusesCharsAndBackspaceDeletesBeforeTheCaretOrTheSelection()
+        {
+            var field = NewBox();
+            field.Validator = new IntegerValidator();
+            Pointer.Select(field.gameObject);
+            Type("1a2");
+            Assert.Equal("12", field.text);
+            Type("\b");
+            Assert.Equal("1", field.text);
+
+            Type("234");
+            field.caretPosition = 1;
+            field.selectionAnchorPosition = 3;
+            Type("\b");
+            Assert.Equal("14", field.text);
+            Assert.Equal(1, field.caretPosition);
+        }
+
+        [Fact]
+        public void TextBoxScrollbarSizesToTheShownShareOfTheTextAndScrollsIt()
+        {
+            var field = NewBox();
+            var scrollbar = field.verticalScrollbar;
+            Engine.RunFrames(1);
+            Assert.Equal(1f, scrollbar.size);
+
+            field.text = string.Join("\n", Enumerable.Range(1, 30));
+            Engine.RunFrames(2);
+            Assert.InRange(scrollbar.size, 0.01f, 0.1f);
+            Assert.Equal(Vector2.zero, field.TextComponent.ContentOffset);
+            scrollbar.value = 1;
+            Engine.RunFrames(1);
+            var hidden = field.TextComponent.CachedTextPopulator.RectExtents.height - field.TextComponent.rectTransform.rect.height;
+            Assert.Equal(new Vector2(0, hidden), field.TextComponent.ContentOffset);
+
+            field.verticalScrollbarVisibility = RichInputField.ScrollbarVisibility.AutoHide;
+            Engine.RunFrames(1);
+            Assert.True(scrollbar.gameObject.activeSelf);
+            field.text = "a";
+            Engine.RunFrames(2);
+            Assert.False(scrollbar.gameObject.activeSelf);
+            Assert.Equal(Vector2.zero, field.TextComponent.ContentOffset);
         }
 
         [Fact]

@@ -15,17 +15,22 @@ using RichText.Core.Tags.StrikeTag;
 using RichText.Core.Tags.SubTag;
 using RichText.Core.Tags.SupTag;
 using RichText.Core.Tags.UnderlineTag;
+using RichText.InputField.Validation;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace RichText.InputField
 {
     /// <summary>
     /// A rich-text input field. Its range methods style the chars of its text component through
-    /// the matching marker of that text's tag marker; the ranges are inclusive.
+    /// the matching marker of that text's tag marker; the ranges are inclusive. While selected it
+    /// takes the typed chars and the arrow keys each frame; the caret and the selection anchor are
+    /// char indices of the text without its tags.
     /// </summary>
     [RequireComponent(typeof(ContentSizeFitter))]
-    public class RichInputField : Selectable, IRichInputField
+    public class RichInputField : Selectable, IRichInputField, IBehaviour
     {
         public enum ScrollbarVisibility
         {
@@ -37,6 +42,12 @@ namespace RichText.InputField
         [SerializeField] private Graphic _placeholder;
         [SerializeField] private Scrollbar _verticalScrollbar;
         [SerializeField] private ScrollbarVisibility _verticalScrollbarVisibility;
+        [SerializeField] private UnityEvent<string> _onValueChanged = new UnityEvent<string>();
+
+        private IValidator _validator = new NoneValidator();
+        private int _caretPosition;
+        private int _selectionAnchorPosition;
+        private bool _selected;
 
         public Core.RichText TextComponent
         {
@@ -62,7 +73,155 @@ namespace RichText.InputField
             set { _verticalScrollbarVisibility = value; }
         }
 
+        public string text
+        {
+            get { return _textComponent.Text; }
+            set { _textComponent.Text = value; }
+        }
+
+        /// <summary>
+        /// Setting the caret clears the selection: the anchor moves with it.
+        /// </summary>
+        public int caretPosition
+        {
+            get { return _caretPosition; }
+            set { _caretPosition = _selectionAnchorPosition = Mathf.Clamp(value, 0, Length); }
+        }
+
+        /// <summary>
+        /// The other end of the selection; the chars between it and the caret are selected.
+        /// </summary>
+        public int selectionAnchorPosition
+        {
+            get { return _selectionAnchorPosition; }
+            set { _selectionAnchorPosition = Mathf.Clamp(value, 0, Length); }
+        }
+
+        public IValidator Validator
+        {
+            get { return _validator; }
+            set { _validator = value; }
+        }
+
+        public UnityEvent<string> onValueChanged
+        {
+            get { return _onValueChanged; }
+            set { _onValueChanged = value; }
+        }
+
         public int Length => _textComponent.TagMarker.Length;
+
+        public override void OnSelect(BaseEventData eventData)
+        {
+            base.OnSelect(eventData);
+            _selected = true;
+        }
+
+        public override void OnDeselect(BaseEventData eventData)
+        {
+            base.OnDeselect(eventData);
+            _selected = false;
+        }
+
+        /// <summary>
+        /// Puts the caret at the char under the pointer, as laid out at the text's last rebuild.
+        /// </summary>
+        public override void OnPointerDown(PointerEventData eventData)
+        {
+            base.OnPointerDown(eventData);
+            Vector2 localPoint;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(_textComponent.rectTransform, eventData.position,
+                eventData.pressEventCamera, out localPoint);
+            caretPosition = _textComponent.CachedTextPopulator.GetCharacterIndexFromPosition(localPoint);
+        }
+
+        private void Update()
+        {
+            if (_selected)
+            {
+                MoveCaret();
+                foreach (var ch in Input.inputString)
+                    Append(ch);
+            }
+
+            if (_placeholder != null)
+                _placeholder.enabled = string.IsNullOrEmpty(text);
+            if (_verticalScrollbar != null)
+                UpdateScrollbar();
+        }
+
+        /// <summary>
+        /// Up and down keep the column on the line above or below, as laid out at the last rebuild.
+        /// </summary>
+        private void MoveCaret()
+        {
+            if (Input.GetKeyDown(KeyCode.LeftArrow))
+                caretPosition = _caretPosition - 1;
+            if (Input.GetKeyDown(KeyCode.RightArrow))
+                caretPosition = _caretPosition + 1;
+            if (Input.GetKeyDown(KeyCode.UpArrow))
+                caretPosition = _textComponent.CachedTextPopulator.LineUpCharacterPosition(_caretPosition, false);
+            if (Input.GetKeyDown(KeyCode.DownArrow))
+                caretPosition = _textComponent.CachedTextPopulator.LineDownCharacterPosition(text, _caretPosition, false);
+        }
+
+        /// <summary>
+        /// A backspace deletes the selection or the char before the caret; any other char goes
+        /// through the validator, which may refuse it ('\0') or move the caret, and then replaces
+        /// the selection.
+        /// </summary>
+        private void Append(char ch)
+        {
+            if (ch == '\b')
+            {
+                if (_caretPosition == _selectionAnchorPosition)
+                    selectionAnchorPosition = _caretPosition - 1;
+                Replace(string.Empty);
+                return;
+            }
+
+            _validator.CaretPosition = _caretPosition;
+            _validator.CaretSelectPosition = _selectionAnchorPosition;
+            ch = _validator.Validate(text, _caretPosition, ch);
+            if (ch == '\0')
+                return;
+            _caretPosition = _validator.CaretPosition;
+            _selectionAnchorPosition = _validator.CaretSelectPosition;
+            Replace(ch.ToString());
+        }
+
+        /// <summary>
+        /// Edits through the tag marker, so inserted chars take the style of the char before them.
+        /// </summary>
+        private void Replace(string value)
+        {
+            var tagMarker = _textComponent.TagMarker;
+            var length = tagMarker.Length;
+            var start = Mathf.Clamp(Mathf.Min(_caretPosition, _selectionAnchorPosition), 0, length);
+            var count = Mathf.Clamp(Mathf.Max(_caretPosition, _selectionAnchorPosition), 0, length) - start;
+            var oldText = text;
+            if (count > 0)
+                text = tagMarker.Remove(start, count);
+            if (value.Length > 0)
+                text = tagMarker.Insert(start, value);
+            caretPosition = start + value.Length;
+            if (text != oldText)
+                _onValueChanged.Invoke(text);
+        }
+
+        /// <summary>
+        /// The bar's size is the share of the laid-out text that the box shows; its value scrolls
+        /// the text up by that much of the hidden height.
+        /// </summary>
+        private void UpdateScrollbar()
+        {
+            var boxHeight = _textComponent.rectTransform.rect.height;
+            var textHeight = _textComponent.CachedTextPopulator.RectExtents.height / _textComponent.PixelsPerUnit;
+            var fits = textHeight <= boxHeight;
+            _verticalScrollbar.size = fits ? 1f : boxHeight / textHeight;
+            _verticalScrollbar.gameObject.SetActive(_verticalScrollbarVisibility == ScrollbarVisibility.Permanent || !fits);
+            _textComponent.ContentOffset = new Vector2(0f, fits ? 0f : _verticalScrollbar.value * (textHeight - boxHeight));
+        }
 
         public TextAnchor Alignment
         {

@@ -46,6 +46,14 @@ namespace UnityEngine
         LinuxEditor = 16,
     }
 
+    public enum KeyCode
+    {
+        UpArrow = 273,
+        DownArrow = 274,
+        RightArrow = 275,
+        LeftArrow = 276,
+    }
+
     public enum TextureFormat
     {
         ARGB32 = 5,

@@ -20,6 +20,8 @@ namespace UnityEngine.StandIn
         private static readonly bool[] PendingDown = new bool[Input.Buttons];
         private static readonly bool[] PendingUp = new bool[Input.Buttons];
         private static float _pendingWheel;
+        private static string _pendingText = string.Empty;
+        private static readonly HashSet<KeyCode> PendingKeys = new HashSet<KeyCode>();
         private static double _time;
         private static int _frame;
 
@@ -45,6 +47,11 @@ namespace UnityEngine.StandIn
 
         public static void ScrollWheel(float delta) => _pendingWheel += delta;
 
+        // Typed chars ('\b' for a backspace) for the next frame's Input.inputString.
+        public static void TypeText(string text) => _pendingText += text;
+
+        public static void PressKey(KeyCode key) => PendingKeys.Add(key);
+
         public static void RunFrames(int n, float dt = 1f / 60f)
         {
             while (n-- > 0)
@@ -67,6 +74,11 @@ namespace UnityEngine.StandIn
             }
             Input.Wheel = _pendingWheel;
             _pendingWheel = 0f;
+            Input.inputString = _pendingText;
+            _pendingText = string.Empty;
+            Input.KeysDown.Clear();
+            Input.KeysDown.UnionWith(PendingKeys);
+            PendingKeys.Clear();
             foreach (var b in ActiveBehaviours())
             {
                 if (!b._engineStarted && b._engineAwoken && Runnable(b))
@@ -122,6 +134,9 @@ namespace UnityEngine.StandIn
                 Array.Clear(flags, 0, flags.Length);
             }
             _pendingWheel = Input.Wheel = 0f;
+            _pendingText = Input.inputString = string.Empty;
+            PendingKeys.Clear();
+            Input.KeysDown.Clear();
             Input.mousePosition = new Vector3(0f, 0f, 0f);
             ScreenWidth = 1920;
             ScreenHeight = 1080;
