@@ -127,7 +127,7 @@ namespace MeldeLor.Tests
             Assert.Equal(string.Empty, field.text);
             Assert.True(field.Placeholder.enabled);
 
-            Pointer.Select(field.gameObject);
+            Pointer.Click(field.gameObject);
             Type("ab");
             field.SetBold(0, 1);
             Type(string.Empty, KeyCode.LeftArrow);

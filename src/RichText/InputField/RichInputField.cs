@@ -124,11 +124,13 @@ namespace RichText.InputField
         }
 
         /// <summary>
-        /// Puts the caret at the char under the pointer, as laid out at the text's last rebuild.
+        /// Selects the field, whatever its navigation, and puts the caret at the char under the
+        /// pointer, as laid out at the text's last rebuild.
         /// </summary>
         public override void OnPointerDown(PointerEventData eventData)
         {
             base.OnPointerDown(eventData);
+            Select();
             Vector2 localPoint;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(_textComponent.rectTransform, eventData.position,
                 eventData.pressEventCamera, out localPoint);

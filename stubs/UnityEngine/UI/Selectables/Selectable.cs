@@ -96,6 +96,11 @@ namespace UnityEngine.UI
         {
         }
 
+        public virtual void Select()
+        {
+            Pointer.Select(gameObject);
+        }
+
         public virtual void OnSelect(BaseEventData eventData)
         {
         }
