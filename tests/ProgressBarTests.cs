@@ -14,21 +14,12 @@ public class ProgressBarTests
     private readonly List<float> _values = new List<float>();
     private readonly List<StyleMode> _styles = new List<StyleMode>();
 
-    // A uGUI slider tree with a "Text" child, 0..100 at 40, then the ProgressBar.
+    // A created bar: 0..100 at 60, its Text showing the percentage.
     public ProgressBarTests()
     {
         Engine.Reset();
-        _root = new GameObject("ProgressBar", typeof(RectTransform), typeof(Slider));
-        SliderTests.Add("Background", _root.transform, typeof(Image));
-        var fill = SliderTests.Add("Fill", SliderTests.Add("Fill Area", _root.transform), typeof(Image));
-        var handle = SliderTests.Add("Handle", SliderTests.Add("Handle Slide Area", _root.transform), typeof(Image));
-        SliderTests.Add("Text", _root.transform, typeof(Text));
-        var slider = _root.GetComponent<Slider>();
-        slider.fillRect = fill;
-        slider.handleRect = handle;
-        slider.maxValue = 100;
-        slider.value = 40;
-        _bar = _root.AddComponent<ProgressBar>();
+        _root = new ProgressBarCreator().Create();
+        _bar = _root.GetComponent<ProgressBar>();
         _bar.OnProgressValueChanged.AddListener(_values.Add);
         _bar.OnStyleValueChanged.AddListener(_styles.Add);
     }
@@ -44,7 +35,7 @@ public class ProgressBarTests
         Assert.Equal((new Vector2(0, 0.25f), new Vector2(1, 0.75f)), (Part("Background").anchorMin, Part("Background").anchorMax));
         Assert.Equal(new Vector3(30, 0, 0), Part("Text").anchoredPosition3D);
         Assert.Equal(Image.Type.Tiled, Part("Fill Area/Fill").GetComponent<Image>().type);
-        Assert.Equal(0.4f, Part("Fill Area/Fill").anchorMax.x, 4);
+        Assert.Equal(0.6f, Part("Fill Area/Fill").anchorMax.x, 4);
 
         _bar.StyleMode = StyleMode.Ring;
         Assert.Equal(new Vector2(100, 100), Root.sizeDelta);
@@ -86,18 +77,17 @@ public class ProgressBarTests
     [Fact]
     public void DefaultDisplayShowsThePercentageAndFillsTheRing()
     {
-        var display = _root.AddComponent<DefaultProgressDisplay>();
         var text = Part("Text").GetComponent<Text>();
-        Assert.Equal("40.00%", text.text);
+        Assert.Equal("60.00%", text.text);
 
         _bar.StyleMode = StyleMode.Ring;
         var fill = Part("Fill Area/Fill").GetComponent<Image>();
-        Assert.Equal((Image.Type.Filled, 0.4f), (fill.type, fill.fillAmount));
+        Assert.Equal((Image.Type.Filled, 0.6f), (fill.type, fill.fillAmount));
         _bar.MaxValue = 80;
-        Assert.Equal("50.00%", text.text);
+        Assert.Equal("75.00%", text.text);
 
-        display.enabled = false;
+        _root.GetComponent<DefaultProgressDisplay>().enabled = false;
         _bar.Value = 10;
-        Assert.Equal("50.00%", text.text);
+        Assert.Equal("75.00%", text.text);
     }
 }

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UIFramework.ObjectStatus;
+using MeldeLor.UI;
 using UnityEngine;
 using UnityEngine.StandIn;
-using UnityEngine.UI;
 using Xunit;
 using ScrollBar = MeldeLor.UI.HorizontalScrollBar.HorizontalScrollBar;
 
@@ -12,25 +11,17 @@ namespace MeldeLor.Tests
     {
         public ScrollBarTests() => Engine.Reset();
 
-        static RectTransform Part(string name, Transform parent, float width)
-        {
-            var go = new GameObject(name, typeof(RectTransform), typeof(ObjectStatus));
-            var rt = (RectTransform)go.transform;
-            rt.SetParent(parent, false);
-            rt.sizeDelta = new Vector2(width, 20);
-            return rt;
-        }
-
         [Fact]
         public void BarStepsPagesDragsAndReportsEachValue()
         {
-            var root = new GameObject("bar", typeof(RectTransform));
-            var background = Part("Background", root.transform, 200);
-            var handle = Part("ScrollHandler", background, 20);
-            handle.anchorMin = handle.anchorMax = new Vector2(0, 0.5f);
-            var left = Part("LeftButton", root.transform, 20).gameObject.AddComponent<Button>().gameObject;
-            var right = Part("RightButton", root.transform, 20).gameObject.AddComponent<Button>().gameObject;
-            var bar = root.AddComponent<ScrollBar>();
+            // 240 wide: a 200 track between the two 20 buttons.
+            var root = new HorizontalScrollBarCreator().Create();
+            ((RectTransform)root.transform).sizeDelta = new Vector2(240, 20);
+            var background = root.transform.Find("Background");
+            var handle = (RectTransform)background.Find("ScrollHandler");
+            var left = root.transform.Find("LeftButton").gameObject;
+            var right = root.transform.Find("RightButton").gameObject;
+            var bar = root.GetComponent<ScrollBar>();
             var seen = new List<float>();
             bar.ScrollValueChangedObserver = seen.Add;
             Engine.RunFrames(1);
@@ -68,9 +59,9 @@ namespace MeldeLor.Tests
             Engine.RunFrames(1);
             Assert.Equal(102.5f, bar._scrollValue);
 
-            Pointer.BeginDrag(background.gameObject, Vector2.zero, Vector2.zero);
-            Pointer.Drag(background.gameObject, new Vector2(18, 0), new Vector2(18, 0));
-            Pointer.EndDrag(background.gameObject, new Vector2(18, 0), Vector2.zero);
+            Pointer.BeginDrag(background.gameObject, new Vector2(-50, 0), Vector2.zero);
+            Pointer.Drag(background.gameObject, new Vector2(-32, 0), new Vector2(18, 0));
+            Pointer.EndDrag(background.gameObject, new Vector2(-32, 0), Vector2.zero);
             Assert.Equal(102.5f, bar._scrollValue);
             Pointer.BeginDrag(handle.gameObject, Vector2.zero, Vector2.zero);
             Pointer.Drag(handle.gameObject, new Vector2(18, 0), new Vector2(18, 0));

@@ -15,12 +15,10 @@ namespace MeldeLor.Tests
 
         private static Toggle Option(string label, SingleSelect.GroupID group)
         {
-            var go = new GameObject(label);
-            var toggle = go.AddComponent<Toggle>();
-            UICreator.CreateUIObject("Background", UICreator.CreateUIObject("BackgroundArea", go)).AddComponent<Image>();
-            UICreator.CreateUIObject("Label", UICreator.CreateUIObject("LabelArea", go)).AddComponent<Text>().text = label;
-            go.AddComponent<SingleSelect>().groupID = group;
-            return toggle;
+            var go = new SingleSelectCreator().Create();
+            go.transform.Find("LabelArea/Label").GetComponent<Text>().text = label;
+            go.GetComponent<SingleSelect>().groupID = group;
+            return go.GetComponent<Toggle>();
         }
 
         [Fact]

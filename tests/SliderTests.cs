@@ -15,47 +15,21 @@ public class SliderTests
     private readonly RectTransform _group;
     private readonly Sprite _on, _off, _rectOn, _rectOff;
 
-    // The slider tree a user builds for SliderExtension: the children its style and add-ons look up.
+    // A created slider, 300 wide, 0..200 at 50.
     public SliderTests()
     {
         Engine.Reset();
-        _root = new GameObject("Slider", typeof(RectTransform), typeof(Slider));
+        _root = new SliderCreator().Create();
         ((RectTransform)_root.transform).sizeDelta = new Vector2(300, 20);
-        var background = Add("Background", _root.transform, typeof(Image), typeof(ImageSpriteSwap));
-        background.anchorMin = Vector2.zero;
-        background.anchorMax = Vector2.one;
-        background.sizeDelta = Vector2.zero;
-        var fill = Add("Fill", Add("Fill Area", _root.transform), typeof(Image), typeof(ImageSpriteSwap));
-        var handle = Add("Handle", Add("Handle Slide Area", _root.transform), typeof(Image), typeof(ImageSpriteSwap));
-        Add("Text", Add("Popover", handle, typeof(Image)), typeof(Text));
-        var node = Add("Node", _root.transform);
-        _group = Add("NodeGroup", node);
-        var template = Add("Template", node, typeof(Image));
-        Add("Text", template, typeof(Text));
-        template.gameObject.SetActive(false);
-        var extremum = Add("Extremum", _root.transform);
-        Add("Min", extremum, typeof(Text));
-        Add("Max", extremum, typeof(Text));
-        var input = Add("InputField", _root.transform, typeof(Image), typeof(InputField)).GetComponent<InputField>();
-        input.placeholder = Add("Placeholder", input.transform, typeof(Text)).GetComponent<Text>();
-        input.textComponent = Add("Text", input.transform, typeof(Text)).GetComponent<Text>();
-        Add("Label", _root.transform, typeof(Text));
+        _group = (RectTransform)_root.transform.Find("Node/NodeGroup");
         _slider = _root.GetComponent<Slider>();
-        _slider.fillRect = fill;
-        _slider.handleRect = handle;
         _slider.maxValue = 200;
         _slider.value = 50;
-        _ext = _root.AddComponent<SliderExtension>();
+        _ext = _root.GetComponent<SliderExtension>();
+        Engine.RunFrames(1);
         Sprite[] sprites = new[] { 12, 12, 20, 20 }.Select((w, i) =>
             Sprite.Create(new Texture2D(w, 6), new Rect(0, 0, w, 6), Vector2.zero)).ToArray();
         _on = sprites[0]; _off = sprites[1]; _rectOn = sprites[2]; _rectOff = sprites[3];
-    }
-
-    internal static RectTransform Add(string name, Transform parent, params Type[] types)
-    {
-        var go = new GameObject(name, new[] { typeof(RectTransform) }.Concat(types).ToArray());
-        go.transform.SetParent(parent, false);
-        return (RectTransform)go.transform;
     }
 
     private string Text(string path) => _root.transform.Find(path).GetComponent<Text>().text;
@@ -127,6 +101,8 @@ public class SliderTests
     [Fact]
     public void AddOnsShowTheValuesAndTheBoxSetsTheClampedValue()
     {
+        Assert.All(new[] { "Node", "Extremum", "InputField", "Label", "Handle Slide Area/Handle/Popover" },
+            path => Assert.False(_root.transform.Find(path).gameObject.activeSelf));
         _ext.ShowEnum = ShowEnum.ShowExtremum;
         _ext.SetConfigure<WithLabel>(true);
         _ext.SetConfigure<WithPopover>(true);
