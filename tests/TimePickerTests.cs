@@ -7,7 +7,6 @@ using Format = MeldeLor.UI.TimePicker.Format;
 
 namespace MeldeLor.Tests
 {
-    // TimePicker has no creator: each test builds the tree it looks up, as a user would, and adds it.
     public class TimePickerTests
     {
         private readonly GameObject _canvas;
@@ -20,41 +19,12 @@ namespace MeldeLor.Tests
             Engine.Reset();
             _canvas = new GameObject("Canvas");
             _canvas.AddComponent<GraphicRaycaster>();
-            var root = UICreator.CreateUIObject("TimePicker", _canvas.transform, new Vector2(160f, 30f));
+            var root = new TimePickerCreator().Create(_canvas);
             root.GetComponent<RectTransform>().anchoredPosition = new Vector2(-500f, 300f);
-            var input = new UguiInputFieldCreator().Create();
-            input.SetParentAndAlign(root);
-            var clean = new UguiButtonCreator().Create();
-            clean.name = "CleanButton";
-            clean.SetParentAndAlign(input);
-            UICreator.CreateUIObject("Icon", input).AddComponent<Image>();
-            var panel = UICreator.CreateUIObject("PickerPanel", root.transform, new Vector2(180f, 200f));
-            panel.AddComponent<Image>().rectTransform.anchoredPosition = new Vector2(0f, -130f);
+            _picker = root.GetComponent<TimePicker>();
+            var views = new[] { _picker.HourView, _picker.MinuteView, _picker.SecondView };
             for (int i = 0; i < 3; i++)
-            {
-                var view = new ScrollviewCreator().Create();
-                view.name = new[] { "HourView", "MinuteView", "SecondView" }[i];
-                view.SetParentAndAlign(panel);
-                view.GetComponent<RectTransform>().sizeDelta = new Vector2(60f, 200f);
-                view.GetComponent<RectTransform>().anchoredPosition = new Vector2(60f * i - 60f, 0f);
-                _rows[i] = view.transform.Find("Viewport/Content");
-            }
-            var extend = UICreator.CreateUIObject("ExtendPanel", panel);
-            extend.AddComponent<Image>();
-            var group = extend.AddComponent<ToggleGroup>();
-            foreach (var name in new[] { "AmToggle", "PmToggle" })
-            {
-                var toggle = new UguiToggleCreator().Create();
-                toggle.name = name;
-                toggle.SetParentAndAlign(extend);
-                toggle.GetComponent<Toggle>().isOn = name == "AmToggle";
-                toggle.GetComponent<Toggle>().group = group;
-            }
-            var template = new UguiButtonCreator().Create();
-            template.name = "Template";
-            template.SetParentAndAlign(root);
-            template.GetComponent<RectTransform>().sizeDelta = new Vector2(60f, 40f);
-            _picker = root.AddComponent<TimePicker>();
+                _rows[i] = views[i].transform.Find("Viewport/Content");
         }
 
         // A left click as the player sends it: the press moves the selection, the click reaches go,
