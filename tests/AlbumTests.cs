@@ -11,49 +11,23 @@ namespace MeldeLor.Tests
     {
         public AlbumTests() => Engine.Reset();
 
-        // A child at path under root (made on the way), with a rect and the components asked for.
-        static GameObject Ui(Transform root, string path, float w = 30, float h = 30, params System.Type[] parts)
+        // A child of parent with a rect and the components asked for.
+        static GameObject Ui(Transform parent, string name, float w, float h, params System.Type[] parts)
         {
-            var t = root;
-            foreach (var name in path.Split('/'))
-            {
-                var child = t.Find(name);
-                if (child == null)
-                {
-                    child = new GameObject(name).AddComponent<RectTransform>();
-                    child.SetParent(t, false);
-                }
-                t = child;
-            }
-            ((RectTransform)t).sizeDelta = new Vector2(w, h);
-            foreach (var p in parts) t.gameObject.AddComponent(p);
-            return t.gameObject;
+            var go = new GameObject(name);
+            var rt = go.AddComponent<RectTransform>();
+            rt.SetParent(parent, false);
+            rt.sizeDelta = new Vector2(w, h);
+            foreach (var p in parts) go.AddComponent(p);
+            return go;
         }
 
-        // The tree Album looks up, 300x250 in the middle of a screen-sized canvas.
+        // An album from its creator, in the middle of a screen-sized canvas, showing five sprites.
         static (Album, Transform) NewAlbum()
         {
-            var canvas = new GameObject("Canvas", typeof(Canvas), typeof(GraphicRaycaster)).transform;
-            var root = Ui(canvas, "Album", 300, 250).transform;
-            foreach (var p in new[] { "Title/TitleText", "Title/NumText", "Middle/PicName/Text" }) Ui(root, p, 100, 20, typeof(Text));
-            foreach (var p in new[] { "Title/Close", "Middle/LeftButton", "Middle/RightButton", "Bottom/Mid/Download", "Bottom/Mid/Quote" })
-                Ui(root, p, 30, 30, typeof(Image), typeof(Button));
-            Ui(root, "Middle", 300, 180);
-            Ui(root, "Middle/ContentImage", 200, 150, typeof(Image));
-            Ui(root, "Middle/ContentImage/Handle", 200, 150, typeof(Drag));
-            foreach (var p in new[] { "Bottom/Left/Fav", "Bottom/Left/Appre", "Bottom/Right/Scale", "Bottom/Right/List", "Bottom/Right/Full" })
-                Ui(root, p, 30, 30, typeof(Image), typeof(Toggle));
-            Ui(root, "Bottom/Right/Full/Background", 30, 30, typeof(Image));
-            Ui(root, "Bottom/Right/Scale/Slider", 100, 20, typeof(Slider)).SetActive(false);
-            var strip = Ui(root, "Thumb", 300, 40);
-            foreach (var p in new[] { "Thumb/Left", "Thumb/Right" }) Ui(root, p, 30, 40, typeof(Image), typeof(Button));
-            var layout = Ui(root, "Thumb/Content", 0, 40, typeof(ContentSizeFitter), typeof(HorizontalLayoutGroup)).GetComponent<HorizontalLayoutGroup>();
-            layout.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-            layout.spacing = 2;
-            layout.childControlWidth = layout.childControlHeight = layout.childForceExpandWidth = false;
-            strip.AddComponent<AlbumThumbScrollview>();
-            strip.SetActive(false);
-            var album = root.gameObject.AddComponent<Album>();
+            var canvas = new GameObject("Canvas", typeof(Canvas), typeof(GraphicRaycaster));
+            var root = new AlbumCreator().Create(canvas).transform;
+            var album = root.GetComponent<Album>();
             album.ThumbSprites = Enumerable.Range(0, 5).Select(i =>
             {
                 var s = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero);
@@ -91,7 +65,7 @@ namespace MeldeLor.Tests
             Assert.Equal((new Vector2(400, 300), true), (image.sizeDelta, drag.enabled));
 
             Pointer.Click(root.Find("Bottom/Right/List").gameObject);
-            var items = root.Find("Thumb/Content");
+            var items = root.Find("Thumb/Viewport/Content");
             Assert.True(items.gameObject.activeInHierarchy);
             Assert.Equal(5, items.childCount);
             Pointer.Click(items.GetChild(1).gameObject);
@@ -121,7 +95,7 @@ namespace MeldeLor.Tests
             var (album, root) = NewAlbum();
             Pointer.Click(root.Find("Bottom/Right/List").gameObject);
             Engine.RunFrames(1);
-            var content = root.Find("Thumb/Content").GetComponent<RectTransform>();
+            var content = root.Find("Thumb/Viewport/Content").GetComponent<RectTransform>();
             var strip = root.GetComponentInChildren<AlbumThumbScrollview>();
             Assert.Equal(308, content.sizeDelta.x);
             Assert.Equal(new Vector2(60, 40), strip.Items[4].GetComponent<RectTransform>().sizeDelta);
