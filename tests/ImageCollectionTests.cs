@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using MeldeLor.UI;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -22,13 +23,11 @@ namespace MeldeLor.Tests
         [Fact]
         public void ImagesShowInTurnWithNextAndPreviousAndCanBeRemoved()
         {
-            var go = new GameObject("gallery");
-            var image = go.AddComponent<Image>();
-            var next = new GameObject("next", typeof(Button));
-            var forward = new GameObject("forward", typeof(Button));
-            next.transform.SetParent(go.transform);
-            forward.transform.SetParent(go.transform);
-            var gallery = go.AddComponent<MeldeLor.UI.ImageCollection.ImageCollection>();
+            var go = new ImageCollectionCreator().Create();
+            var image = go.GetComponent<Image>();
+            var next = go.transform.Find("next").gameObject;
+            var forward = go.transform.Find("forward").gameObject;
+            var gallery = go.GetComponent<MeldeLor.UI.ImageCollection.ImageCollection>();
             Assert.True(image.preserveAspect);
 
             gallery.AddImages(new List<string> { Png("a", 2, 3), Png("b", 4, 5), "missing.png" });
