@@ -156,11 +156,12 @@ namespace MeldeLor.UI
         {
         }
 
-        private void Awake()
+        private void Start()
         {
             // The window this bar drags and resizes is the bar's direct parent, and that window
             // must itself sit under a RectTransform, because drag maths and clamping are done in
-            // the grandparent's local space.
+            // the grandparent's local space. Both are looked up in Start, once a created window
+            // has been placed.
             panelRectTransform = transform.parent as RectTransform;
             if (panelRectTransform == null) throw new ArgumentNullException("panelRectTransform");
 
@@ -169,7 +170,7 @@ namespace MeldeLor.UI
             if (parentRectTransform == null) throw new ArgumentNullException("parentRectTransform");
 
             // The layout is captured once, here, so restoring always returns to the layout the
-            // window had when this bar woke, not to one set up later.
+            // window had when this bar started, not to one set up later.
             SaveOriginalRectTransformInfo();
 
             //按钮初始化

@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace MeldeLor.UI
+{
+    /// <summary>
+    /// Builds a 400x300 "TitlePanel" window with its "Title" bar across the top: the icon, hidden
+    /// as EnableShowIcon starts, and the title text under "Left/TabContent", the captionless Max,
+    /// Normal and Close buttons under "Right/TabContent". TitlePanelControl sits on the bar and
+    /// acts on the window, which must be placed under a RectTransform before the first frame.
+    /// </summary>
+    public class TitlePanelCreator : ControlCreator
+    {
+        private const float BarHeight = 30f;
+        private const float IconSize = 20f;
+
+        public override GameObject Create()
+        {
+            var root = UICreator.CreateUIElementRoot("TitlePanel", new Vector2(400f, 300f));
+            UICreator.AddSlicedImage(root, UIConfig.PanelColor);
+
+            // The bar's Image takes the presses and drags that move the window.
+            var bar = UICreator.CreateUIObject("Title", root);
+            UICreator.AddSlicedImage(bar, UIConfig.DefaultSelectableColor);
+            var barRect = bar.GetComponent<RectTransform>();
+            barRect.anchorMin = new Vector2(0f, 1f);
+            barRect.anchorMax = Vector2.one;
+            barRect.pivot = new Vector2(0.5f, 1f);
+            barRect.sizeDelta = new Vector2(0f, BarHeight);
+
+            var left = CreateTabContent("Left", bar, 0f, 200f);
+            var icon = UICreator.CreateUIObject("TitleIcon", left);
+            icon.AddComponent<Image>();
+            Place(icon, 0f, IconSize);
+            icon.SetActive(false);
+            var text = UICreator.CreateUIObject("TitleText", left);
+            UICreator.AddText(text, string.Empty).alignment = TextAnchor.MiddleLeft;
+            UICreator.Stretch(text.GetComponent<RectTransform>(), new Vector2(IconSize + 5f, 0f), Vector2.zero);
+
+            var right = CreateTabContent("Right", bar, 1f, BarHeight * 3);
+            var names = new[] { "Max", "Normal", "Close" };
+            for (int i = 0; i < names.Length; i++)
+            {
+                var button = new UguiButtonCreator().Create();
+                button.name = names[i];
+                button.GetComponentInChildren<Text>().text = string.Empty;
+                Utility.SetParentAndAlign(button, right);
+                Place(button, BarHeight * i, BarHeight);
+            }
+
+            bar.AddComponent<TitlePanelControl>();
+            return root;
+        }
+
+        /// <summary>
+        /// The "TabContent" of a side part at x of the bar (0 left, 1 right), as high as the bar.
+        /// </summary>
+        private static GameObject CreateTabContent(string name, GameObject bar, float x, float width)
+        {
+            var side = UICreator.CreateUIObject(name, bar);
+            var rect = side.GetComponent<RectTransform>();
+            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(x, 0.5f);
+            rect.anchoredPosition = new Vector2(x > 0f ? -5f : 5f, 0f);
+            rect.sizeDelta = new Vector2(width, BarHeight);
+            var content = UICreator.CreateUIObject("TabContent", side);
+            UICreator.Stretch(content.GetComponent<RectTransform>(), Vector2.zero, Vector2.zero);
+            return content;
+        }
+
+        /// <summary>
+        /// A size square at x from the left of its parent, centred on its height.
+        /// </summary>
+        private static void Place(GameObject go, float x, float size)
+        {
+            var rect = go.GetComponent<RectTransform>();
+            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(0f, 0.5f);
+            rect.anchoredPosition = new Vector2(x, 0f);
+            rect.sizeDelta = new Vector2(size, size);
+        }
+    }
+}
