@@ -1060,18 +1060,17 @@ namespace MeldeLor.UI
 
             if (components.Length == 0) return time;
             
-            // All parts are parsed first. The valid ones are set first, since the first value set on
-            // an empty time fills the other parts with 0; then every given part is set again, which
-            // leaves the valid ones as they are and puts -1 back into a part that is not valid.
+            // All parts are parsed first and the valid ones set; the first value set on an empty time
+            // fills the other parts with 0, so a given part that is not valid is then set to -1.
             int hour = ParseHour(format, TimeStringHandler(components[0]));
             int minute = components.Length > 1 ? ParseMinuteOrSecond(TimeStringHandler(components[1])) : -1;
             int second = components.Length > 2 ? ParseMinuteOrSecond(TimeStringHandler(components[2])) : -1;
             if (hour != -1) time.Hour = hour;
             if (minute != -1) time.Minute = minute;
             if (second != -1) time.Second = second;
-            time.Hour = hour;
-            if (components.Length > 1) time.Minute = minute;
-            if (components.Length > 2) time.Second = second;
+            if (hour == -1) time.Hour = -1;
+            if (components.Length > 1 && minute == -1) time.Minute = -1;
+            if (components.Length > 2 && second == -1) time.Second = -1;
 
             return time;
         }
