@@ -20,14 +20,14 @@ namespace MeldeLor.UI
             UICreator.AddSlicedImage(root, UIConfig.PanelColor);
 
             var title = CreateBar("Title", root, 1f, 0f, BarHeight);
-            Place(CreateText("TitleText", title, TextAnchor.MiddleLeft), new Vector2(0f, 0.5f), new Vector2(10f, 0f), new Vector2(150f, BarHeight));
-            Place(CreateText("NumText", title, TextAnchor.MiddleRight), new Vector2(1f, 0.5f), new Vector2(-40f, 0f), new Vector2(60f, BarHeight));
+            UICreator.Place(CreateText("TitleText", title, TextAnchor.MiddleLeft), new Vector2(0f, 0.5f), new Vector2(10f, 0f), new Vector2(150f, BarHeight));
+            UICreator.Place(CreateText("NumText", title, TextAnchor.MiddleRight), new Vector2(1f, 0.5f), new Vector2(-40f, 0f), new Vector2(60f, BarHeight));
             CreateButton("Close", title, new Vector2(1f, 0.5f));
 
             // The middle fills the height between the two bars; the image starts at the 200x150
             // that Album's normal mode gives it.
             var middle = UICreator.CreateUIObject("Middle", root);
-            Place(middle, new Vector2(0.5f, 0.5f), new Vector2(0f, (BottomHeight - BarHeight) / 2f), new Vector2(300f, 250f - BarHeight - BottomHeight));
+            UICreator.Place(middle, new Vector2(0.5f, 0.5f), new Vector2(0f, (BottomHeight - BarHeight) / 2f), new Vector2(300f, 250f - BarHeight - BottomHeight));
             var image = UICreator.CreateUIObject("ContentImage", middle.transform, new Vector2(200f, 150f));
             image.AddComponent<Image>();
             // Drag sits on a child and moves its parent, the image, within the middle; its
@@ -37,27 +37,26 @@ namespace MeldeLor.UI
             handle.AddComponent<Image>().color = Color.clear;
             handle.AddComponent<Drag>();
             var picName = UICreator.CreateUIObject("PicName", middle);
-            Place(picName, new Vector2(0.5f, 0f), Vector2.zero, new Vector2(200f, UIConfig.ThinHeight));
+            UICreator.Place(picName, new Vector2(0.5f, 0f), Vector2.zero, new Vector2(200f, UIConfig.ThinHeight));
             UICreator.Stretch(CreateText("Text", picName, TextAnchor.MiddleCenter).GetComponent<RectTransform>(), Vector2.zero, Vector2.zero);
             CreateButton("LeftButton", middle, new Vector2(0f, 0.5f));
             CreateButton("RightButton", middle, new Vector2(1f, 0.5f));
 
             var bottom = CreateBar("Bottom", root, 0f, 0f, BottomHeight);
             var left = UICreator.CreateUIObject("Left", bottom);
-            Place(left, new Vector2(0f, 0.5f), new Vector2(5f, 0f), new Vector2(ButtonSize * 2, ButtonSize));
+            UICreator.Place(left, new Vector2(0f, 0.5f), new Vector2(5f, 0f), new Vector2(ButtonSize * 2, ButtonSize));
             CreateToggle("Fav", left, 0f);
             CreateToggle("Appre", left, 1f);
             var mid = UICreator.CreateUIObject("Mid", bottom);
-            Place(mid, new Vector2(0.5f, 0.5f), Vector2.zero, new Vector2(ButtonSize * 2, ButtonSize));
+            UICreator.Place(mid, new Vector2(0.5f, 0.5f), Vector2.zero, new Vector2(ButtonSize * 2, ButtonSize));
             CreateButton("Download", mid, new Vector2(0f, 0.5f));
             CreateButton("Quote", mid, new Vector2(1f, 0.5f));
             var right = UICreator.CreateUIObject("Right", bottom);
-            Place(right, new Vector2(1f, 0.5f), new Vector2(-5f, 0f), new Vector2(ButtonSize * 3, ButtonSize));
+            UICreator.Place(right, new Vector2(1f, 0.5f), new Vector2(-5f, 0f), new Vector2(ButtonSize * 3, ButtonSize));
             // The zoom slider shows above the Scale toggle while it is on.
             var scale = CreateToggle("Scale", right, 0f);
-            var slider = new UguiSliderCreator().Create();
-            Utility.SetParentAndAlign(slider, scale);
-            Place(slider, new Vector2(0f, 1f), new Vector2(0f, 25f), new Vector2(100f, UIConfig.ThinHeight));
+            var slider = new UguiSliderCreator().Create(scale);
+            UICreator.Place(slider, new Vector2(0f, 1f), new Vector2(0f, 25f), new Vector2(100f, UIConfig.ThinHeight));
             slider.SetActive(false);
             CreateToggle("List", right, 1f);
             CreateToggle("Full", right, 2f);
@@ -82,7 +81,7 @@ namespace MeldeLor.UI
             UICreator.Stretch(viewport.GetComponent<RectTransform>(), new Vector2(ButtonSize, 0f), new Vector2(-ButtonSize, 0f));
             viewport.AddComponent<RectMask2D>();
             var content = UICreator.CreateUIObject("Content", viewport);
-            Place(content, new Vector2(0f, 0.5f), Vector2.zero, new Vector2(0f, BottomHeight));
+            UICreator.Place(content, new Vector2(0f, 0.5f), Vector2.zero, new Vector2(0f, BottomHeight));
             // The spacing enters the paging step, and the fitted width bounds the last page.
             var layout = content.AddComponent<HorizontalLayoutGroup>();
             layout.spacing = 2;
@@ -112,17 +111,6 @@ namespace MeldeLor.UI
             return bar;
         }
 
-        /// <summary>
-        /// Pins go at anchor of its parent, its own same point at position from there.
-        /// </summary>
-        private static void Place(GameObject go, Vector2 anchor, Vector2 position, Vector2 size)
-        {
-            var rect = go.GetComponent<RectTransform>();
-            rect.anchorMin = rect.anchorMax = rect.pivot = anchor;
-            rect.anchoredPosition = position;
-            rect.sizeDelta = size;
-        }
-
         private static GameObject CreateText(string name, GameObject parent, TextAnchor alignment)
         {
             var go = UICreator.CreateUIObject(name, parent);
@@ -135,11 +123,8 @@ namespace MeldeLor.UI
         /// </summary>
         private static void CreateButton(string name, GameObject parent, Vector2 anchor, float height = ButtonSize)
         {
-            var go = new UguiButtonCreator().Create();
-            go.name = name;
-            go.GetComponentInChildren<Text>().text = string.Empty;
-            Utility.SetParentAndAlign(go, parent);
-            Place(go, anchor, Vector2.zero, new Vector2(ButtonSize, height));
+            var go = UICreator.CreateButton(name, parent, string.Empty);
+            UICreator.Place(go, anchor, Vector2.zero, new Vector2(ButtonSize, height));
         }
 
         /// <summary>
@@ -149,7 +134,7 @@ namespace MeldeLor.UI
         private static GameObject CreateToggle(string name, GameObject parent, float slot)
         {
             var go = UICreator.CreateUIObject(name, parent);
-            Place(go, new Vector2(0f, 0.5f), new Vector2(ButtonSize * slot, 0f), new Vector2(ButtonSize, ButtonSize));
+            UICreator.Place(go, new Vector2(0f, 0.5f), new Vector2(ButtonSize * slot, 0f), new Vector2(ButtonSize, ButtonSize));
             var background = UICreator.AddSlicedImage(UICreator.CreateUIObject("Background", go), UIConfig.DefaultSelectableColor);
             UICreator.Stretch(background.rectTransform, Vector2.zero, Vector2.zero);
             var checkmark = UICreator.CreateUIObject("Checkmark", background.gameObject).AddComponent<Image>();

@@ -1,6 +1,5 @@
 using UIFramework.ObjectStatus;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace MeldeLor.UI
 {
@@ -39,14 +38,9 @@ namespace MeldeLor.UI
 
         private static void CreateButton(string name, string caption, GameObject root, float end)
         {
-            var button = new UguiButtonCreator().Create();
-            button.name = name;
-            button.GetComponentInChildren<Text>().text = caption;
-            var rect = button.GetComponent<RectTransform>();
-            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(end, 0.5f);
-            rect.sizeDelta = new Vector2(UIConfig.ThinHeight, UIConfig.ThinHeight);
+            var button = UICreator.CreateButton(name, root, caption);
+            UICreator.Place(button, new Vector2(end, 0.5f), Vector2.zero, new Vector2(UIConfig.ThinHeight, UIConfig.ThinHeight));
             button.AddComponent<ObjectStatus>();
-            Utility.SetParentAndAlign(button, root);
         }
     }
 }

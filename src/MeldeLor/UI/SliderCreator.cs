@@ -38,8 +38,7 @@ namespace MeldeLor.UI
                 new Vector2(40f, UIConfig.ThinHeight), new Vector2(0f, -20f));
 
             // The entry box and the percentage label sit right of the slider.
-            var inputField = new UguiInputFieldCreator().Create();
-            Utility.SetParentAndAlign(inputField, root);
+            var inputField = new UguiInputFieldCreator().Create(root);
             Place(Hidden(inputField), new Vector2(1f, 0.5f), new Vector2(0f, 0.5f), new Vector2(60f, UIConfig.ThickElementSize.y),
                 new Vector2(10f, 0f));
             Place(Hidden(Label("Label", root, TextAnchor.MiddleLeft)), new Vector2(1f, 0.5f), new Vector2(0f, 0.5f),

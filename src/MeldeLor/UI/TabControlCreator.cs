@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace MeldeLor.UI
 {
@@ -45,10 +44,7 @@ namespace MeldeLor.UI
         private static void CreateButton(GameObject navigation, string name, string caption, Vector2 anchorMin,
             Vector2 anchorMax)
         {
-            var button = new UguiButtonCreator().Create();
-            button.name = name;
-            Utility.SetParentAndAlign(button, navigation);
-            button.GetComponentInChildren<Text>().text = caption;
+            var button = UICreator.CreateButton(name, navigation, caption);
             var rect = button.GetComponent<RectTransform>();
             UICreator.Stretch(rect, Vector2.zero, Vector2.zero);
             rect.anchorMin = anchorMin;

@@ -18,14 +18,10 @@ namespace MeldeLor.UI
         {
             var root = UICreator.CreateUIElementRoot("TimePicker", UIConfig.ThickElementSize);
 
-            var input = new UguiInputFieldCreator().Create();
-            Utility.SetParentAndAlign(input, root);
+            var input = new UguiInputFieldCreator().Create(root);
             // The clean button and the icon share the right end of the field: the button shows
             // while the picker is open, the icon while it is closed.
-            var clean = new UguiButtonCreator().Create();
-            clean.name = "CleanButton";
-            clean.GetComponentInChildren<Text>().text = string.Empty;
-            Utility.SetParentAndAlign(clean, input);
+            var clean = UICreator.CreateButton("CleanButton", input, string.Empty);
             SetAtRightEnd(clean);
             clean.SetActive(false);
             var icon = UICreator.CreateUIObject("Icon", input);
@@ -53,9 +49,8 @@ namespace MeldeLor.UI
             CreateToggle("PmToggle", TimePicker.TimeData.Pm, extend, group, -UIConfig.ThinHeight);
 
             // A row spans the list's width; TimePicker reads its height from sizeDelta.y.
-            var template = new UguiButtonCreator().Create();
+            var template = new UguiButtonCreator().Create(root);
             template.name = "Template";
-            Utility.SetParentAndAlign(template, root);
             var templateRect = template.GetComponent<RectTransform>();
             templateRect.anchorMin = new Vector2(0f, 1f);
             templateRect.anchorMax = Vector2.one;
@@ -77,28 +72,18 @@ namespace MeldeLor.UI
             rect.sizeDelta = new Vector2(UIConfig.ThinHeight, UIConfig.ThinHeight);
         }
 
-        private static void PlaceTopLeft(GameObject go, Vector2 position, Vector2 size)
-        {
-            var rect = go.GetComponent<RectTransform>();
-            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(0f, 1f);
-            rect.anchoredPosition = position;
-            rect.sizeDelta = size;
-        }
-
         private static void CreateList(string name, GameObject panel, int column)
         {
-            var view = new ScrollviewCreator().Create();
+            var view = new ScrollviewCreator().Create(panel);
             view.name = name;
-            Utility.SetParentAndAlign(view, panel);
-            PlaceTopLeft(view, new Vector2(ListWidth * column, 0f), new Vector2(ListWidth, ListHeight));
+            UICreator.Place(view, new Vector2(0f, 1f), new Vector2(ListWidth * column, 0f), new Vector2(ListWidth, ListHeight));
         }
 
         private static void CreateToggle(string name, string label, GameObject extend, ToggleGroup group, float y)
         {
-            var go = new UguiToggleCreator().Create();
+            var go = new UguiToggleCreator().Create(extend);
             go.name = name;
-            Utility.SetParentAndAlign(go, extend);
-            PlaceTopLeft(go, new Vector2(0f, y), new Vector2(ListWidth, UIConfig.ThinHeight));
+            UICreator.Place(go, new Vector2(0f, 1f), new Vector2(0f, y), new Vector2(ListWidth, UIConfig.ThinHeight));
             go.transform.Find("Label").GetComponent<Text>().text = label;
             var toggle = go.GetComponent<Toggle>();
             // A new time is AM, so only the AM toggle starts on.

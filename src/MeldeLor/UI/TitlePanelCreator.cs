@@ -31,7 +31,7 @@ namespace MeldeLor.UI
             var left = CreateTabContent("Left", bar, 0f, 200f);
             var icon = UICreator.CreateUIObject("TitleIcon", left);
             icon.AddComponent<Image>();
-            Place(icon, 0f, IconSize);
+            UICreator.Place(icon, new Vector2(0f, 0.5f), Vector2.zero, new Vector2(IconSize, IconSize));
             icon.SetActive(false);
             var text = UICreator.CreateUIObject("TitleText", left);
             UICreator.AddText(text, string.Empty).alignment = TextAnchor.MiddleLeft;
@@ -41,11 +41,8 @@ namespace MeldeLor.UI
             var names = new[] { "Max", "Normal", "Close" };
             for (int i = 0; i < names.Length; i++)
             {
-                var button = new UguiButtonCreator().Create();
-                button.name = names[i];
-                button.GetComponentInChildren<Text>().text = string.Empty;
-                Utility.SetParentAndAlign(button, right);
-                Place(button, BarHeight * i, BarHeight);
+                var button = UICreator.CreateButton(names[i], right, string.Empty);
+                UICreator.Place(button, new Vector2(0f, 0.5f), new Vector2(BarHeight * i, 0f), new Vector2(BarHeight, BarHeight));
             }
 
             bar.AddComponent<TitlePanelControl>();
@@ -58,24 +55,10 @@ namespace MeldeLor.UI
         private static GameObject CreateTabContent(string name, GameObject bar, float x, float width)
         {
             var side = UICreator.CreateUIObject(name, bar);
-            var rect = side.GetComponent<RectTransform>();
-            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(x, 0.5f);
-            rect.anchoredPosition = new Vector2(x > 0f ? -5f : 5f, 0f);
-            rect.sizeDelta = new Vector2(width, BarHeight);
+            UICreator.Place(side, new Vector2(x, 0.5f), new Vector2(x > 0f ? -5f : 5f, 0f), new Vector2(width, BarHeight));
             var content = UICreator.CreateUIObject("TabContent", side);
             UICreator.Stretch(content.GetComponent<RectTransform>(), Vector2.zero, Vector2.zero);
             return content;
-        }
-
-        /// <summary>
-        /// A size square at x from the left of its parent, centred on its height.
-        /// </summary>
-        private static void Place(GameObject go, float x, float size)
-        {
-            var rect = go.GetComponent<RectTransform>();
-            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(0f, 0.5f);
-            rect.anchoredPosition = new Vector2(x, 0f);
-            rect.sizeDelta = new Vector2(size, size);
         }
     }
 }

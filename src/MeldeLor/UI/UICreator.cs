@@ -59,6 +59,28 @@ namespace MeldeLor.UI
         }
 
         /// <summary>
+        /// A uGUI button named name under parent, showing caption (empty for a skin's icon).
+        /// </summary>
+        internal static GameObject CreateButton(string name, GameObject parent, string caption)
+        {
+            var go = new UguiButtonCreator().Create(parent);
+            go.name = name;
+            go.GetComponentInChildren<Text>().text = caption;
+            return go;
+        }
+
+        /// <summary>
+        /// Pins go at anchor of its parent, its own same point at position from there.
+        /// </summary>
+        internal static void Place(GameObject go, Vector2 anchor, Vector2 position, Vector2 size)
+        {
+            var rect = go.GetComponent<RectTransform>();
+            rect.anchorMin = rect.anchorMax = rect.pivot = anchor;
+            rect.anchoredPosition = position;
+            rect.sizeDelta = size;
+        }
+
+        /// <summary>
         /// Stretches rect over its parent with the given offsets.
         /// </summary>
         internal static void Stretch(RectTransform rect, Vector2 offsetMin, Vector2 offsetMax)

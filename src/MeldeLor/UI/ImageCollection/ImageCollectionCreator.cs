@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace MeldeLor.UI
 {
@@ -24,14 +23,8 @@ namespace MeldeLor.UI
 
         private static void CreateButton(string name, GameObject parent, float x)
         {
-            var go = new UguiButtonCreator().Create();
-            go.name = name;
-            go.GetComponentInChildren<Text>().text = string.Empty;
-            Utility.SetParentAndAlign(go, parent);
-            var rect = go.GetComponent<RectTransform>();
-            rect.anchorMin = rect.anchorMax = rect.pivot = new Vector2(x, 0.5f);
-            rect.anchoredPosition = Vector2.zero;
-            rect.sizeDelta = new Vector2(30f, 30f);
+            var go = UICreator.CreateButton(name, parent, string.Empty);
+            UICreator.Place(go, new Vector2(x, 0.5f), Vector2.zero, new Vector2(30f, 30f));
         }
     }
 }
