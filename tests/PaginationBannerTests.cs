@@ -207,6 +207,16 @@ namespace MeldeLor.Tests
             Pointer.Click(thumbs.Items[1].gameObject);
             Engine.RunFrames(1);
             Assert.Equal(("0:s1", 1), (Items(go), dots.Cur));
+            // The hidden dots follow a forward jump and a loop step without pulling the banner back.
+            Pointer.Click(thumbs.Items[2].gameObject);
+            Engine.RunFrames(1);
+            Assert.Equal("0:s2", Items(go));
+            go.GetComponentInChildren<BannerView>().LoopStep = 1f;
+            banner.LoopPlay = true;
+            Engine.RunFrames(75, 0.02f);
+            banner.LoopPlay = false;
+            banner.WindowType = Banner.BannerWindowType.Single;
+            Assert.Equal(("0:s3", 3), (Items(go), dots.Cur));
         }
 
         [Fact]

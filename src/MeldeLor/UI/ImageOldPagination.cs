@@ -242,8 +242,13 @@ namespace MeldeLor.UI {
 
         private void Update() {
             Create();
-            if (Cur >= 0 && Cur < _toggles.Count)
+            if (Cur >= 0 && Cur < _toggles.Count) {
+                // A hidden group turns no other dot off, so the others go off first.
+                for (int i = 0; i < _toggles.Count; i++)
+                    if (i != Cur)
+                        _toggles[i].isOn = false;
                 _toggles[Cur].isOn = true;
+            }
         }
 
         private void Create() {
