@@ -19,9 +19,9 @@ namespace MeldeLor.UI
             var root = UICreator.CreateUIElementRoot("Album", new Vector2(300f, 250f));
             UICreator.AddSlicedImage(root, UIConfig.PanelColor);
 
-            var title = CreateBar("Title", root, 1f, 0f, BarHeight);
-            UICreator.Place(CreateText("TitleText", title, TextAnchor.MiddleLeft), new Vector2(0f, 0.5f), new Vector2(10f, 0f), new Vector2(150f, BarHeight));
-            UICreator.Place(CreateText("NumText", title, TextAnchor.MiddleRight), new Vector2(1f, 0.5f), new Vector2(-40f, 0f), new Vector2(60f, BarHeight));
+            var title = UICreator.CreateBar("Title", root, 1f, 0f, BarHeight);
+            UICreator.Place(UICreator.CreateText("TitleText", title, TextAnchor.MiddleLeft), new Vector2(0f, 0.5f), new Vector2(10f, 0f), new Vector2(150f, BarHeight));
+            UICreator.Place(UICreator.CreateText("NumText", title, TextAnchor.MiddleRight), new Vector2(1f, 0.5f), new Vector2(-40f, 0f), new Vector2(60f, BarHeight));
             CreateButton("Close", title, new Vector2(1f, 0.5f));
 
             // The middle fills the height between the two bars; the image starts at the 200x150
@@ -38,11 +38,11 @@ namespace MeldeLor.UI
             handle.AddComponent<Drag>();
             var picName = UICreator.CreateUIObject("PicName", middle);
             UICreator.Place(picName, new Vector2(0.5f, 0f), Vector2.zero, new Vector2(200f, UIConfig.ThinHeight));
-            UICreator.Stretch(CreateText("Text", picName, TextAnchor.MiddleCenter).GetComponent<RectTransform>(), Vector2.zero, Vector2.zero);
+            UICreator.Stretch(UICreator.CreateText("Text", picName, TextAnchor.MiddleCenter).GetComponent<RectTransform>(), Vector2.zero, Vector2.zero);
             CreateButton("LeftButton", middle, new Vector2(0f, 0.5f));
             CreateButton("RightButton", middle, new Vector2(1f, 0.5f));
 
-            var bottom = CreateBar("Bottom", root, 0f, 0f, BottomHeight);
+            var bottom = UICreator.CreateBar("Bottom", root, 0f, 0f, BottomHeight);
             var left = UICreator.CreateUIObject("Left", bottom);
             UICreator.Place(left, new Vector2(0f, 0.5f), new Vector2(5f, 0f), new Vector2(ButtonSize * 2, ButtonSize));
             CreateToggle("Fav", left, 0f);
@@ -73,7 +73,7 @@ namespace MeldeLor.UI
         /// </summary>
         private static void CreateThumb(GameObject root)
         {
-            var thumb = CreateBar("Thumb", root, 0f, BottomHeight, BottomHeight);
+            var thumb = UICreator.CreateBar("Thumb", root, 0f, BottomHeight, BottomHeight);
             CreateButton("Left", thumb, new Vector2(0f, 0.5f), BottomHeight);
             CreateButton("Right", thumb, new Vector2(1f, 0.5f), BottomHeight);
 
@@ -93,29 +93,6 @@ namespace MeldeLor.UI
 
             thumb.AddComponent<AlbumThumbScrollview>();
             thumb.SetActive(false);
-        }
-
-        /// <summary>
-        /// A bar as wide as parent, at the height y of it (0 bottom, 1 top), moved inwards by
-        /// offset.
-        /// </summary>
-        private static GameObject CreateBar(string name, GameObject parent, float y, float offset, float height)
-        {
-            var bar = UICreator.CreateUIObject(name, parent);
-            var rect = bar.GetComponent<RectTransform>();
-            rect.anchorMin = new Vector2(0f, y);
-            rect.anchorMax = new Vector2(1f, y);
-            rect.pivot = new Vector2(0.5f, y);
-            rect.anchoredPosition = new Vector2(0f, y > 0f ? -offset : offset);
-            rect.sizeDelta = new Vector2(0f, height);
-            return bar;
-        }
-
-        private static GameObject CreateText(string name, GameObject parent, TextAnchor alignment)
-        {
-            var go = UICreator.CreateUIObject(name, parent);
-            UICreator.AddText(go, string.Empty).alignment = alignment;
-            return go;
         }
 
         /// <summary>

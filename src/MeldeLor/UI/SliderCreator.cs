@@ -69,8 +69,7 @@ namespace MeldeLor.UI
 
         private static GameObject Label(string name, GameObject parent, TextAnchor alignment)
         {
-            var go = UICreator.CreateUIObject(name, parent);
-            UICreator.AddText(go, string.Empty).alignment = alignment;
+            var go = UICreator.CreateText(name, parent, alignment);
             go.GetComponent<RectTransform>().sizeDelta = new Vector2(40f, UIConfig.ThinHeight);
             return go;
         }

@@ -20,21 +20,15 @@ namespace MeldeLor.UI
             UICreator.AddSlicedImage(root, UIConfig.PanelColor);
 
             // The bar's Image takes the presses and drags that move the window.
-            var bar = UICreator.CreateUIObject("Title", root);
+            var bar = UICreator.CreateBar("Title", root, 1f, 0f, BarHeight);
             UICreator.AddSlicedImage(bar, UIConfig.DefaultSelectableColor);
-            var barRect = bar.GetComponent<RectTransform>();
-            barRect.anchorMin = new Vector2(0f, 1f);
-            barRect.anchorMax = Vector2.one;
-            barRect.pivot = new Vector2(0.5f, 1f);
-            barRect.sizeDelta = new Vector2(0f, BarHeight);
 
             var left = CreateTabContent("Left", bar, 0f, 200f);
             var icon = UICreator.CreateUIObject("TitleIcon", left);
             icon.AddComponent<Image>();
             UICreator.Place(icon, new Vector2(0f, 0.5f), Vector2.zero, new Vector2(IconSize, IconSize));
             icon.SetActive(false);
-            var text = UICreator.CreateUIObject("TitleText", left);
-            UICreator.AddText(text, string.Empty).alignment = TextAnchor.MiddleLeft;
+            var text = UICreator.CreateText("TitleText", left, TextAnchor.MiddleLeft);
             UICreator.Stretch(text.GetComponent<RectTransform>(), new Vector2(IconSize + 5f, 0f), Vector2.zero);
 
             var right = CreateTabContent("Right", bar, 1f, BarHeight * 3);

@@ -70,6 +70,32 @@ namespace MeldeLor.UI
         }
 
         /// <summary>
+        /// An empty Text named name under parent, with the given alignment.
+        /// </summary>
+        internal static GameObject CreateText(string name, GameObject parent, TextAnchor alignment)
+        {
+            var go = CreateUIObject(name, parent);
+            AddText(go, string.Empty).alignment = alignment;
+            return go;
+        }
+
+        /// <summary>
+        /// A bar as wide as parent, at the height y of it (0 bottom, 1 top), moved inwards by
+        /// offset.
+        /// </summary>
+        internal static GameObject CreateBar(string name, GameObject parent, float y, float offset, float height)
+        {
+            var bar = CreateUIObject(name, parent);
+            var rect = bar.GetComponent<RectTransform>();
+            rect.anchorMin = new Vector2(0f, y);
+            rect.anchorMax = new Vector2(1f, y);
+            rect.pivot = new Vector2(0.5f, y);
+            rect.anchoredPosition = new Vector2(0f, y > 0f ? -offset : offset);
+            rect.sizeDelta = new Vector2(0f, height);
+            return bar;
+        }
+
+        /// <summary>
         /// Pins go at anchor of its parent, its own same point at position from there.
         /// </summary>
         internal static void Place(GameObject go, Vector2 anchor, Vector2 position, Vector2 size)
