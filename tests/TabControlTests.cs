@@ -157,6 +157,34 @@ namespace MeldeLor.Tests
             Assert.Equal(new Vector2(100, 40), options[0].rect.size);
         }
 
+        [Fact]
+        public void PagesHiddenWhileTheControlIsInactiveStayHidden()
+        {
+            var tabControl = Create();
+            var pages = tabControl.TabPageList.ToList();
+            tabControl.CurrentSelectedIndex = 2;
+            tabControl.gameObject.SetActive(false);
+            tabControl.HideTabPage(1);
+            tabControl.HideTabPage(2);
+            tabControl.gameObject.SetActive(true);
+            Assert.Equal(new[] { true, false, false }, pages.Select(p => p.Option.gameObject.activeSelf));
+            Assert.Equal(0, tabControl.CurrentSelectedIndex);
+            Assert.Equal(new[] { true, false, false }, Shown(tabControl));
+        }
+
+        [Fact]
+        public void HandBuiltTabControlWithoutNavigationTakesADirection()
+        {
+            var tabControl = UICreator.CreateUIElementRoot("TabControl", TabControlDefine.TabControlSize)
+                .AddComponent<TabControl>();
+            tabControl.Initialize();
+            tabControl.Direction = Direction.Vertical;
+            tabControl.AddTabPage();
+            Engine.RunFrames(1);
+            Assert.Equal(new Rect(0, 0, 40, 200), Place(Rect(tabControl, "OptionContainer")));
+            Assert.Equal(new Vector2(40, 100), Rect(tabControl.TabPageList[0].Option).rect.size);
+        }
+
         // The rect's place in the 304 x 200 tab control, from its lower left corner.
         private static Rect Place(RectTransform rect)
         {

@@ -542,7 +542,7 @@ namespace MeldeLor.UI
                 // when none exist before it.
                 for (int previous = index; previous >= 0; previous--)
                 {
-                    if (!TabPageList[previous].Option.gameObject.activeInHierarchy)
+                    if (!TabPageList[previous].Option.gameObject.activeSelf)
                     {
                         continue;
                     }
@@ -553,7 +553,7 @@ namespace MeldeLor.UI
 
                 for (int next = index; next < TabPageCount; next++)
                 {
-                    if (!TabPageList[next].Option.gameObject.activeInHierarchy)
+                    if (!TabPageList[next].Option.gameObject.activeSelf)
                     {
                         continue;
                     }
@@ -654,9 +654,9 @@ namespace MeldeLor.UI
                 return;
             }
 
-            // Comparing with activeInHierarchy avoids toggling a page already in the requested
-            // state.
-            if(tabPage.Option.gameObject.activeInHierarchy == tf)
+            // Comparing with activeSelf avoids toggling a page already in the requested state,
+            // also while the tab control itself is inactive.
+            if(tabPage.Option.gameObject.activeSelf == tf)
             {
                 return;
             }
@@ -685,9 +685,8 @@ namespace MeldeLor.UI
 
             _previousDirection = value;
 
-            // Find returns null when the path is missing, and GetComponent is then called on that
-            // null result.
-            var nav = transform.Find("OptionContainer/Viewport/Navigation").GetComponent<NavigationBehavior>();
+            // The navigation object is optional: Find returns null when it is missing.
+            var nav = transform.Find("OptionContainer/Viewport/Navigation")?.GetComponent<NavigationBehavior>();
             nav?.UpdateLayout();
         }
 
