@@ -75,13 +75,15 @@ namespace MeldeLor.UI
         }
 
         /// <summary>
-        /// The group is added only if missing, so repeated calls reuse one component.
+        /// The group is added only if missing, so repeated calls reuse one component; a group of
+        /// the other direction is removed first, since a GameObject holds one layout group.
         /// </summary>
         private void OptionRootHorizontalGroup(OptionSizeType value)
         {
             var group = _optionRoot.GetComponent<HorizontalLayoutGroup>();
             if (group == null)
             {
+                UnityEngine.Object.DestroyImmediate(_optionRoot.GetComponent<VerticalLayoutGroup>());
                 group = _optionRoot.AddComponent<HorizontalLayoutGroup>();
             }
             switch (value)
@@ -111,6 +113,7 @@ namespace MeldeLor.UI
             var group = _optionRoot.GetComponent<VerticalLayoutGroup>();
             if (group == null)
             {
+                UnityEngine.Object.DestroyImmediate(_optionRoot.GetComponent<HorizontalLayoutGroup>());
                 group = _optionRoot.AddComponent<VerticalLayoutGroup>();
             }
             switch (value)
