@@ -132,8 +132,9 @@ namespace MeldeLor.UI
         private readonly LayoutElement _layout;
         private readonly Image _background;
         /// <summary>
-        /// SpriteState is a struct, so edits go to this copy and the whole copy is written back to
-        /// the Toggle each time; editing Toggle.spriteState in place would change nothing.
+        /// SpriteState is a struct, so edits go to this copy, taken again from the Toggle first, and
+        /// the whole copy is written back to the Toggle each time; editing Toggle.spriteState in
+        /// place would change nothing.
         /// </summary>
         private SpriteState _spriteState;
         private readonly Image _checkmark;
@@ -184,6 +185,7 @@ namespace MeldeLor.UI
             get { return this.Toggle.spriteState.highlightedSprite; }
             set
             {
+                _spriteState = this.Toggle.spriteState;
                 _spriteState.highlightedSprite = value;
                 this.Toggle.spriteState = _spriteState;
                 this.OnHighlightedChanged?.Invoke( value );
@@ -194,6 +196,7 @@ namespace MeldeLor.UI
             get { return this.Toggle.spriteState.pressedSprite; }
             set
             {
+                _spriteState = this.Toggle.spriteState;
                 _spriteState.pressedSprite = value;
                 this.Toggle.spriteState = _spriteState;
                 this.OnPressedChanged?.Invoke( value );
@@ -204,6 +207,7 @@ namespace MeldeLor.UI
             get { return this.Toggle.spriteState.disabledSprite; }
             set
             {
+                _spriteState = this.Toggle.spriteState;
                 _spriteState.disabledSprite = value;
                 this.Toggle.spriteState = _spriteState;
                 this.OnDisabledChanged?.Invoke( value );

@@ -161,6 +161,8 @@ namespace MeldeLor.UI
         public GameObject AddChildMenuForControl()
         {
             GameObject childMenu = new MenuCreatorEntity().CreateMenuChild(Index, CreateNewChildIndex());
+            if(_childMenuNode == null)
+                _childMenuNode = transform.Find("ChildMenu");
             childMenu.transform.SetParent(_childMenuNode.transform);
             childMenu.transform.localPosition = Vector3.zero;
             childMenu.transform.localScale = Vector3.one;
@@ -178,7 +180,7 @@ namespace MeldeLor.UI
         /// </summary>
         public int CreateNewChildIndex()
         {
-           return _parentIndex * 100 + Children.Count + 1;
+           return Index * 100 + Children.Count + 1;
         }
         public void RemoveChildMenu()
         {

@@ -118,6 +118,8 @@ namespace MeldeLor.UI {
                 // and the leaf template two indents in.
                 NodeTemplate.RectTransform.anchoredPosition = new Vector2(32 + _indent, NodeTemplate.RectTransform.anchoredPosition.y);
                 LeafTemplate.RectTransform.anchoredPosition = new Vector2(32 + _indent * 2, LeafTemplate.RectTransform.anchoredPosition.y);
+                // The visible rows take their offset from Indent when they are laid out again.
+                RefreshTreeView();
             }
         }
 
