@@ -68,10 +68,17 @@ public class SliderTests
         Assert.Equal(new[] { "0", "100", "200" }, NodeLabels.Select(t => t.text));
         style.NodeSegment = 0;
         Assert.Equal(3, Nodes.Length);
+        style.NodeSegment = 4;
 
         _ext.Style = SliderStyle.Normal;
         Assert.Equal(SliderStyle.Normal, _ext.Style);
         Assert.False(_root.transform.Find("Node").gameObject.activeSelf);
+
+        // Loaded again over the nodes it left, the node style labels them for the new range.
+        _slider.maxValue = 100;
+        Engine.RunFrames(1);
+        _ext.Style = SliderStyle.CircleNode;
+        Assert.Equal(new[] { "0", "25", "50", "75", "100" }, NodeLabels.Select(t => t.text));
     }
 
     [Fact]

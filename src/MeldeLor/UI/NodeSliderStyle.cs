@@ -52,8 +52,8 @@ namespace MeldeLor.UI
             if (rectTransform != null)
                 OnSizeChange(rectTransform.rect.width, rectTransform.rect.height);
 
-            // With a NodeGroup that already holds NodeSegment + 1 children this returns early, so
-            // no refresh happens here.
+            // Also refreshes a NodeGroup that already holds NodeSegment + 1 children, such as the
+            // nodes an earlier load left, for the current value and range.
             SegmentChange(_nodeSegment);
         }
 
@@ -308,14 +308,12 @@ namespace MeldeLor.UI
 
         /// <summary>
         /// Keeps NodeGroup at exactly nodeSegment + 1 children. Extra children are destroyed from
-        /// the end, and missing ones are cloned from Template.
+        /// the end, and missing ones are cloned from Template; the nodes are refreshed either way.
         /// </summary>
         private void SegmentChange(int nodeSegment)
         {
             int children = _nodeGroup.childCount;
             int oChildren = nodeSegment + 1;
-
-            if (children == oChildren) return;
 
             if (children > oChildren)
             {
@@ -324,7 +322,7 @@ namespace MeldeLor.UI
                 for (int i = children - 1; i >= oChildren; i--)
                     GameObject.DestroyImmediate(_nodeGroup.GetChild(i).gameObject);
             }
-            else
+            else if (children < oChildren)
             {
                 int newCount = oChildren - children;
                 for (int i = 0; i < newCount; i++)
@@ -332,8 +330,7 @@ namespace MeldeLor.UI
             }
 
             UpdateNodeChild();
-            // Labels are shown only when ShowEnum is ShowAll; a change in the node count resets
-            // their visibility.
+            // Labels are shown only when ShowEnum is ShowAll; each call resets their visibility.
             ShowLabel(SliderExtension.ShowEnum == ShowEnum.ShowAll);
         }
 

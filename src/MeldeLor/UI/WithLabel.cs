@@ -83,8 +83,8 @@ namespace MeldeLor.UI
         private void Format(float value)
         {
             // Example: min 0, max 200 and value 50 give 25%. The int cast truncates toward zero,
-            // so 99.9 shows as 99.
-            int current = (int)((value - SliderExtension.MinValue) / (SliderExtension.MaxValue - SliderExtension.MinValue) * 100);
+            // so 99.9 shows as 99; equal bounds show 0%.
+            int current = (int)(Mathf.InverseLerp(SliderExtension.MinValue, SliderExtension.MaxValue, value) * 100);
             _text.text = current + "%";
         }
     }
