@@ -65,6 +65,8 @@ namespace MeldeLor.Tests
             Assert.Equal("7", _field.text);
             Type("25");
             Assert.Equal(10, _input.CurrentValue);
+            Type("40");
+            Assert.Equal("10", _field.text);
             Type("abc");
             Assert.Equal("10", _field.text);
             Type("10");

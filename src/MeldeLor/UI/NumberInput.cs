@@ -318,11 +318,12 @@ namespace MeldeLor.UI
             try
             {
                 CurrentValue = float.Parse(value);
+                // The setter rewrites the text only when the value changes; out-of-range text that
+                // clamps to the current value is replaced here.
+                UpdateInputText();
             }
             catch (Exception)
             {
-                // When the parse succeeds but clamping leaves the value unchanged, the setter does
-                // not rewrite the text, so out-of-range text can stay shown.
                 UpdateInputText();
             }
         }
