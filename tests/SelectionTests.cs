@@ -61,6 +61,14 @@ namespace MeldeLor.Tests
             alone.isOn = true;
             Assert.True(alone.isOn);
             Assert.Equal("alone", alone.GetComponent<SingleSelect>().GetSelectedElementText());
+
+            // Set before Start, the flag reaches the group that its option creates.
+            var d = Option("d", SingleSelect.GroupID.Group92);
+            d.GetComponent<SingleSelect>().GroupAllowAllOff = true;
+            d.isOn = true;
+            Engine.RunFrames(1);
+            d.isOn = false;
+            Assert.False(d.isOn);
         }
 
         [Fact]

@@ -31,7 +31,8 @@ namespace MeldeLor.UI
 
 		/// <summary>
 		/// Setting this spreads the flag to every other member of the group through
-		/// SetGroupAllowAllOff, which writes only the field, so the spread never recurses.
+		/// SetGroupAllowAllOff, which writes only the field, so the spread never recurses. Set
+		/// before Start, it is only kept and goes to the manager when Start registers the toggle.
 		/// </summary>
 		public bool GroupAllowAllOff
 		{
@@ -39,6 +40,7 @@ namespace MeldeLor.UI
 			set
 			{
 				_groupAllowAllOff = value;
+				if (null == _singleSelectControlManager) return;
 				var group = _singleSelectControlManager.GetGroup((int)groupID);
 				if (null == group) return;
 				group.allowAllOff = value;
@@ -166,6 +168,7 @@ namespace MeldeLor.UI
 		/// </summary>
 		void OnDestroy()
 		{
+			if (null == _singleSelectControlManager) return;
 			var group = _singleSelectControlManager.GetGroup((int)groupID);
 			if (null == group) return;
 			
