@@ -146,6 +146,7 @@ namespace MeldeLor.Tests
             new SwichLocalSkinSuite().Apply(sw);
             Assert.Same(Sk("Switch_@1x", SwitchSkinDefine.UnSelected), Img(sw, "Background"));
             Assert.Same(Sk("Switch_@1x", SwitchSkinDefine.Selected), Img(sw, "Background/Checkmark"));
+            Assert.Same(Sk("Switch_@1x", "开关_面板_normal"), Img(sw, "Background"));
 
             var empty = new NullStatusCreator().Create();
             new NullStatusLocalSkinSuite().Apply(empty);

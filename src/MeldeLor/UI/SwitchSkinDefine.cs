@@ -5,7 +5,7 @@ namespace MeldeLor.UI
     /// </summary>
     public class SwitchSkinDefine
     {
-        public static string Selected { get; set; } = "开关_面板_normal";
-        public static string UnSelected { get; set; } = "开关_面板_selected";
+        public static string Selected { get; set; } = "开关_面板_selected";
+        public static string UnSelected { get; set; } = "开关_面板_normal";
     }
 }
