@@ -36,9 +36,21 @@ namespace MeldeLor.Tests
         {
             public int Calls;
 
-            protected void OnValidate()
+            protected virtual void OnValidate()
             {
                 Calls++;
+            }
+        }
+
+        private class OverrideValidate : WithValidate
+        {
+            public int OwnCalls;
+
+            // Reaches the base through the helper, as an override does; the count stops a helper
+            // that dispatches back here from recursing for ever.
+            protected override void OnValidate()
+            {
+                if (OwnCalls++ == 0) UnityEditorUtils.InvokeEditorOnValidate(this);
             }
         }
 
@@ -124,6 +136,9 @@ namespace MeldeLor.Tests
             var plain = new GameObject("Plain").AddComponent<WithValidate>();
             UnityEditorUtils.InvokeEditorOnValidate(plain);
             Assert.Equal(0, plain.Calls);
+            var over = new GameObject("Override").AddComponent<OverrideValidate>();
+            UnityEditorUtils.InvokeEditorOnValidate(over);
+            Assert.Equal((1, 0), (over.Calls, over.OwnCalls));
         }
     }
 }

@@ -38,7 +38,9 @@ namespace MeldeLor.UI
                     // OnValidate this is plain Action, so DynamicInvoke needs no arguments.
                     Type delegateType = System.Linq.Expressions.Expression.GetActionType(paramsTypelist.ToArray());
 
-                    Delegate func = Delegate.CreateDelegate(delegateType, behaviour, onValidateMethod);
+                    // Bound to the method's own code rather than its virtual slot, so a base
+                    // OnValidate that the behaviour overrides runs instead of the override.
+                    Delegate func = (Delegate)Activator.CreateInstance(delegateType, behaviour, onValidateMethod.MethodHandle.GetFunctionPointer());
 
                     func.DynamicInvoke(); // 不需要参数
                     // Stops at the first match, so only the most derived base override runs.
