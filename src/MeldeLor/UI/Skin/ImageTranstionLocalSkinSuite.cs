@@ -34,28 +34,28 @@ namespace MeldeLor.UI.Skin
                 // current image.
                 SkinSuiteUtility.Load(DefaultIdentifier,
                     SkinDefine.Normal,
-                    (sp) => target.Normal = sp);
+                    (sp) => { if (sp != null) target.Normal = sp; });
             }
 
             if (!string.IsNullOrEmpty(SkinDefine.Highlight))
             {
                 SkinSuiteUtility.Load(DefaultIdentifier,
                     SkinDefine.Highlight,
-                    (sp) => target.HighLight = sp);
+                    (sp) => { if (sp != null) target.HighLight = sp; });
             }
 
             if (!string.IsNullOrEmpty(SkinDefine.Pressed))
             {
                 SkinSuiteUtility.Load(DefaultIdentifier,
                     SkinDefine.Pressed,
-                    (sp) => target.Pressed = sp);
+                    (sp) => { if (sp != null) target.Pressed = sp; });
             }
 
             if (!string.IsNullOrEmpty(SkinDefine.Disable))
             {
                 SkinSuiteUtility.Load(DefaultIdentifier,
                     SkinDefine.Disable,
-                    (sp) => target.Disabled = sp);
+                    (sp) => { if (sp != null) target.Disabled = sp; });
             }
 
             // The Normal state is set at once after the loads are started; it relies on the load

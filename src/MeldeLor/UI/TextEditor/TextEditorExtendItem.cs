@@ -33,8 +33,8 @@ namespace MeldeLor.UI.TextEditor {
 		}
 
 		/// <summary>
-		/// Equality depends on Name only, and GetHashCode is still based on the reference, so
-		/// hashed collections will not treat equal items as the same.
+		/// Equality and GetHashCode depend on Name only, so hashed collections treat items with the
+		/// same name as the same.
 		/// </summary>
 		public bool Equals(TextEditorExtendItem other) {
 			if (other == null)
@@ -43,7 +43,7 @@ namespace MeldeLor.UI.TextEditor {
 		}
 
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return Name.GetHashCode();
 		}
 
 		/// <summary>

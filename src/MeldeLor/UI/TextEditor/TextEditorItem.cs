@@ -52,7 +52,7 @@ namespace MeldeLor.UI.TextEditor {
 
 		public TextEditorItem(Transform target) {
 			Target = target;
-			_enable = true;
+			_enable = target.gameObject.activeSelf;
 			_layoutElement = target.GetComponent<LayoutElement>();
 			// Without a LayoutElement the sizes stay zero, and setting Size would throw.
 			if (_layoutElement) {
