@@ -37,18 +37,19 @@ namespace MeldeLor.UI
         }
 
         /// <summary>
-        /// Each listener is removed before it is added, so building a TreeItem twice on the same
-        /// row does not double-fire the expander or the select handlers.
+        /// The row's earlier listeners, those of an earlier TreeItem too, are removed before these
+        /// are added, so building a TreeItem twice on the same row does not double-fire the
+        /// expander or the select handlers.
         /// </summary>
         public TreeItem(RectTransform transform)
         {
             RectTransform = transform;
             _expanded = RectTransform.Find("Expander/Expanded").GetComponent<Button>();
-            _expanded.onClick.RemoveListener(OnExpanded);
+            _expanded.onClick.RemoveAllListeners();
             _expanded.onClick.AddListener(OnExpanded);
             _expandedImg = _expanded.targetGraphic as Image;
             _collapsed = RectTransform.Find("Expander/Collapsed").GetComponent<Button>();
-            _collapsed.onClick.RemoveListener(OnCollapsed);
+            _collapsed.onClick.RemoveAllListeners();
             _collapsed.onClick.AddListener(OnCollapsed);
             _collapsedImg = _collapsed.targetGraphic as Image;
             var button = RectTransform.GetComponent<Button>();
@@ -61,7 +62,7 @@ namespace MeldeLor.UI
             colorBlock.pressedColor = color32;
             colorBlock.disabledColor = new Color(1, 1, 1, 0);
             button.colors = colorBlock;
-            button.onClick.RemoveListener(OnSelected);
+            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(OnSelected);
             _text = RectTransform.Find("Text").GetComponent<Text>();
         }
