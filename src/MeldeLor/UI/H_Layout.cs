@@ -87,7 +87,6 @@ namespace MeldeLor.UI
 
         [SerializeField]
         private Sprite _spriteTwo;
-        [SerializeField]
         public Sprite SpriteTwo
         {
             get { return _spriteTwo; }

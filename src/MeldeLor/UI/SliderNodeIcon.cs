@@ -60,7 +60,6 @@ namespace MeldeLor.UI
             }
         }
 
-        [SerializeField]
         public Sprite RectangleNormalSprite
         {
             get
@@ -74,7 +73,6 @@ namespace MeldeLor.UI
             }
         }
 
-        [SerializeField]
         public Sprite RectangleDisableSprite
         {
             get

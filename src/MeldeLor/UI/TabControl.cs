@@ -57,7 +57,6 @@ namespace MeldeLor.UI
 
         [SerializeField]
         private TabPageControlData _tabPageData = new TabPageControlData();
-        [SerializeField]
         public List<TabPage> TabPageList => _tabPageData.TabPageList;
 
         public int TabPageCount => _tabPageData.TabPageList.Count;
