@@ -75,6 +75,23 @@ namespace MeldeLor.Tests
         }
 
         [Fact]
+        public void AYearRangeSetBeforeStartIsKept()
+        {
+            // MinYear first, with and without a MaxYear after it; a missing max is 5 years ahead.
+            var calendars = new[] { 2030, 0 }.Select(max =>
+            {
+                var calendar = new CalendarCreator().Create().GetComponent<Calendar>();
+                calendar.MinYear = 2000;
+                if (max != 0) calendar.MaxYear = max;
+                return calendar.YearDropDown;
+            }).ToArray();
+            Engine.RunFrames(1);
+            Assert.Equal(new[] { "2000年", "2030年" }, new[] { calendars[0].options[0].text, calendars[0].options.Last().text });
+            Assert.Equal(DateTime.Today.Year + 6 - 2000, calendars[1].options.Count);
+            Assert.Equal(DateTime.Today.Year + "年", calendars[1].captionText.text);
+        }
+
+        [Fact]
         public void OnlyPickingADayRaisesTheSelectionAndSetsTheCurrentDate()
         {
             var calendar = new CalendarCreator().Create().GetComponent<Calendar>();
@@ -183,6 +200,7 @@ namespace MeldeLor.Tests
             setting.CalendarText.AddDateInfo(new DateInfo(2024, 2, 10, "a"));
             setting.CalendarText.AddDateInfo(new DateInfo(2024, 2, 10, "b"));
             Assert.Equal("b", setting.GetText(new DateTime(2024, 2, 10)));
+            Assert.Single(new HashSet<DateInfo> { new DateInfo(2024, 2, 10, "a"), new DateInfo(2024, 2, 10, "b") });
             setting.CalendarText.RemoveDateInfo(new DateInfo(2024, 2, 10, null));
             Assert.Equal("春节", setting.GetText(new DateTime(2024, 2, 10)));
             Assert.Null(setting.GetFlag(new DateTime(2024, 2, 10)));

@@ -140,8 +140,9 @@ namespace MeldeLor.UI.Calendar
             get => _minYear;
             set
             {
-                // A min not below the max is ignored, the same rule as MaxYear.
-                if (value >= _maxYear) return;
+                // A min not below the max is ignored, the same rule as MaxYear; before a max is set
+                // (still 0) any min is taken.
+                if (_maxYear != 0 && value >= _maxYear) return;
 
                 _minYear = value;
                 InitYearDropdown();
@@ -422,13 +423,14 @@ namespace MeldeLor.UI.Calendar
         /// </summary>
         private void Start()
         {
-            // Both years still 0 means no range was set; for example 2025 gives 2020..2030.
-            if (_maxYear == _minYear && _maxYear == 0)
+            // A max still 0 means no range was set, or only a min; for example 2025 gives 2020..2030,
+            // and a min of 2000 alone gives 2000..2030.
+            if (_maxYear == 0)
             {
                 //如果没有设定年份范围，就自动设置为当前年份的前后5年
                 DateTime time = DateTime.Today;
-                _minYear = time.AddYears(-5).Year;
-                _maxYear = time.AddYears(5).Year;
+                if (_minYear == 0) _minYear = time.AddYears(-5).Year;
+                _maxYear = Math.Max(_minYear, time.Year) + 5;
             }
 
             InitYearDropdown();

@@ -38,9 +38,8 @@ namespace MeldeLor.UI.Calendar
 
         public override int GetHashCode()
         {
-            // This hash is based on the object's identity and not on the date that Equals
-            // compares.
-            return base.GetHashCode();
+            // The date that Equals compares, so equal entries share a hash.
+            return (Year * 13 + Month) * 32 + Day;
         }
     }
 }

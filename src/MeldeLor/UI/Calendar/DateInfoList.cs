@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace MeldeLor.UI.Calendar
 {
     /// <summary>
-    /// DateInfos kept one per date. A list, because DateInfo's hash does not follow its Equals.
+    /// DateInfos kept one per date.
     /// </summary>
     public class DateInfoList
     {
