@@ -61,6 +61,8 @@ namespace MeldeLor.Tests
             Assert.Equal("12", hours.GetChild(11).GetComponentInChildren<Text>(true).text);
             Assert.Equal(40f * 16, hours.rect.height);
             Assert.True(_picker.ExtendPanel.gameObject.activeSelf);
+            _picker.CurrentFormat = Format._24HourSystem;
+            Assert.Equal(13, _picker.Time.Hour);
         }
 
         [Fact]
@@ -95,6 +97,11 @@ namespace MeldeLor.Tests
             Assert.True(changed.IsEmpty);
             Assert.Equal(-1, _picker.Time.Hour);
             Assert.Equal("", _picker.InputField.text);
+
+            // A minute picked first on an empty 12-hour time is at 12 AM.
+            _picker.CurrentFormat = Format._12HourSystem;
+            ClickOn(_rows[1].GetChild(5));
+            Assert.Equal("12:05:00 AM", _picker.InputField.text);
         }
 
         [Fact]
@@ -120,6 +127,12 @@ namespace MeldeLor.Tests
             ClickOn(_picker.InputField);
             _picker.InputField.text = "10:20:75";
             Assert.Equal("10:20:30", _picker.Time.ToString());
+
+            // In the 12-hour format the typed marker is taken too.
+            _picker.CurrentFormat = Format._12HourSystem;
+            _picker.InputField.text = "03:15:00 PM";
+            Assert.Equal("03:15:00 PM", _picker.Time.ToString());
+            Assert.True(_picker.PmToggle.isOn && !_picker.AmToggle.isOn);
         }
 
         [Fact]

@@ -655,6 +655,12 @@ namespace MeldeLor.UI
                 _timeData.Second = time.Second;
                 SecondScrollTo(_timeData.Second);
             }
+            // The AM or PM typed with an hour goes through the toggles, whose AM handler sets IsAm.
+            if (Format._12HourSystem == _timeData.Format && time.Hour != -1)
+            {
+                AmToggle.isOn = time.IsAm;
+                PmToggle.isOn = !time.IsAm;
+            }
 
         }
 
@@ -878,7 +884,8 @@ namespace MeldeLor.UI
 
                     _hour = value;
                     // The first value set on an empty time fills the other fields with 0 so it
-                    // prints as a full time. Example: Minute = 5 on an empty time gives 00:05:00.
+                    // prints as a full time. Example: Minute = 5 on an empty time gives 00:05:00,
+                    // or 12:05:00 AM in the 12-hour format.
                     if (_empty) _minute = _second = 0;
                     _empty = false;
                     OnTimeChanged();
@@ -893,6 +900,8 @@ namespace MeldeLor.UI
                     if (_minute == value) return;
                     _minute = value;
                     if (_empty) _hour = _second = 0;
+                    // Hour 00 is 12 in the 12-hour format, as in Hour.
+                    if (_empty && _format == Format._12HourSystem) _hour = 12;
                     _empty = false;
                     OnTimeChanged();
                 }
@@ -909,6 +918,7 @@ namespace MeldeLor.UI
                     _second = (Style.HourMinuteSecond == _style) ? value : 0;
 
                     if (_empty) _hour = _minute = 0;
+                    if (_empty && _format == Format._12HourSystem) _hour = 12;
                     _empty = false;
                     OnTimeChanged();
                 }
