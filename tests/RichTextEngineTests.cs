@@ -8,6 +8,7 @@ using RichText.Core.Generator;
 using RichText.Core.Marker;
 using RichText.Core.Metadata;
 using RichText.Core.Solution.Native;
+using RichText.Core.Tags;
 using RichText.Core.Tags.BoldTag;
 using RichText.Core.Tags.FontColorTag;
 using RichText.Core.Tags.OutlineTag;
@@ -238,6 +239,19 @@ namespace MeldeLor.Tests
             mgr.BatchChar();
             Assert.Equal(new[] { 0, 5, 9 }, mgr.KeyCharMetadatas.Select(k => k.StartIdx));
             Assert.Equal(new[] { 20, 20, 14 }, new[] { 5, 8, 9 }.Select(i => mgr.GetChar(i).Size));
+
+            // A tracker records a run at each tag, closing ones too: the text after </sup> is no longer
+            // superscript, also where another tag opens at the same index.
+            var tracker = new TagTracker(mgr, NativeFactory.GetTagParser());
+            var text = string.Concat(Enumerable.Repeat("<sup>a</sup><b>b</b>", 12));
+            for (int i = 0, raw = 0; i < text.Length;)
+            {
+                var count = tracker.ParseTagOnce(text, i, raw);
+                i += count > 0 ? count : 1;
+                raw += count > 0 ? 0 : 1;
+            }
+            Assert.Equal(string.Concat(Enumerable.Repeat("SB", 12)),
+                string.Concat(Enumerable.Range(0, 24).Select(i => mgr.GetChar(i).Sup ? "S" : mgr.GetChar(i).Bold ? "B" : "-")));
         }
 
         // Pinyin

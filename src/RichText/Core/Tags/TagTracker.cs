@@ -75,9 +75,15 @@ namespace RichText.Core.Tags
             // known tag.
             var count = _tagParser.Match(text,index);
             if (count == 0) return count;
-            // A closing tag has already popped its matcher's stack, but no new meta is recorded
-            // for it.
-            if (text[index + 1] == '/') return count;
+            // A closing tag has already popped its matcher's stack, so the meta recorded for it
+            // holds the style that resumes after it.
+            // A tag at the index where the current run starts restyles that run, so each start
+            // index keeps a single key.
+            if (CurInfo.StartIdx == rawIndex)
+            {
+                _tagParser.UpdateMeta(CurInfo);
+                return count;
+            }
             // Cloning keeps meta that was already recorded from being changed by the new tag
             // state.
             CurInfo = CurInfo.Clone() as Meta;
