@@ -130,7 +130,7 @@ namespace RichText.Core.Marker {
             if (length == 0) return string.Empty;
 
             var endIndex = startIndex + length - 1;
-            if (endIndex < 0 || endIndex > chars.Count - 1) throw new ArgumentOutOfRangeException(nameof(endIndex));
+            if (endIndex < 0 || endIndex > chars.Count - 2) throw new ArgumentOutOfRangeException(nameof(endIndex));
 
             IList<Character> subChars = new List<Character>();
             for (int i = 0; i < length; i++) {
