@@ -30,10 +30,10 @@ namespace RichText.Core.Solution.Native.Strike {
             // HmMnU 英文基线 - 线大小(背景线为）大小缩小度
             CharacterInfo dashMetrics = character.Font.GetCharInfo('-', character.Size);
 
-            // The bar starts 60% of the dash height above the dash's scaled bottom.
-            yMin = dashMetrics.minY * sizeShrinkage + offsetY + baseline + character.RectExtents.yMin + dashMetrics.glyphHeight * 0.6f; 
+            // The bar starts 60% of the scaled dash height above the dash's scaled bottom.
+            yMin = dashMetrics.minY * sizeShrinkage + offsetY + baseline + character.RectExtents.yMin + dashMetrics.glyphHeight * sizeShrinkage * 0.6f; 
             // 线尺寸暂为0.4f
-            yMax = yMin.LineNextPoint(dashMetrics.glyphHeight * 0.4f);
+            yMax = yMin.LineNextPoint(dashMetrics.glyphHeight * sizeShrinkage * 0.4f);
 
            // 根据 CharInfo左右边来设置
             xMin = character.RectExtents.xMin;
