@@ -77,6 +77,12 @@ namespace MeldeLor.Tests
             input.onEndEdit.Invoke("x");
             Assert.Equal(("1/5", 0), (text.text, p.Cur));
             Assert.False(Interactable(p.BtnPre));
+            // Hidden and shown again while the page is being typed, it still takes the page.
+            Pointer.Click(counter.gameObject);
+            p.gameObject.SetActive(false);
+            p.gameObject.SetActive(true);
+            input.onEndEdit.Invoke("3");
+            Assert.Equal(("3/5", 2), (text.text, p.Cur));
         }
 
         [Fact]
@@ -98,8 +104,11 @@ namespace MeldeLor.Tests
             Assert.Equal("1,Left,14,15,16,17,18,19,20*", Shown());
             Pointer.Click(p.BtnPre);
             Assert.Equal("1,Left,14,15,16,17,18,19*,20", Shown());
+            // Up to two pages more than the display shows every page, each with its button.
             p.Amount = 6;
-            Assert.Equal("2,3,4,5,6*", Shown());
+            Assert.Equal("1,2,3,4,5,6*", Shown());
+            Pointer.Click(style.GetChild(0).gameObject);
+            Assert.Equal((0, "1*,2,3,4,5,6"), (p.Cur, Shown()));
         }
 
         [Fact]
@@ -121,7 +130,8 @@ namespace MeldeLor.Tests
             Assert.Equal("0,-1,9,10,11,12,-2,19", Pages(20, 4, 10));
             Assert.Equal("0,1,2,3,4,-2,8", Pages(9, 5, 2));
             Assert.Equal("0,-1,4,5,6,7,8", Pages(9, 5, 6));
-            Assert.Equal("2,3,4,5,6", Pages(7, 5, 6));
+            Assert.Equal("0,1,2,3,4,5,6", Pages(7, 5, 6));
+            Assert.Equal("0,1,2", Pages(3, 5, 0));
         }
 
         [Fact]

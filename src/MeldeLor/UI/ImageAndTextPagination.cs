@@ -67,8 +67,8 @@ namespace MeldeLor.UI {
             if (_gridLayoutGroup == null)
                 throw new NullReferenceException("_gridLayoutGroup");
 
-            // The prefab is also picked up here, since it is a child Toggle, so it counts as a
-            // pooled button from the start.
+            // The prefab is inactive, so it is not picked up here; only the clones Create made,
+            // each wired to OnToggleChanged, are pooled.
             _toggles = go.GetComponentsInChildren<Toggle>().ToList();
         }
 
@@ -430,16 +430,11 @@ namespace MeldeLor.UI {
         }
 
         /// <summary>
-        /// Shows exactly display pages from one end. If amount is below display, the entries go
-        /// past amount - 1 or below 0.
+        /// Shows every page, with no marker: there are at most two more pages than display, too
+        /// few to leave a gap for a marker.
         /// </summary>
         private void NoSide(int amount, int display, int cur, List<int> indexs) {
-            if (cur < display) {
-                for (int i = 0; i < display; i++) indexs.Add(i);
-            }
-            else {
-                for (int i = amount - display; i < amount; i++) indexs.Add(i);
-            }
+            for (int i = 0; i < amount; i++) indexs.Add(i);
         }
 
         /// <summary>

@@ -20,15 +20,21 @@ namespace MeldeLor.UI
         {
             // OnEnable expects a child Button with a Text and a child InputField, possibly
             // inactive, whose child is named "Text"; a missing one throws here.
-            _button = GetComponentInChildren<Button>();
-            _text = _button.GetComponentInChildren<Text>();
+            _button = GetComponentInChildren<Button>(true);
+            _text = _button.GetComponentInChildren<Text>(true);
             _inputField = GetComponentInChildren<InputField>(true);
 
             _inputText = _inputField.transform.Find("Text").GetComponent<Text>();
-            // Listeners are added on every enable and never removed, so each disable and re-enable
-            // adds another copy.
+            // Listeners are added on every enable and removed on disable, so a disable and
+            // re-enable keeps one copy.
             _button.onClick.AddListener(OnBtnClick);
             _inputField.onEndEdit.AddListener(OnPageNoChanged);
+        }
+
+        private void OnDisable()
+        {
+            _button.onClick.RemoveListener(OnBtnClick);
+            _inputField.onEndEdit.RemoveListener(OnPageNoChanged);
         }
 
         private void OnBtnClick()
