@@ -104,13 +104,14 @@ namespace MeldeLor.Tests
             strip.OnRightButtonClick += () => moves += "R";
             var right = root.Find("Thumb/Right").gameObject;
             Pointer.Click(root.Find("Thumb/Left").gameObject);
+            // The 308 of items in a 240 wide viewport: the last page ends with the last item at
+            // the viewport's right edge.
             Pointer.Click(right);
-            Assert.Equal((186f, -186f), (strip.Step, content.anchoredPosition.x));
+            Assert.Equal((186f, -68f), (strip.Step, content.anchoredPosition.x));
             Pointer.Click(right);
-            Pointer.Click(right);
-            Assert.Equal(-308, content.anchoredPosition.x);
+            Assert.Equal(-68, content.anchoredPosition.x);
             Pointer.Click(root.Find("Thumb/Left").gameObject);
-            Assert.Equal(("RRL", -122f), (moves, content.anchoredPosition.x));
+            Assert.Equal(("RL", 0f), (moves, content.anchoredPosition.x));
 
             // Closing and opening the list again replaces the items.
             Pointer.Click(root.Find("Bottom/Right/List").gameObject);

@@ -282,12 +282,18 @@ namespace MeldeLor.Tests
             thumbs.OnRightButtonClick += () => moves += "R";
             var right = go.transform.Find("ThumbView/Rbtn").gameObject;
             Pointer.Click(go.transform.Find("ThumbView/Lbtn").gameObject);
-            // The content is as wide as its 6 items (250) less the viewport (125): steps of 40 go
-            // past -125 once, and the next click pulls the content back to -125.
-            for (int i = 0; i < 5; i++) Pointer.Click(right);
+            // The content is as wide as its 6 items (250) less the viewport (125): steps of 40 stop
+            // at -125, and the next click moves nothing.
+            for (int i = 0; i < 4; i++) Pointer.Click(right);
             Assert.Equal((125f, -125f), (content.sizeDelta.x, content.anchoredPosition.x));
+            Pointer.Click(right);
             Pointer.Click(go.transform.Find("ThumbView/Lbtn").gameObject);
             Assert.Equal(("RRRRL", -85f), (moves, content.anchoredPosition.x));
+            // Thumbnails that all fit stay where they are.
+            banner.Sprites = Sprites(2);
+            Engine.RunFrames(1);
+            Pointer.Click(right);
+            Assert.Equal(0, content.anchoredPosition.x);
         }
 
         [Fact]

@@ -149,16 +149,18 @@ namespace MeldeLor.UI
         private void OnNextPage()
         {
             CaculateStep();
-            // Positions beyond the content width are pulled back to -width before the step is
-            // applied.
-            if (_contentRect.anchoredPosition.x < -_contentRect.sizeDelta.x)
+            // The last page ends where the content's right edge meets the viewport's: x never
+            // goes below the viewport width less the content width (0 when all items fit).
+            var end = Mathf.Min(0f, _content.parent.GetComponent<RectTransform>().rect.width - _contentRect.rect.width);
+            // Positions beyond that end are pulled back to it before the step is applied.
+            if (_contentRect.anchoredPosition.x < end)
             {
-                _contentRect.anchoredPosition = new Vector2(-_contentRect.sizeDelta.x, 0f);
+                _contentRect.anchoredPosition = new Vector2(end, 0f);
             }
-            // At x == -width nothing moves and OnRightButtonClick is not raised.
-            if (_contentRect.anchoredPosition.x > -_contentRect.sizeDelta.x)
+            // At x == end nothing moves and OnRightButtonClick is not raised.
+            if (_contentRect.anchoredPosition.x > end)
             {
-                _contentRect.anchoredPosition = new Vector2(_contentRect.anchoredPosition.x - Step, 0f);
+                _contentRect.anchoredPosition = new Vector2(Mathf.Max(_contentRect.anchoredPosition.x - Step, end), 0f);
                 OnRightButtonClick?.Invoke();
             }
         }

@@ -93,20 +93,22 @@ namespace MeldeLor.UI
 
 
         /// <summary>
-        /// First clamps x to no less than minus the content width, then steps left while x is still
-        /// above it. With width 100 and Step 40, x goes 0, -40, -80, -120. The next click pulls x
-        /// back to -100 with no step and no event.
+        /// First clamps x to no less than the viewport width less the content width (0 when all
+        /// items fit), then steps left while x is still above it, stopping there. With a content
+        /// 100 wider than the viewport and Step 40, x goes 0, -40, -80, -100; the next click moves
+        /// nothing and raises no event.
         /// </summary>
         private void OnNextPage()
         {
-            if (_contentRect.anchoredPosition.x < -_contentRect.sizeDelta.x)
+            var end = Mathf.Min(0f, _content.parent.GetComponent<RectTransform>().rect.width - _contentRect.rect.width);
+            if (_contentRect.anchoredPosition.x < end)
             {
-                _contentRect.anchoredPosition = new Vector2(-_contentRect.sizeDelta.x, 0);
+                _contentRect.anchoredPosition = new Vector2(end, 0);
             }
 
-            if (_contentRect.anchoredPosition.x > -_contentRect.sizeDelta.x)
+            if (_contentRect.anchoredPosition.x > end)
             {
-                _contentRect.anchoredPosition = new Vector2(_contentRect.anchoredPosition.x - Step, 0);
+                _contentRect.anchoredPosition = new Vector2(Mathf.Max(_contentRect.anchoredPosition.x - Step, end), 0);
                 OnRightButtonClick?.Invoke();
             }
 
