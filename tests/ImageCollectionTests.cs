@@ -54,5 +54,25 @@ namespace MeldeLor.Tests
             gallery.SetPreserveAsepct(false);
             Assert.False(image.preserveAspect);
         }
+
+        [Fact]
+        public void ImagesAddedLaterFollowAndAMiddleOneCanBeRemovedAndEachShownImageIsReleased()
+        {
+            var go = new ImageCollectionCreator().Create();
+            var image = go.GetComponent<Image>();
+            var next = go.transform.Find("next").gameObject;
+            var gallery = go.GetComponent<MeldeLor.UI.ImageCollection.ImageCollection>();
+            gallery.AddImages(new List<string> { Png("a", 2, 3) });
+            gallery.AddImages(new List<string> { Png("b", 4, 5), Png("c", 6, 7) });
+            var first = image.sprite;
+            var texture = first.texture;
+            gallery.RemoveImage(1);
+            Pointer.Click(next);
+            Engine.RunFrames(1);
+            Assert.Equal(new Vector2(6, 7), image.sprite.rect.size);
+            Assert.True(first == null && texture == null);
+            Pointer.Click(go.transform.Find("forward").gameObject);
+            Assert.Equal(new Vector2(2, 3), image.sprite.rect.size);
+        }
     }
 }

@@ -13,11 +13,15 @@ namespace MeldeLor.UI.ImageCollection
         private Button _forwardBtn;
 
         /// <summary>
-        /// Keys act as positions. Paging assumes keys 0..Count-1 with no gaps. Adding a key that
-        /// already exists throws.
+        /// Keys act as positions. Paging assumes keys 0..Count-1 with no gaps, which bulk adds and
+        /// removals keep. Adding a key that already exists throws.
         /// </summary>
         internal  Dictionary<int, string> PathDic { get; set; } = new Dictionary<int, string>();
         private int _currentIndex = 0;
+        /// <summary>
+        /// The last sprite made from a file; the next one made releases it and its texture.
+        /// </summary>
+        private Sprite _sprite;
 
         void Awake()
         {
@@ -60,9 +64,8 @@ namespace MeldeLor.UI.ImageCollection
         {
             for (int i = 0; i < pathes.Count; i++)
             {
-                // Keys start at 0 every time, so calling this while images are already present
-                // throws on a duplicate key.
-                PathDic.Add(i, pathes[i]);
+                // Keys continue after the images already present.
+                PathDic.Add(PathDic.Count, pathes[i]);
             }
             SetCovertImage();
         }
@@ -70,9 +73,16 @@ namespace MeldeLor.UI.ImageCollection
         /// <summary> 移除指定的图片 </summary>
         public void RemoveImage(int index)
         {
-            // The index and the shown sprite are left as they are. A gap in the keys makes paging
-            // throw KeyNotFoundException.
+            // The later images move down a key, so no gap is left; the shown sprite is left as
+            // it is, and the index follows its image when that moves.
             PathDic.Remove(index);
+            for (int i = index + 1; PathDic.ContainsKey(i); i++)
+            {
+                PathDic[i - 1] = PathDic[i];
+                PathDic.Remove(i);
+            }
+            if (index < _currentIndex)
+                _currentIndex--;
         }
 
         /// <summary> 清除所有的图片 </summary>
@@ -106,6 +116,11 @@ namespace MeldeLor.UI.ImageCollection
 
         private Sprite CreateSprite(string path)
         {
+            if (_sprite != null)
+            {
+                Destroy(_sprite.texture);
+                Destroy(_sprite);
+            }
             if (string.IsNullOrEmpty(path)) return null;
             
             byte[] bytes = null;
@@ -120,10 +135,14 @@ namespace MeldeLor.UI.ImageCollection
             // LoadImage resizes the 1x1 texture to the image's own size, so the sprite's Rect is
             // read afterwards.
             Texture2D tempTexture = new Texture2D(1, 1);
-            if (!tempTexture.LoadImage(bytes)) return null;
+            if (!tempTexture.LoadImage(bytes))
+            {
+                Destroy(tempTexture);
+                return null;
+            }
 
-            Sprite sprite = Sprite.Create(tempTexture,new Rect(0, 0, tempTexture.width, tempTexture.height),new Vector2(.5f,.5f));
-            return sprite;
+            _sprite = Sprite.Create(tempTexture,new Rect(0, 0, tempTexture.width, tempTexture.height),new Vector2(.5f,.5f));
+            return _sprite;
         }
     }
 }
