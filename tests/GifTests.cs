@@ -59,6 +59,15 @@ namespace MeldeLor.Tests
             player.SetGifPath(bad);
             Engine.Tick(0.05f);
             Assert.False(player.enabled);
+            // Without Loop a tick that passes the last frame still ends on it, and a new GIF or a
+            // replay starts from the first frame.
+            player.SetGifPath(WriteGif());
+            Engine.Tick(0.05f);
+            Engine.RunFrames(3, 0.2f);
+            Assert.Equal(("issue17_a_1", false), (image.sprite.name, player.enabled));
+            player.PlayGif();
+            Engine.Tick(0.05f);
+            Assert.Equal("issue17_a_0", image.sprite.name);
 
             // The decoder also keeps each frame's delay, and data that is not a GIF gives no frames.
             Assert.Equal(0.1f, GifProtocol.GetFrames(File.ReadAllBytes(WriteGif()), "x.gif")[1].DelaySecond, 3);

@@ -72,14 +72,15 @@ namespace MeldeLor.UI
             
         private void Play()
         {
-            // Only the index resets here; _time keeps counting from where it was until Clear
-            // resets it.
+            // Only the index resets here; _time keeps counting from where it was until PlayGif or
+            // Clear resets it.
             if (_mStop) _mFrameIndex = 0;
             else
             {
                 _time += Time.deltaTime;
-                // Example: 0.5 s elapsed at 24 fps with 10 frames gives (int)12 % 10 = 2.
-                _mFrameIndex = (int)(_time * Fps) % _mFrames.Count;
+                // Example: 0.5 s elapsed at 24 fps with 10 frames gives (int)12 % 10 = 2. Without
+                // Loop the index stays at the last frame once the time has passed it.
+                _mFrameIndex = Loop ? (int)(_time * Fps) % _mFrames.Count : Mathf.Min((int)(_time * Fps), _mFrames.Count - 1);
                 if (mImage)
                     mImage.sprite = _mFrames[_mFrameIndex].Sprite;
                 // After this increment the index equals Count only when the last frame was just
@@ -112,6 +113,7 @@ namespace MeldeLor.UI
                 StopGif();
                 return;
             }
+            _time = 0;
             _mStop = false;
         }
 
