@@ -60,7 +60,7 @@ public class PlayProgressTests
         Assert.True(_progress.Slider.handleRect.gameObject.activeSelf);
         Engine.RunFrames(2);
         Assert.Equal(new[] { expected }, values);
-        // The loop reads the mouse once more after the exit, then ends.
+        // The exit ends the loop: the mouse is not read again.
         Pointer.Exit(_go);
         Engine.RunFrames(1);
         Engine.SetMousePosition(new Vector2(300, 200));

@@ -85,6 +85,9 @@ namespace MeldeLor.UI
             var bound = BoundChecker();
             _texture.ReadPixels(new Rect(bound.x, bound.y, (int)_colorScreenSize.x, (int)_colorScreenSize.y), 0, 0);
             _texture.Apply();
+            // The previous frame's sprite is released before the next one is made.
+            if (_screenSprite != null)
+                Destroy(_screenSprite);
             _screenSprite = Sprite.Create(_texture, new Rect(0, 0, (int)_colorScreenSize.x, (int)_colorScreenSize.y), Vector2.zero);
 
             if (OnScreenShotsSpriteChanged != null)

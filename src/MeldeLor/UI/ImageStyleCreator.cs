@@ -43,10 +43,11 @@ namespace MeldeLor.UI
             var content = scrollView.transform.Find("Viewport/Content").GetComponent<RectTransform>();
             content.sizeDelta = new Vector2(0,30);
             scrollView.transform.Find("Viewport").GetComponent<Image>().sprite = null;
-            // The standard ScrollRect is swapped for StepScrollRect. Its content and viewport must
-            // be set again because the new component starts empty.
+            // The standard ScrollRect is swapped for StepScrollRect. Its content, viewport and
+            // clamped movement must be set again because the new component starts empty.
             Object.DestroyImmediate(scrollView.GetComponent<ScrollRect>());
             var stepScrollRect = scrollView.gameObject.AddComponent<StepScrollRect>();
+            stepScrollRect.movementType = ScrollRect.MovementType.Clamped;
             stepScrollRect.content = content;
             stepScrollRect.viewport = scrollView.transform.Find("Viewport").GetComponent<RectTransform>();
             ToggleGroup toggleGroup = content.gameObject.AddComponent<ToggleGroup>();

@@ -98,6 +98,7 @@ namespace MeldeLor.UI {
         private Slider _slider;
         private RectTransform _rectTransform;
         private bool _isHover = false;
+        private IEnumerator _caculateValue;
 
         #endregion 私有字段
 
@@ -125,17 +126,18 @@ namespace MeldeLor.UI {
             var pointerEventListener = GetComponent<PointerEventListener>();
             pointerEventListener.PointerEnterEvent.AddListener(eventData => {
                 OnPointerEnter();
-                // StopCoroutine with a fresh enumerator does not stop the running one; the loop
-                // ends only because _isHover goes false.
-                StopCoroutine(CaculateValue());
+                // The loop of an earlier hover is stopped by its own enumerator, so a quick exit
+                // and re-entry leaves only one loop running.
+                if (_caculateValue != null)
+                    StopCoroutine(_caculateValue);
                 // OnPointerEnter must run first so _isHover is true, otherwise the coroutine exits
                 // at once.
-                StartCoroutine(CaculateValue());
+                StartCoroutine(_caculateValue = CaculateValue());
             });
 
             pointerEventListener.PointerExitEvent.AddListener(eventData => {
                 OnPointerExit();
-                StopCoroutine(CaculateValue());
+                StopCoroutine(_caculateValue);
             });
         }
 
@@ -149,8 +151,8 @@ namespace MeldeLor.UI {
             // of the range away from 0.
             float previousValue = 0f;
             while (_isHover) {
-                // Waits a frame before reading the mouse, so the loop yields every frame and ends
-                // a frame after exit.
+                // Waits a frame before reading the mouse, so the loop yields every frame; the exit
+                // stops it.
                 yield return new WaitForEndOfFrame();
                 Vector2 localMousePosition;
                 if (RectTransformUtility.ScreenPointToLocalPointInRectangle(_rectTransform, Input.mousePosition, null,
