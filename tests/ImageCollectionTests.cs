@@ -73,6 +73,18 @@ namespace MeldeLor.Tests
             Assert.True(first == null && texture == null);
             Pointer.Click(go.transform.Find("forward").gameObject);
             Assert.Equal(new Vector2(2, 3), image.sprite.rect.size);
+
+            // With the shown image removed, next shows the one after it and previous the one before.
+            gallery.AddImages(new List<string> { Png("d", 8, 9), Png("e", 10, 11) });
+            Pointer.Click(next);
+            gallery.RemoveImage(1);
+            Pointer.Click(next);
+            Assert.Equal(new Vector2(8, 9), image.sprite.rect.size);
+            gallery.RemoveImage(1);
+            Pointer.Click(go.transform.Find("forward").gameObject);
+            Assert.Equal(new Vector2(2, 3), image.sprite.rect.size);
+            Pointer.Click(next);
+            Assert.Equal(new Vector2(10, 11), image.sprite.rect.size);
         }
     }
 }

@@ -241,17 +241,17 @@ namespace MeldeLor.Tests
             Assert.Equal(new[] { 20, 20, 14 }, new[] { 5, 8, 9 }.Select(i => mgr.GetChar(i).Size));
 
             // A tracker records a run at each tag, closing ones too: the text after </sup> is no longer
-            // superscript, also where another tag opens at the same index.
+            // superscript, also where another tag opens at the same index (after </b>).
             var tracker = new TagTracker(mgr, NativeFactory.GetTagParser());
-            var text = string.Concat(Enumerable.Repeat("<sup>a</sup><b>b</b>", 12));
+            var text = string.Concat(Enumerable.Repeat("<sup>a</sup>c<b>b</b>", 12));
             for (int i = 0, raw = 0; i < text.Length;)
             {
                 var count = tracker.ParseTagOnce(text, i, raw);
                 i += count > 0 ? count : 1;
                 raw += count > 0 ? 0 : 1;
             }
-            Assert.Equal(string.Concat(Enumerable.Repeat("SB", 12)),
-                string.Concat(Enumerable.Range(0, 24).Select(i => mgr.GetChar(i).Sup ? "S" : mgr.GetChar(i).Bold ? "B" : "-")));
+            Assert.Equal(string.Concat(Enumerable.Repeat("S-B", 12)),
+                string.Concat(Enumerable.Range(0, 36).Select(i => mgr.GetChar(i).Sup ? "S" : mgr.GetChar(i).Bold ? "B" : "-")));
         }
 
         // Pinyin

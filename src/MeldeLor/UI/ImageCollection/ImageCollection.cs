@@ -22,6 +22,11 @@ namespace MeldeLor.UI.ImageCollection
         /// The last sprite made from a file; the next one made releases it and its texture.
         /// </summary>
         private Sprite _sprite;
+        /// <summary>
+        /// Set when the shown image is removed: it then stands between the keys _currentIndex - 1
+        /// and _currentIndex.
+        /// </summary>
+        private bool _shownRemoved;
 
         void Awake()
         {
@@ -74,7 +79,8 @@ namespace MeldeLor.UI.ImageCollection
         public void RemoveImage(int index)
         {
             // The later images move down a key, so no gap is left; the shown sprite is left as
-            // it is, and the index follows its image when that moves.
+            // it is, and the index follows its image when that moves. Once the shown image is
+            // removed, the image that takes its key is the next one.
             PathDic.Remove(index);
             for (int i = index + 1; PathDic.ContainsKey(i); i++)
             {
@@ -83,6 +89,8 @@ namespace MeldeLor.UI.ImageCollection
             }
             if (index < _currentIndex)
                 _currentIndex--;
+            else if (index == _currentIndex)
+                _shownRemoved = true;
         }
 
         /// <summary> 清除所有的图片 </summary>
@@ -90,14 +98,20 @@ namespace MeldeLor.UI.ImageCollection
         {
             PathDic.Clear();
             _currentIndex = 0;
+            _shownRemoved = false;
             _image.sprite = null;
         }
 
         /// <summary> 下一张图片 </summary>
         private void NextImage()
         {
+            if (_shownRemoved && _currentIndex < PathDic.Count)
+            {
+                _shownRemoved = false;
+                _image.sprite = CreateSprite(PathDic[_currentIndex]);
+            }
             // Stops at the last index and does not wrap around.
-            if ((PathDic.Count > 0) && (_currentIndex < PathDic.Count - 1))
+            else if ((PathDic.Count > 0) && (_currentIndex < PathDic.Count - 1))
             {
                 _currentIndex++;
                 _image.sprite = CreateSprite(PathDic[_currentIndex]);
@@ -109,6 +123,7 @@ namespace MeldeLor.UI.ImageCollection
         {
             if (PathDic.Count>0&&(_currentIndex>0))
             {
+                _shownRemoved = false;
                 _currentIndex--;
                 _image.sprite = CreateSprite(PathDic[_currentIndex]);
             }
