@@ -61,6 +61,7 @@ namespace MeldeLor.Tests
             var go = new ImageCollectionCreator().Create();
             var image = go.GetComponent<Image>();
             var next = go.transform.Find("next").gameObject;
+            var forward = go.transform.Find("forward").gameObject;
             var gallery = go.GetComponent<MeldeLor.UI.ImageCollection.ImageCollection>();
             gallery.AddImages(new List<string> { Png("a", 2, 3) });
             gallery.AddImages(new List<string> { Png("b", 4, 5), Png("c", 6, 7) });
@@ -71,7 +72,7 @@ namespace MeldeLor.Tests
             Engine.RunFrames(1);
             Assert.Equal(new Vector2(6, 7), image.sprite.rect.size);
             Assert.True(first == null && texture == null);
-            Pointer.Click(go.transform.Find("forward").gameObject);
+            Pointer.Click(forward);
             Assert.Equal(new Vector2(2, 3), image.sprite.rect.size);
 
             // With the shown image removed, next shows the one after it and previous the one before.
@@ -81,7 +82,7 @@ namespace MeldeLor.Tests
             Pointer.Click(next);
             Assert.Equal(new Vector2(8, 9), image.sprite.rect.size);
             gallery.RemoveImage(1);
-            Pointer.Click(go.transform.Find("forward").gameObject);
+            Pointer.Click(forward);
             Assert.Equal(new Vector2(2, 3), image.sprite.rect.size);
             Pointer.Click(next);
             Assert.Equal(new Vector2(10, 11), image.sprite.rect.size);
