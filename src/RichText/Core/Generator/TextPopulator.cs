@@ -131,26 +131,26 @@ namespace RichText.Core.Generator
 
 			for (int i = 0; i < LineCount; ++i)
 			{
-				float bottomY = Lines[i].topY;
-				float topY = bottomY - Lines[i].height;
+				float topY = Lines[i].topY;
+				float bottomY = topY - Lines[i].height;
 
 				// Last line includes 1/2 of the spacing.
-				if (scaledPosY > bottomY)
+				if (scaledPosY > topY)
 				{
 					// Above this line's top: the point is in the gap above; the upper half goes to
 					// the previous line, which is -1 for the first line.
-					float newLineHeight = bottomY - lastBotY;
-					if (scaledPosY > bottomY - (0.5f * newLineHeight))
+					float newLineHeight = topY - lastBotY;
+					if (scaledPosY > topY - (0.5f * newLineHeight))
 						return i - 1;
 					else
 						return i;
 				}
-				else if (scaledPosY > topY)
+				else if (scaledPosY > bottomY)
 				{
 					return i;
 				}
 
-				lastBotY = topY;
+				lastBotY = bottomY;
 			}
 
 			// Below every line yields LineCount, which callers read as past the end.
