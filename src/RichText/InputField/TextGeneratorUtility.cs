@@ -34,7 +34,7 @@ namespace RichText.InputField
             // Holds the bottom of the previous line, so a point in the gap goes to the nearer
             // line. Example: previous bottom 100, this top 80, gap midpoint 90: a point at 95
             // gives the line above, 85 gives this line.
-            var yDist = 0.0f;
+            var lastBottomY = 0.0f;
             for (var i = 0; i < populator.LineCount; ++i)
             {
                 // Lines go top to bottom with decreasing Y.
@@ -44,16 +44,16 @@ namespace RichText.InputField
                 if (scaledY > max)
                 {
                     // Discover which distance was closer.
-                    var dist1 = max - yDist;
+                    var gap = max - lastBottomY;
                     // If we're closer to the one above, then return it.
-                    if (scaledY > max - 0.5f * dist1) return i - 1;
+                    if (scaledY > max - 0.5f * gap) return i - 1;
                     return i;
                 }
 
                 if (scaledY > min) return i;
 
                 // Keep track of the last distance to the previous line.
-                yDist = min;
+                lastBottomY = min;
             }
 
             // Went through all the lines, point is below them.
