@@ -22,17 +22,17 @@ namespace RichText.Core.Generator.Typopraphic
         /// </summary>
         public static Vector2 GetLineMinMaxY(IList<Character> charactersInLine, int startIndex, int endIndex)
         {
-            var lineMinX = float.MaxValue;
-            var lineMaxX = float.MinValue;
+            var lineMinY = float.MaxValue;
+            var lineMaxY = float.MinValue;
 
             for (var i = startIndex; i < endIndex; i++)
             {
                 var character = charactersInLine[i];
-                lineMinX = Mathf.Min(lineMinX, character.RectExtents.yMin);
-                lineMaxX = Mathf.Max(lineMaxX, character.RectExtents.yMax);
+                lineMinY = Mathf.Min(lineMinY, character.RectExtents.yMin);
+                lineMaxY = Mathf.Max(lineMaxY, character.RectExtents.yMax);
             }
 
-            return new Vector2(lineMinX, lineMaxX);
+            return new Vector2(lineMinY, lineMaxY);
         }
 
         public static Vector2 GetLineMinMaxX(IList<Character> charactersInLine, int startIndex, int endIndex)
