@@ -74,20 +74,20 @@ namespace RichText.Core.Solution.Native {
             bool italic, float outlineBorder, Color outlineColor) {
             //加粗文字
             float distance = outlineBorder;
-            int count = Mathf.CeilToInt(distance * 2);
-            int count1 = 2;
+            int ringGrowth = Mathf.CeilToInt(distance * 2);
+            int ringCopies = 2;
 
             float subDistance = outlineBorder / 3;
             float subDistanceV = outlineBorder / 3;
             for (int i = 1; i <= 3; i++) {
                 float d = subDistance * i;
                 float v = subDistanceV * i;
-                float step = 2f * Mathf.PI / count1;
-                float radius = (i % 2) * step * 0.5f;
+                float step = 2f * Mathf.PI / ringCopies;
+                float angle = (i % 2) * step * 0.5f;
 
-                for (int j = 0; j < count1; j++) {
-                    var offset = new Vector3(d * Mathf.Cos(radius),
-                        v * Mathf.Sin(radius), 0);
+                for (int j = 0; j < ringCopies; j++) {
+                    var offset = new Vector3(d * Mathf.Cos(angle),
+                        v * Mathf.Sin(angle), 0);
                     int oldCount = vertex.size;
                     // Each copy is drawn at full size, not bold, and in the outline colour. Only
                     // its position is then shifted.
@@ -99,10 +99,10 @@ namespace RichText.Core.Solution.Native {
                         vertex[k] = uiVertex;
                     }
 
-                    radius += step;
+                    angle += step;
                 }
 
-                count1 += count;
+                ringCopies += ringGrowth;
             }
         }
 
