@@ -73,10 +73,10 @@ namespace RichText.Core.Solution.Native.Underline {
         /// </summary>
         protected static void GetUnderlineInfo(IFont font, int underlineSize,
             out float yMin, out float lineWidth) {
-            CharacterInfo inderSize = font.GetCharInfo('_', underlineSize);
+            CharacterInfo underscoreInfo = font.GetCharInfo('_', underlineSize);
 
-            yMin = (inderSize.minY - inderSize.glyphHeight) * 0.5f;
-            lineWidth = inderSize.glyphHeight * 0.5f;
+            yMin = (underscoreInfo.minY - underscoreInfo.glyphHeight) * 0.5f;
+            lineWidth = underscoreInfo.glyphHeight * 0.5f;
         }
     }
 }
