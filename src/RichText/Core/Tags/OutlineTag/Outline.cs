@@ -43,8 +43,8 @@ namespace RichText.Core.Tags.OutlineTag
 
         public override bool Equals(object obj)
         {
-            var meta = (Outline)obj;
-            return this == meta;
+            var other = (Outline)obj;
+            return this == other;
         }
     }
 }

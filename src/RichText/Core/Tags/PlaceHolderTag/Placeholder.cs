@@ -34,9 +34,9 @@ namespace RichText.Core.Tags.PlaceHolderTag
 
         public override bool Equals(object obj)
         {
-            var meta = (Placeholder)obj;
+            var other = (Placeholder)obj;
             // Object equality defers to the == operator so both forms agree.
-            return this == meta;
+            return this == other;
         }
 
         #region IEquatable
