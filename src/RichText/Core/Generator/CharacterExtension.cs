@@ -21,14 +21,14 @@ namespace RichText.Core.Generator
 	public static float GetYOffset(this Character c)
 	{
 		var size = c.Size;
-		float hp = 0;
+		float yOffset = 0;
 
 		if (c.Sub)
-			hp = -size * 0.05F;
+			yOffset = -size * 0.05F;
 		else if (c.Sup)
-			hp = size * 0.4F;
+			yOffset = size * 0.4F;
 
-		return hp;
+		return yOffset;
 	}
 
 	/// <summary>
