@@ -197,7 +197,7 @@ namespace RichText.Core.Generator
                     if (current.Ch == ' ')
                     {
                         var next = i + 1;
-                        if (next < characters.Count && IsEnglishCharacter(characters, next)) lastBreakIdx = i + 1;
+                        if (next < characters.Count && IsEnglishWord(characters, next)) lastBreakIdx = i + 1;
                         else lastBreakIdx = -1;
                     }
 
@@ -249,7 +249,7 @@ namespace RichText.Core.Generator
         /// Returns true only if characters from next up to the next space (or to the end) are all
         /// English letters. Any other character in between gives false.
         /// </summary>
-        private bool IsEnglishCharacter(IList<Character> characters, int next)
+        private bool IsEnglishWord(IList<Character> characters, int next)
         {
             if (characters[next].Ch.IsEnglishChar())
             {
