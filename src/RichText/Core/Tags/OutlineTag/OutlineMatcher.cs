@@ -68,19 +68,19 @@ namespace RichText.Core.Tags.OutlineTag
 
             if (Parser.HasAttribute(ColorKey))
             {
-                var color = Parser.GetAttributeValue(ColorKey);
+                var colorValue = Parser.GetAttributeValue(ColorKey);
                 // A color value that is not a valid RGBA string is ignored rather than failing the
                 // whole tag.
-                if (ColorUtility.HasRgba(color)) col = ColorUtility.ParseColor32(color);
+                if (ColorUtility.HasRgba(colorValue)) col = ColorUtility.ParseColor32(colorValue);
             }
 
             if (Parser.HasAttribute(BorderKey))
             {
-                var b = Parser.GetAttributeValue(BorderKey);
+                var borderValue = Parser.GetAttributeValue(BorderKey);
                 float parsedBorder;
                 // An unparsable border keeps the inherited border but the tag still matches and is
                 // consumed.
-                if (float.TryParse(b, out parsedBorder)) border = parsedBorder;
+                if (float.TryParse(borderValue, out parsedBorder)) border = parsedBorder;
             }
 
             Push(new Outline()
