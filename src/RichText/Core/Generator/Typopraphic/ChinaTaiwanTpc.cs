@@ -60,7 +60,7 @@ namespace RichText.Core.Generator.Typopraphic
             if (Lines.Count == 0) return;
             
             // line
-            float[] posX = {0f};
+            float posX = 0;
             var spacingX = LineSpacing;
             TpcUtility.ArrangeEachLine(Lines, characters, (ref LineInfo line, int index, Rect rect) =>
             {
@@ -75,18 +75,18 @@ namespace RichText.Core.Generator.Typopraphic
                     rect.width = width;
                 }
                 
-                posX[0] -= rect.width;
+                posX -= rect.width;
                 
-                line.RectExtents.position= new Vector2(posX[0], -rect.height);
+                line.RectExtents.position= new Vector2(posX, -rect.height);
                 line.RectExtents.size= rect.size;
 
-                posX[0] -= spacingX;
+                posX -= spacingX;
             });
 
             // The spacing added after the last column is taken off again, so for example two
             // columns of width 10 with spacing 2 span exactly 22.
-            posX[0] += spacingX;
-            var toOrigin = Vector2.left * posX[0];
+            posX += spacingX;
+            var toOrigin = Vector2.left * posX;
             for (var i = 0; i < Lines.Count; i++)
             {
                 var l = Lines[i];
