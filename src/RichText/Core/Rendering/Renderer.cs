@@ -52,7 +52,7 @@ namespace RichText.Core.Rendering {
             var currVertex = Vertexs[Vertexs.Count - 1];
             // A new batch starts when material or texture changes or the current one reaches 4096
             // vertices, which is 1024 quads of four.
-            if (currVertex.Vertexs.size < 1024 * 4 && currVertex.Mat == mat && currVertex.MainTexture == tex) return currVertex;
+            if (currVertex.Vertexs.size < UIVertexs.MaxVertexCount && currVertex.Mat == mat && currVertex.MainTexture == tex) return currVertex;
 
             return CreateVertexs(mat, tex);
         }
