@@ -49,7 +49,7 @@ namespace RichText.Core.Generator
 	{
 		float hMax = c.RectExtents.xMax + charSpacing;
 		hMax = Mathf.Min(hMax, c.LineRectExtents.xMax);
-		hMax = (int)Mathf.RoundToInt(hMax);
+		hMax = Mathf.RoundToInt(hMax);
 		return hMax;
 	}
 
@@ -69,7 +69,7 @@ namespace RichText.Core.Generator
 	{
 		float vMin = c.RectExtents.yMin - spacing;
 		vMin = Mathf.Max(vMin, c.LineRectExtents.yMin);
-		vMin = (int)Mathf.RoundToInt(vMin);
+		vMin = Mathf.RoundToInt(vMin);
 		return vMin;
 	}
 

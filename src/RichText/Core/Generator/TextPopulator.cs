@@ -272,7 +272,7 @@ namespace RichText.Core.Generator
 			{
 				var tc = chars[i];
 
-				var rect = (Rect)(tc.RectExtents);
+				var rect = tc.RectExtents;
 				var newChar = new UICharacter
 				{
 					idx = tc.Idx,
