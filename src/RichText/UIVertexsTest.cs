@@ -26,7 +26,7 @@ namespace RichText
             for (int i = 0; i < 60; i++)
             {
                 // Buffers are never released, so each call takes sixty fresh ones.
-                var x = _vertexPool.Get();
+                _vertexPool.Get();
             }
         }
     }

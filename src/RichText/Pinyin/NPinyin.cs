@@ -7,8 +7,7 @@ namespace RichText.Pinyin
         public string GetPinyin(int ch)
         {
             // The char cast keeps only the low 16 bits of ch.
-            var str = global::NPinyin.Pinyin.GetPinyin((char) ch);
-            return str;
+            return global::NPinyin.Pinyin.GetPinyin((char) ch);
         }
     }
 }

@@ -11,8 +11,7 @@ namespace RichText.Core.Generator
 
 	public static float GetSizeShrinkage(this Character c)
 	{
-		var ret = c.Sub || c.Sup ? SizeShrinkage : 1;
-		return ret;
+		return c.Sub || c.Sup ? SizeShrinkage : 1;
 	}
 
 	/// <summary>

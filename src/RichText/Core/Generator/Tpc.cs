@@ -390,8 +390,7 @@ namespace RichText.Core.Generator
             alignmentOffset.x = Mathf.Round(alignmentOffset.x);
             alignmentOffset.y = Mathf.Round(alignmentOffset.y);
 
-            var offset = pivotOffset + alignmentOffset;
-            return offset;
+            return pivotOffset + alignmentOffset;
         }
 
         private Vector2 GetContentOffset()

@@ -101,8 +101,7 @@ namespace RichText.Core.Marker {
                 chars.Insert(startIndex, defChar);
             }
 
-            var newText = GetText(ref _characterGenerator.DefCharacter, chars);
-            return newText;
+            return GetText(ref _characterGenerator.DefCharacter, chars);
         }
 
         public string Remove(int startIndex, int count) {
@@ -119,8 +118,7 @@ namespace RichText.Core.Marker {
                 chars.RemoveAt(idx);
             }
 
-            var newText = GetText(ref _characterGenerator.DefCharacter, chars);
-            return newText;
+            return GetText(ref _characterGenerator.DefCharacter, chars);
         }
 
         public string Substring(int startIndex, int length) {
@@ -141,8 +139,7 @@ namespace RichText.Core.Marker {
             // The terminator is appended again because GetText requires a trailing 0.
             subChars.Add(chars[chars.Count - 1]);
 
-            var newText = GetText(ref _characterGenerator.DefCharacter, subChars);
-            return newText;
+            return GetText(ref _characterGenerator.DefCharacter, subChars);
         }
 
         public string Substring(int startIndex) {
@@ -152,12 +149,10 @@ namespace RichText.Core.Marker {
 
             IList<Character> subChars = new List<Character>();
             for (int i = startIndex; i < chars.Count; i++) {
-                var idx = i;
-                subChars.Add(chars[idx]);
+                subChars.Add(chars[i]);
             }
 
-            var newText = GetText(ref _characterGenerator.DefCharacter, subChars);
-            return newText;
+            return GetText(ref _characterGenerator.DefCharacter, subChars);
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace RichText.Core.Metadata {
 
         public object Clone() {
             // Shallow copy: Outline and Placeholder values are shared, not duplicated.
-            var newM = MemberwiseClone();
-            return newM;
+            return MemberwiseClone();
         }
 
         public bool Equals(Meta other) {

@@ -59,8 +59,7 @@ namespace RichText.Core.Tags.FontNameTag
 
             Push(font);
             // For example "<font=Arial>" gives 6 + 5 + 1 = 12 characters consumed.
-            var matchedLength = TagPrefix.Length + font.Length + 1;
-            return matchedLength;
+            return TagPrefix.Length + font.Length + 1;
         }
 
         private bool ValidateFont(string font)

@@ -60,8 +60,7 @@ namespace RichText.Core.Tags.FontSizeTag
             Push(sizeValue);
             // The consumed length is prefix plus digits plus '>'. For example "<size=20>" gives 6
             // + 2 + 1 = 9.
-            var matchedLength = TagPrefix.Length + size.Length + 1;
-            return matchedLength;
+            return TagPrefix.Length + size.Length + 1;
         }
     }
 }

@@ -52,8 +52,7 @@ namespace RichText.Core.Tags.HyperlinkTag
 
             Push(url);
             // Prefix plus value plus the closing '>'. For example "<url=ab>" gives 5 + 2 + 1 = 8.
-            var matchedLength = TagPrefix.Length + url.Length + 1;
-            return matchedLength;
+            return TagPrefix.Length + url.Length + 1;
         }
     }
 }
