@@ -11,8 +11,7 @@ namespace RichText.Core.Generator
 
 	public static float GetSizeShrinkage(this Character c)
 	{
-		var ret = c.Sub || c.Sup ? SizeShrinkage : 1;
-		return ret;
+		return c.Sub || c.Sup ? SizeShrinkage : 1;
 	}
 
 	/// <summary>
@@ -21,14 +20,14 @@ namespace RichText.Core.Generator
 	public static float GetYOffset(this Character c)
 	{
 		var size = c.Size;
-		float hp = 0;
+		float yOffset = 0;
 
 		if (c.Sub)
-			hp = -size * 0.05F;
+			yOffset = -size * 0.05F;
 		else if (c.Sup)
-			hp = size * 0.4F;
+			yOffset = size * 0.4F;
 
-		return hp;
+		return yOffset;
 	}
 
 	/// <summary>
@@ -49,7 +48,7 @@ namespace RichText.Core.Generator
 	{
 		float hMax = c.RectExtents.xMax + charSpacing;
 		hMax = Mathf.Min(hMax, c.LineRectExtents.xMax);
-		hMax = (int)Mathf.RoundToInt(hMax);
+		hMax = Mathf.RoundToInt(hMax);
 		return hMax;
 	}
 
@@ -69,7 +68,7 @@ namespace RichText.Core.Generator
 	{
 		float vMin = c.RectExtents.yMin - spacing;
 		vMin = Mathf.Max(vMin, c.LineRectExtents.yMin);
-		vMin = (int)Mathf.RoundToInt(vMin);
+		vMin = Mathf.RoundToInt(vMin);
 		return vMin;
 	}
 
