@@ -718,8 +718,8 @@ namespace MeldeLor.UI.Calendar
         private void FreshDateTime()
         {
             //设置区域按钮要显示的日期
-            DayOfWeek day = _currentDateOfShow == DateOfShow.Sunday ? DayOfWeek.Sunday : DayOfWeek.Monday;
-            List<DateTime> days = GetDays(_currentDateTime.ToDateTime(), day);
+            DayOfWeek weekStart = _currentDateOfShow == DateOfShow.Sunday ? DayOfWeek.Sunday : DayOfWeek.Monday;
+            List<DateTime> days = GetDays(_currentDateTime.ToDateTime(), weekStart);
             for (int i = 0; i < 42; i++)
             {
                 _calendarItems[i].SetDay(days[i]);
@@ -740,8 +740,8 @@ namespace MeldeLor.UI.Calendar
             DateTime startDate = new DateTime(month.Year, month.Month, 1);
             // Example: June 2024 begins on a Saturday (6). With a Sunday start the offset is 6, so
             // the grid starts on May 26.
-            int d = (int)startDate.DayOfWeek - (int)dayOfWeek;
-            int offset = (d + 7) % 7;
+            int diff = (int)startDate.DayOfWeek - (int)dayOfWeek;
+            int offset = (diff + 7) % 7;
             // When the month begins on the start day, a whole week of the last month is shown
             // first, so the 1st is never in the top row.
             if (offset == 0) offset = 7;

@@ -34,10 +34,10 @@ namespace MeldeLor.UI.Calendar
             {
                 date = date.AddDays(1);
                 chineseDateTime = new ChineseDateTime(date);
-                string name2 = GetDateNameByLunar(chineseDateTime.Year,chineseDateTime.Month,chineseDateTime.Day);
+                string nextDayName = GetDateNameByLunar(chineseDateTime.Year,chineseDateTime.Month,chineseDateTime.Day);
                 // Works for both 29- and 30-day twelfth months, since only the next day's label
                 // decides it.
-                if (name2 == "春节") name = "除夕";
+                if (nextDayName == "春节") name = "除夕";
             }
             return name;
         }
@@ -47,11 +47,11 @@ namespace MeldeLor.UI.Calendar
             var result = "";
             // Only month and day are matched; the year field of each entry is ignored, and the
             // first match wins.
-            foreach (var chorList in HolidayInfo)
+            foreach (var holiday in HolidayInfo)
             {
-                if (chorList.Month != month || chorList.Day != day)
+                if (holiday.Month != month || holiday.Day != day)
                     continue;
-                result = chorList.Name;
+                result = holiday.Name;
                 break;   
             }
             return result;
@@ -61,9 +61,9 @@ namespace MeldeLor.UI.Calendar
         {
             // The table's first element serves as its base year, so the year must not precede it
             // or the index goes negative.
-            int i = LunarSolarConverter.LunarMonthDays[year - LunarSolarConverter.LunarMonthDays[0]];
+            int monthBits = LunarSolarConverter.LunarMonthDays[year - LunarSolarConverter.LunarMonthDays[0]];
             // Bit month-1 of the year's entry selects a 30-day month when set, otherwise 29.
-            int res = LunarSolarConverter.GetBitInt(i, 1, month - 1) == 1 ? 30 : 29;
+            int res = LunarSolarConverter.GetBitInt(monthBits, 1, month - 1) == 1 ? 30 : 29;
             return res;
         }
     }

@@ -28,11 +28,11 @@ namespace MeldeLor.UI.Calendar
             var result = "";
             // Returns the first matching entry, or an empty string when no holiday falls on that
             // day.
-            foreach (var chorList in HolidayInfo)
+            foreach (var holiday in HolidayInfo)
             {
-                if (chorList.Month != month || chorList.Day != day)
+                if (holiday.Month != month || holiday.Day != day)
                     continue;
-                result = chorList.Name;
+                result = holiday.Name;
                 break;   
             }
             return result;

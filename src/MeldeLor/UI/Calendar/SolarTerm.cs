@@ -51,9 +51,9 @@ namespace MeldeLor.UI.Calendar
         /// <summary>
         /// Compares calendar days only, so the time of day carried by a computed term is ignored.
         /// </summary>
-        private static bool DateTimeEqual(DateTime l, DateTime h)
+        private static bool DateTimeEqual(DateTime left, DateTime right)
         {
-            return l.Year == h.Year && l.Month == h.Month && l.Day == h.Day;
+            return left.Year == right.Year && left.Month == right.Month && left.Day == right.Day;
         }
 
         public class DateTime2SolarTermStr
@@ -71,22 +71,22 @@ namespace MeldeLor.UI.Calendar
         public static string[]JqB = {"春分", "清明","谷雨","立夏","小满","芒种","夏至","小暑","大暑","立秋","处暑","白露","秋分","寒露","霜降","立冬","小雪","大雪","冬至","小寒","大寒","立春","雨水","惊蛰"};
         private const double J2000 = 2451545.0;
 
-        public static List<SolarTerm.DateTime2SolarTermStr> Get24SolarTerm(this SolarTerm24 term,int y)
+        public static List<SolarTerm.DateTime2SolarTermStr> Get24SolarTerm(this SolarTerm24 term,int year)
         {
-            // Approximate day offset of year y from J2000 in mean tropical years, used as the
+            // Approximate day offset of the year from J2000 in mean tropical years, used as the
             // search start.
-            var d = 365.2422 * (y-2000);
-            double bacD;
+            var yearStart = 365.2422 * (year-2000);
+            double termDay;
             var res = new List<SolarTerm.DateTime2SolarTermStr>();
             for(int i=0;i<24;i++)
             {
                 // Guess advances 15.2 days per term while the target longitude advances 15
                 // degrees.
-                bacD = term.jiaoCal(d + i*15.2,15*i,0);
+                termDay = term.jiaoCal(yearStart + i*15.2,15*i,0);
                 // Adds the J2000 base back and shifts by one third of a day before converting to a
                 // calendar date.
-                bacD = bacD + J2000 + 1.0/3.0;
-                term.setFromJD(bacD, true);
+                termDay = termDay + J2000 + 1.0/3.0;
+                term.setFromJD(termDay, true);
                 var dateTime = term.toDateTime();
                 res.Add(new SolarTerm.DateTime2SolarTermStr{DateTime = dateTime,TermName = JqB[i]});
             }
