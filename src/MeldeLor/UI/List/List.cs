@@ -37,7 +37,7 @@ namespace MeldeLor.UI.List
         }
 
         private UnityEngine.Transform _contentTr;
-        private UnityEngine.GameObject _itemTemp;
+        private UnityEngine.GameObject _itemTemplate;
         private UnityEngine.UI.VerticalLayoutGroup _contentVlg;
         private UnityEngine.UI.ScrollRect _scrollRect;
 
@@ -50,7 +50,7 @@ namespace MeldeLor.UI.List
         private void Awake()
         {
             _contentTr = transform.Find("Viewport/Content");
-            _itemTemp = transform.Find("Item").gameObject;
+            _itemTemplate = transform.Find("Item").gameObject;
             _contentVlg = _contentTr.GetComponent<UnityEngine.UI.VerticalLayoutGroup>();
             _scrollRect = GetComponent<UnityEngine.UI.ScrollRect>();
         }
@@ -109,7 +109,7 @@ namespace MeldeLor.UI.List
 
         private UnityEngine.GameObject AddOneChildItem()
         {
-            UnityEngine.GameObject go = UnityEngine.Object.Instantiate(_itemTemp);
+            UnityEngine.GameObject go = UnityEngine.Object.Instantiate(_itemTemplate);
             go.SetActive(true);
             // SetParent keeps the world position by default, so scale, position and rotation are
             // reset to local defaults afterwards.

@@ -16,28 +16,28 @@ namespace MeldeLor.UI.List
             // a missing one throws.
             ScrollviewCreator creator = new ScrollviewCreator();
             GameObject list = creator.Create();
-            ScrollRect rect = list.GetComponent<ScrollRect>();
+            ScrollRect scrollRect = list.GetComponent<ScrollRect>();
             //禁用横滚动
-            rect.horizontal = false;
-            rect.vertical = true;
-            rect.horizontalScrollbar = null;
+            scrollRect.horizontal = false;
+            scrollRect.vertical = true;
+            scrollRect.horizontalScrollbar = null;
             list.name = "List";
 
             // Only hidden, not destroyed, because the scroll view's layout still holds it; the
             // ScrollRect link was cut above so it is no longer driven.
-            GameObject h = list.transform.Find("Scrollbar Horizontal").gameObject;
-            h.SetActive(false);//隐藏横滑条
-            GameObject v = list.transform.Find("Scrollbar Vertical").gameObject;
-            RectTransform vR = v.GetComponent<RectTransform>();
+            GameObject horizontalBar = list.transform.Find("Scrollbar Horizontal").gameObject;
+            horizontalBar.SetActive(false);//隐藏横滑条
+            GameObject verticalBar = list.transform.Find("Scrollbar Vertical").gameObject;
+            RectTransform verticalBarRect = verticalBar.GetComponent<RectTransform>();
             // Sets the vertical bar's bottom offset to 0 so it reaches the bottom edge where the
             // hidden horizontal bar used to sit.
-            vR.offsetMin = new Vector2(vR.offsetMin.x, 0);
+            verticalBarRect.offsetMin = new Vector2(verticalBarRect.offsetMin.x, 0);
 
             ConfigContent(list);
 
             // The template is added as a direct child of the list root, not of Content, so it is
             // never laid out as a visible entry.
-            CreateTemp(list.transform);
+            CreateTemplate(list.transform);
 
             // The List component is added last, once the Content panel and the "Item" template it
             // may look up are in place.
@@ -50,7 +50,7 @@ namespace MeldeLor.UI.List
         /// 添加项模板
         /// </summary>
         /// <param name="parent"></param>
-        private void CreateTemp(Transform parent)
+        private void CreateTemplate(Transform parent)
         {
             UguiButtonCreator creator = new UguiButtonCreator();
             GameObject listItem = creator.Create();
