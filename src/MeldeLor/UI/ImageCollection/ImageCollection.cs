@@ -53,10 +53,10 @@ namespace MeldeLor.UI.ImageCollection
         public void AddImage(int index, string guid)
         {
             PathDic.Add(index, guid);
-            SetCovertImage();
+            SetCoverImage();
         }
 
-        private void SetCovertImage()
+        private void SetCoverImage()
         {
             string coverPath;
             // A cover is set only when nothing is shown yet, and always from key 0.
@@ -72,7 +72,7 @@ namespace MeldeLor.UI.ImageCollection
                 // Keys continue after the images already present.
                 PathDic.Add(PathDic.Count, pathes[i]);
             }
-            SetCovertImage();
+            SetCoverImage();
         }
 
         /// <summary> 移除指定的图片 </summary>
