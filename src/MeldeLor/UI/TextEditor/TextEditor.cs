@@ -221,12 +221,12 @@ namespace MeldeLor.UI.TextEditor {
 				// other placement appends it last.
 				siblingIndex = (item.Placement == Placement.Left) ? MainPanelTransform.GetSiblingIndex() : _editorPanel.childCount;
 				item.InstantiateGameObject.transform.SetSiblingIndex(siblingIndex);
-				var lelem = item.InstantiateGameObject.AddComponent<LayoutElement>();
-				var rt = item.InstantiateGameObject.transform as RectTransform;
+				var layoutElement = item.InstantiateGameObject.AddComponent<LayoutElement>();
+				var rectTransform = item.InstantiateGameObject.transform as RectTransform;
 				// The prefab's width at instantiation becomes its preferred width; height
 				// stretches with the panel.
-				lelem.preferredWidth = rt.rect.width;
-				lelem.flexibleHeight = 1;
+				layoutElement.preferredWidth = rectTransform.rect.width;
+				layoutElement.flexibleHeight = 1;
 				item.OnInstantiated?.Execute(item.InstantiateGameObject);
 			}
 		}
