@@ -63,8 +63,7 @@ namespace MeldeLor.UI.Calendar
             // or the index goes negative.
             int monthBits = LunarSolarConverter.LunarMonthDays[year - LunarSolarConverter.LunarMonthDays[0]];
             // Bit month-1 of the year's entry selects a 30-day month when set, otherwise 29.
-            int res = LunarSolarConverter.GetBitInt(monthBits, 1, month - 1) == 1 ? 30 : 29;
-            return res;
+            return LunarSolarConverter.GetBitInt(monthBits, 1, month - 1) == 1 ? 30 : 29;
         }
     }
 }

@@ -32,8 +32,7 @@ namespace MeldeLor.UI.Calendar
             // The first request for a year computes all 24 terms; later calls reuse that list.
             if (!_cache.ContainsKey(year))
             {
-                var res = _solarTerm24.Get24SolarTerm(year);
-                _cache[year] = res;
+                _cache[year] = _solarTerm24.Get24SolarTerm(year);
             }
             return _cache[year];
         }

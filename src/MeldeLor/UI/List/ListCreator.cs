@@ -82,7 +82,6 @@ namespace MeldeLor.UI.List
             // The button's own label is hidden and a "Text" column with Title and Content takes
             // its place; ListItem looks up "Text/Title" and "Text/Content".
             parent.Find("Text").gameObject.SetActive(false);
-            var imageCreator = new UguiImageCreator();
             ImageCreator creator = new ImageCreator();
             GameObject image = creator.Create();
             image.name = "Icon";

@@ -216,10 +216,9 @@ namespace MeldeLor.UI.TextEditor {
 				if (!item.InstantiateGameObject)
 					continue;
 				item.InstantiateGameObject.transform.SetParent(_editorPanel);
-				int siblingIndex = 0;
 				// Left places the panel at MainPanel's index, which shifts MainPanel right; any
 				// other placement appends it last.
-				siblingIndex = (item.Placement == Placement.Left) ? MainPanelTransform.GetSiblingIndex() : _editorPanel.childCount;
+				int siblingIndex = (item.Placement == Placement.Left) ? MainPanelTransform.GetSiblingIndex() : _editorPanel.childCount;
 				item.InstantiateGameObject.transform.SetSiblingIndex(siblingIndex);
 				var layoutElement = item.InstantiateGameObject.AddComponent<LayoutElement>();
 				var rectTransform = item.InstantiateGameObject.transform as RectTransform;
