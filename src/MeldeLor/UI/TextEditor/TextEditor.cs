@@ -78,11 +78,11 @@ namespace MeldeLor.UI.TextEditor {
 
 		private void Awake() {
 			// Block must be found before Interactable is set, since its setter dereferences it.
-			_block = transform.Find("Block").gameObject;
-			CloseButtton = transform.Find("TitlePanel/CloseButton").GetComponent<Button>();
+			_block = transform.Find(TextEditorCreator.Block).gameObject;
+			CloseButtton = transform.Find(TextEditorCreator.CloseButton).GetComponent<Button>();
 			CloseButtton.onClick.AddListener(CloseEditorPanel);
-			MainPanelTransform = transform.Find("EditorPanel/MainPanel") as RectTransform;
-			_editorPanel = transform.Find("EditorPanel") as RectTransform;
+			MainPanelTransform = transform.Find(TextEditorCreator.MainPanel) as RectTransform;
+			_editorPanel = transform.Find(TextEditorCreator.EditorPanel) as RectTransform;
 
 			_richTextEditor = new RichTextEditor(MainPanelTransform);
 			_richTextEditor.Initialization();

@@ -28,15 +28,15 @@ namespace MeldeLor.UI.TextEditor
             // changes what imgSkin applies.
             imgSkin.ImageSkinDefine = imageDefine;
             imageDefine.AssetName = SkinDefine.Panel;
-            imgSkin.Apply(target.transform.Find("Background").gameObject);
+            imgSkin.Apply(target.transform.Find(TextEditorCreator.Background).gameObject);
             imageDefine.AssetName = SkinDefine.SpiltLine;
-            imgSkin.Apply(target.transform.Find("Line").gameObject);
+            imgSkin.Apply(target.transform.Find(TextEditorCreator.Line).gameObject);
 
             // Most paths below are relative to MainPanel. Background, Line and TitlePanel are
             // looked up on the root target instead.
-            _mainPanel = target.transform.Find("EditorPanel/MainPanel");
+            _mainPanel = target.transform.Find(TextEditorCreator.MainPanel);
             imageDefine.AssetName = SkinDefine.HyperlinkPanel;
-            imgSkin.Apply(_mainPanel.Find("HyperlinkPanel").gameObject);
+            imgSkin.Apply(_mainPanel.Find(TextEditorCreator.HyperlinkPanel).gameObject);
             // Both font drop-downs use the same skin. Pressed shares the highlight asset, and
             // Disabled falls back to the normal background.
             InternalDropDownLocalSkinSuite dropDownSkin = new InternalDropDownLocalSkinSuite()
@@ -55,11 +55,11 @@ namespace MeldeLor.UI.TextEditor
                     SelectAreaNormal_SMAL = SkinDefine.SelectAreaNormal_SMAL,
                 }
             };
-            dropDownSkin.Apply(_mainPanel.Find("Top/Font").gameObject);
-            dropDownSkin.Apply(_mainPanel.Find("Top/FontSize/DropdownInputNumberField/Dropdown").gameObject);
+            dropDownSkin.Apply(_mainPanel.Find(TextEditorCreator.FontDropdown).gameObject);
+            dropDownSkin.Apply(_mainPanel.Find(TextEditorCreator.FontSizeDropdown).gameObject);
             // This template is a sibling of the Dropdown, not its child. The Template lookup
             // inside Apply would not find it, so it is skinned explicitly here.
-            dropDownSkin.ApplyTemplate(_mainPanel.Find("Top/FontSize/DropdownInputNumberField/Template").gameObject);
+            dropDownSkin.ApplyTemplate(_mainPanel.Find(TextEditorCreator.FontSizeDropdownTemplate).gameObject);
             ButtonLocalSkinSuite btnSkin = new ButtonLocalSkinSuite()
             {
                 DefaultIdentifier = this.DefaultIdentifier
@@ -74,7 +74,7 @@ namespace MeldeLor.UI.TextEditor
                 Pressed = SkinDefine.CloseHighlight,
                 Disable = SkinDefine.CloseDisable
             };
-            btnSkin.Apply(target.transform.Find("TitlePanel/CloseButton").gameObject);
+            btnSkin.Apply(target.transform.Find(TextEditorCreator.CloseButton).gameObject);
             btnSkin.ButtonSkinDefine = new ButtonSkinDefine()
             {
                 Normal = SkinDefine.HyperlinkRemoveNormal,
@@ -82,7 +82,7 @@ namespace MeldeLor.UI.TextEditor
                 Pressed = SkinDefine.HyperlinkRemoveHighlight,
                 Disable = SkinDefine.HyperlinkRemoveDisable
             };
-            btnSkin.Apply(_mainPanel.transform.Find("HyperlinkPanel/RemoveButton").gameObject);
+            btnSkin.Apply(_mainPanel.transform.Find(TextEditorCreator.HyperlinkPanelRemove).gameObject);
             //Bold
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
             {
@@ -90,7 +90,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.BoldHighlight,
                 Pressed = SkinDefine.BoldHighlight,
                 Disable = SkinDefine.BoldDisable
-            }, imgSkin, "Top/Group/Bold");
+            }, imgSkin, TextEditorCreator.Bold);
 
             //Italic
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -99,7 +99,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.ItalicHighlight,
                 Pressed = SkinDefine.ItalicHighlight,
                 Disable = SkinDefine.ItalicDisable
-            }, imgSkin, "Top/Group/Italic");
+            }, imgSkin, TextEditorCreator.Italic);
 
             //UnderLine
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -108,7 +108,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.UnderlineHighlight,
                 Pressed = SkinDefine.UnderlineHighlight,
                 Disable = SkinDefine.UnderlineDisable
-            }, imgSkin, "Top/Group/Underline");
+            }, imgSkin, TextEditorCreator.Underline);
 
             //DeletLine
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -117,7 +117,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.StrikeHighlight,
                 Pressed = SkinDefine.StrikeHighlight,
                 Disable = SkinDefine.StrikeDisable
-            }, imgSkin, "Top/Group/Strike");
+            }, imgSkin, TextEditorCreator.Strike);
 
             //TextColor
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -126,7 +126,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.TextColorSetterHighlight,
                 Pressed = SkinDefine.TextColorSetterHighlight,
                 Disable = SkinDefine.TextColorSetterDisable
-            }, imgSkin, "Top/TextColor/TextColorSetter");
+            }, imgSkin, TextEditorCreator.TextColorSetter);
 
             //TextBgColor
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -135,10 +135,10 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.TextBgColorSetterHighlight,
                 Pressed = SkinDefine.TextBgColorSetterHighlight,
                 Disable = SkinDefine.TextBgColorSetterDisable
-            }, imgSkin, "Top/TextBgColor/TextBackgroundColorSetter");
+            }, imgSkin, TextEditorCreator.TextBackgroundColorSetter);
 
             //TextDirection
-            TextDirectionApply(_mainPanel.Find("Top/TextDirection"));
+            TextDirectionApply(_mainPanel.Find(TextEditorCreator.TextDirection));
 
             //Horizontal
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -147,7 +147,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.LeftAlignHighlight,
                 Pressed = SkinDefine.LeftAlignHighlight,
                 Disable = SkinDefine.LeftAlignDisable
-            }, imgSkin, "Buttom/HorizontalAlign/LeftAlign");
+            }, imgSkin, TextEditorCreator.LeftAlign);
 
             // After each TextEditorItemApply call, imgSkin's AssetName is left at that button's
             // Highlight asset, or at ItemPress if it had no Check.
@@ -157,7 +157,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.CenterAlignHighlight,
                 Pressed = SkinDefine.CenterAlignHighlight,
                 Disable = SkinDefine.CenterAlignDisable
-            }, imgSkin, "Buttom/HorizontalAlign/CenterAlign");
+            }, imgSkin, TextEditorCreator.CenterAlign);
 
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
             {
@@ -165,7 +165,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.RightAlignHighlight,
                 Pressed = SkinDefine.RightAlignHighlight,
                 Disable = SkinDefine.RightAlignDisable
-            }, imgSkin, "Buttom/HorizontalAlign/RightAlign");
+            }, imgSkin, TextEditorCreator.RightAlign);
 
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
             {
@@ -173,7 +173,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.JustifyAlignHighlight,
                 Pressed = SkinDefine.JustifyAlignHighlight,
                 Disable = SkinDefine.JustifyAlignDisable
-            }, imgSkin, "Buttom/HorizontalAlign/JustifyAlign");
+            }, imgSkin, TextEditorCreator.JustifyAlign);
 
 
             //Vertical
@@ -183,7 +183,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.UpperAlignHighlight,
                 Pressed = SkinDefine.UpperAlignHighlight,
                 Disable = SkinDefine.UpperAlignDisable
-            }, imgSkin, "Buttom/VerticalAlign/UpperAlign");
+            }, imgSkin, TextEditorCreator.UpperAlign);
 
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
             {
@@ -191,7 +191,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.MiddleAlignHighlight,
                 Pressed = SkinDefine.MiddleAlignHighlight,
                 Disable = SkinDefine.MiddleAlignDisable
-            }, imgSkin, "Buttom/VerticalAlign/MiddleAlign");
+            }, imgSkin, TextEditorCreator.MiddleAlign);
 
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
             {
@@ -199,7 +199,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.LowerAlignHighlight,
                 Pressed = SkinDefine.LowerAlignHighlight,
                 Disable = SkinDefine.LowerAlignDisable
-            }, imgSkin, "Buttom/VerticalAlign/LowerAlign");
+            }, imgSkin, TextEditorCreator.LowerAlign);
 
             //SubMark
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -208,7 +208,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.SubMarkHighlight,
                 Pressed = SkinDefine.SubMarkHighlight,
                 Disable = SkinDefine.SubMarkDisable
-            }, imgSkin, "Buttom/SubMark");
+            }, imgSkin, TextEditorCreator.SubMark);
 
             //SupMark
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -217,13 +217,13 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.SupMarkHighlight,
                 Pressed = SkinDefine.SupMarkHighlight,
                 Disable = SkinDefine.SupMarkDisable
-            }, imgSkin, "Buttom/SupMark");
+            }, imgSkin, TextEditorCreator.SupMark);
 
             //CharSpaceing
-            DropdownApply(_mainPanel.Find("Buttom/Charspacing"));
+            DropdownApply(_mainPanel.Find(TextEditorCreator.CharspacingDropdown));
 
             //RowSpaceing
-            DropdownApply(_mainPanel.Find("Buttom/Rowspacing"));
+            DropdownApply(_mainPanel.Find(TextEditorCreator.RowspacingDropdown));
 
             //Hyperlink
             TextEditorItemApply(btnSkin, new ButtonSkinDefine()
@@ -232,7 +232,7 @@ namespace MeldeLor.UI.TextEditor
                 Highlight = SkinDefine.HyperlinkHighlight,
                 Pressed = SkinDefine.HyperlinkHighlight,
                 Disable = SkinDefine.HyperlinkDisable
-            }, imgSkin, "Buttom/Hyperlink");
+            }, imgSkin, TextEditorCreator.Hyperlink);
 
             //color pickers
             btnSkin.ButtonSkinDefine = new ButtonSkinDefine()
@@ -244,9 +244,9 @@ namespace MeldeLor.UI.TextEditor
             };
             // The pickers only get highlight and pressed frames. Normal and Disable are empty
             // strings here, and what Apply does with them is decided by ButtonLocalSkinSuite.
-            UnityEngine.GameObject txtColorPicker = _mainPanel.transform.Find("Top/TextColor/TextColorPicker").gameObject;
+            UnityEngine.GameObject txtColorPicker = _mainPanel.transform.Find(TextEditorCreator.TextColorPicker).gameObject;
             btnSkin.Apply(txtColorPicker);
-            UnityEngine.GameObject txtBgColorPicker = _mainPanel.transform.Find("Top/TextBgColor/TextBackgroundColorPicker").gameObject;
+            UnityEngine.GameObject txtBgColorPicker = _mainPanel.transform.Find(TextEditorCreator.TextBackgroundColorPicker).gameObject;
             btnSkin.Apply(txtBgColorPicker);
 
             MeldeLor.UI.Skin.ImageTranstionLocalSkinSuite imgTranstionSkin = new MeldeLor.UI.Skin.ImageTranstionLocalSkinSuite()
@@ -279,7 +279,7 @@ namespace MeldeLor.UI.TextEditor
                 // Matching is by target name only. Any ImageTranstion whose target is named
                 // "Border" anywhere under MainPanel gets the item frame, not just the pickers'
                 // borders.
-                if (imageTranstion.Target && imageTranstion.Target.name == "Border")
+                if (imageTranstion.Target && imageTranstion.Target.name == TextEditorCreator.Border)
                     imgTranstionSkin.Apply(imageTranstion);
             }
             //switche to local
@@ -299,17 +299,17 @@ namespace MeldeLor.UI.TextEditor
             UnityEngine.Transform trans = _mainPanel.Find(path);
             UnityEngine.UI.Button button = trans.GetComponentInChildren<UnityEngine.UI.Button>();
             skin.Apply(button.gameObject);
-            UnityEngine.Transform check = button.transform.Find("Check");
+            UnityEngine.Transform check = button.transform.Find(TextEditorCreator.Check);
             // Buttons without a Check child only get the button skin. If Check exists, Check/Frame
             // and Check/Image must exist too, or .gameObject throws.
             if (!check) return;
-            UnityEngine.Transform checkCover = button.transform.Find("Check/Frame");
+            UnityEngine.Transform checkCover = button.transform.Find(TextEditorCreator.FrameName);
             // This mutates the caller's shared image define. Anything that applies imgSkin
             // afterwards must set AssetName again first.
             imgSkin.ImageSkinDefine.AssetName = SkinDefine.ItemPress;
             imgSkin.Apply(checkCover.gameObject);
 
-            UnityEngine.Transform checkFront = button.transform.Find("Check/Image");
+            UnityEngine.Transform checkFront = button.transform.Find(TextEditorCreator.ImageName);
             // The check's front image shows the button's highlight asset, so a checked button
             // looks like its highlighted state.
             imgSkin.ImageSkinDefine.AssetName = define.Highlight;
@@ -339,7 +339,7 @@ namespace MeldeLor.UI.TextEditor
             ImageTranstion[] imageTranstions = target.GetComponentsInChildren<ImageTranstion>(true);
             // Each Find must succeed. A missing child throws on .gameObject before its search
             // runs.
-            UnityEngine.GameObject icon = target.Find("Icon").gameObject;
+            UnityEngine.GameObject icon = target.Find(TextEditorCreator.Icon).gameObject;
             foreach (ImageTranstion imageTranstion in imageTranstions)
             {
                 // The Target check skips transitions that have no target assigned, so the
@@ -453,7 +453,7 @@ namespace MeldeLor.UI.TextEditor
             };
             foreach (ImageTranstion imageTranstion in imageTranstions)
             {
-                if (imageTranstion.Target && imageTranstion.Target.name == "Arrow")
+                if (imageTranstion.Target && imageTranstion.Target.name == TextEditorCreator.Arrow)
                 {
                     imgTranstionSkin.Apply(imageTranstion);
                     break;
