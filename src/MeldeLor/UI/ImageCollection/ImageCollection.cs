@@ -10,7 +10,7 @@ namespace MeldeLor.UI.ImageCollection
     {
         private Image _image;
         private Button _nextBtn;
-        private Button _forwardBtn;
+        private Button _previousBtn;
 
         /// <summary>
         /// Keys act as positions. Paging assumes keys 0..Count-1 with no gaps, which bulk adds and
@@ -35,10 +35,10 @@ namespace MeldeLor.UI.ImageCollection
             _image.type = Image.Type.Simple;
 
             _nextBtn = transform.Find("next").GetComponent<Button>();
-            _forwardBtn = transform.Find("forward").GetComponent<Button>();
+            _previousBtn = transform.Find("forward").GetComponent<Button>();
 
             _nextBtn.onClick.AddListener(NextImage);
-            _forwardBtn.onClick.AddListener(ForwardImage);
+            _previousBtn.onClick.AddListener(PreviousImage);
 
             SetPreserveAsepct(true);
         }
@@ -119,7 +119,7 @@ namespace MeldeLor.UI.ImageCollection
         }
 
         /// <summary> 上一张图片 </summary>
-        private void ForwardImage()
+        private void PreviousImage()
         {
             if (PathDic.Count>0&&(_currentIndex>0))
             {
