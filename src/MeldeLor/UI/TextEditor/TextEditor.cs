@@ -78,11 +78,11 @@ namespace MeldeLor.UI.TextEditor {
 
 		private void Awake() {
 			// Block must be found before Interactable is set, since its setter dereferences it.
-			_block = transform.Find("Block").gameObject;
-			CloseButtton = transform.Find("TitlePanel/CloseButton").GetComponent<Button>();
+			_block = transform.Find(TextEditorCreator.Block).gameObject;
+			CloseButtton = transform.Find(TextEditorCreator.CloseButton).GetComponent<Button>();
 			CloseButtton.onClick.AddListener(CloseEditorPanel);
-			MainPanelTransform = transform.Find("EditorPanel/MainPanel") as RectTransform;
-			_editorPanel = transform.Find("EditorPanel") as RectTransform;
+			MainPanelTransform = transform.Find(TextEditorCreator.MainPanel) as RectTransform;
+			_editorPanel = transform.Find(TextEditorCreator.EditorPanel) as RectTransform;
 
 			_richTextEditor = new RichTextEditor(MainPanelTransform);
 			_richTextEditor.Initialization();
@@ -216,17 +216,16 @@ namespace MeldeLor.UI.TextEditor {
 				if (!item.InstantiateGameObject)
 					continue;
 				item.InstantiateGameObject.transform.SetParent(_editorPanel);
-				int siblingIndex = 0;
 				// Left places the panel at MainPanel's index, which shifts MainPanel right; any
 				// other placement appends it last.
-				siblingIndex = (item.Placement == Placement.Left) ? MainPanelTransform.GetSiblingIndex() : _editorPanel.childCount;
+				int siblingIndex = (item.Placement == Placement.Left) ? MainPanelTransform.GetSiblingIndex() : _editorPanel.childCount;
 				item.InstantiateGameObject.transform.SetSiblingIndex(siblingIndex);
-				var lelem = item.InstantiateGameObject.AddComponent<LayoutElement>();
-				var rt = item.InstantiateGameObject.transform as RectTransform;
+				var layoutElement = item.InstantiateGameObject.AddComponent<LayoutElement>();
+				var rectTransform = item.InstantiateGameObject.transform as RectTransform;
 				// The prefab's width at instantiation becomes its preferred width; height
 				// stretches with the panel.
-				lelem.preferredWidth = rt.rect.width;
-				lelem.flexibleHeight = 1;
+				layoutElement.preferredWidth = rectTransform.rect.width;
+				layoutElement.flexibleHeight = 1;
 				item.OnInstantiated?.Execute(item.InstantiateGameObject);
 			}
 		}
