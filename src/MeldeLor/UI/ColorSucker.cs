@@ -115,10 +115,10 @@ namespace MeldeLor.UI
             x = Mathf.Clamp(x, halfWidth, Screen.width - halfWidth);
             y = Mathf.Clamp(y, halfHeight, Screen.height - halfHeight);
 
-            int _x = x - halfWidth;
-            int _height = y - halfHeight;
+            int left = x - halfWidth;
+            int bottom = y - halfHeight;
 
-            return new Vector2(_x, _height);
+            return new Vector2(left, bottom);
         }
 
         public void OnPointerClick(PointerEventData eventData)
