@@ -29,24 +29,24 @@ namespace MeldeLor.UI {
         /// Returns null both on error and for an empty file.
         /// </summary>
         public static MemoryStream GetStream(string path) {
-            byte[] b = GetBytes(path);
-            if (b == null || b.Length == 0)
+            byte[] bytes = GetBytes(path);
+            if (bytes == null || bytes.Length == 0)
                 return null;
 
-            return new MemoryStream(b);
+            return new MemoryStream(bytes);
         }
 
         public static int GetLength(string path) {
-            byte[] b = GetBytes(path);
-            return b != null ? b.Length : 0;
+            byte[] bytes = GetBytes(path);
+            return bytes != null ? bytes.Length : 0;
         }
 
         /// <summary>
         /// An empty file counts as not existing.
         /// </summary>
         public static bool DoesExist(string path) {
-            byte[] b = GetBytes(path);
-            return b != null && b.Length > 0;
+            byte[] bytes = GetBytes(path);
+            return bytes != null && bytes.Length > 0;
         }
     }
 }
