@@ -288,8 +288,8 @@ namespace MeldeLor.UI
                 {
                     // Requires a child named "ItemTemp"; its placeholder tint is cleared to white
                     // once real images exist.
-                    var tempChange = transform.Find("ItemTemp").gameObject; // 滚动条用的底图节点
-                    tempChange.GetComponent<Image>().color = Color.white;
+                    var itemTemp = transform.Find("ItemTemp").gameObject; // 滚动条用的底图节点
+                    itemTemp.GetComponent<Image>().color = Color.white;
                     RefreshData(); // 刷新当前数据集
                     _pagination.Amount = Sprites.Count; // 同时下面的栏目条按钮个数与滚动条
                     _thumbView.AddItems(Sprites); // 添加切图视图项

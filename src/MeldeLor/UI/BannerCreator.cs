@@ -18,13 +18,13 @@ namespace MeldeLor.UI
             rootImg.color = new Color(0f, 0f, 0f, 0f);
 
             // The name "ItemTemp" must match the lookup in the Banner.Sprites setter.
-            GameObject tempto = UICreator.CreateUIObject("ItemTemp", root);
-            imgCreator.Create(tempto);
-            RectTransform tempRect = tempto.GetComponent<RectTransform>();
+            GameObject itemTemp = UICreator.CreateUIObject("ItemTemp", root);
+            imgCreator.Create(itemTemp);
+            RectTransform tempRect = itemTemp.GetComponent<RectTransform>();
             tempRect.sizeDelta = new Vector2(200, 200);
-            tempto.AddComponent<BannerItem>();
+            itemTemp.AddComponent<BannerItem>();
             // A grey placeholder tint that Banner turns white once sprites are assigned.
-            tempto.GetComponent<Image>().color = new Color32(211, 220, 230, 255);
+            itemTemp.GetComponent<Image>().color = new Color32(211, 220, 230, 255);
 
             GameObject viewGo = UICreator.CreateUIObject("BannerView", root);
             viewGo.AddComponent<BannerView>();
