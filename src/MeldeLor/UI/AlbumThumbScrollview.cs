@@ -107,15 +107,15 @@ namespace MeldeLor.UI
             // The step is recomputed on every click, so changes to the Album width, arrow sizes or
             // spacing take effect without a reset.
             var space = _contentRect.GetComponent<HorizontalLayoutGroup>().spacing;//获取content下的layout横向间距
-            var targetRectSizeDeltaX = GetComponentInParent<Album>().GetComponent<RectTransform>().sizeDelta;//获取目标上层Album组件脚本的宽度
-            var leftBtnSizedeltaX = _lbtn.GetComponent<RectTransform>().sizeDelta; // 获取左箭头宽度
-            var rightBtnSizedeltaX = _rbtn.GetComponent<RectTransform>().sizeDelta; // 获取右箭头宽度
+            var albumSize = GetComponentInParent<Album>().GetComponent<RectTransform>().sizeDelta;//获取目标上层Album组件脚本的宽度
+            var leftBtnSize = _lbtn.GetComponent<RectTransform>().sizeDelta; // 获取左箭头宽度
+            var rightBtnSize = _rbtn.GetComponent<RectTransform>().sizeDelta; // 获取右箭头宽度
             // Example: an Album 300 wide with two 30-wide arrows leaves 240 visible.
-            var visibleAreaWidth = targetRectSizeDeltaX.x - (leftBtnSizedeltaX.x + rightBtnSizedeltaX.x); // 可通过拖拽检视器改变滑动区域的宽度
+            var visibleAreaWidth = albumSize.x - (leftBtnSize.x + rightBtnSize.x); // 可通过拖拽检视器改变滑动区域的宽度
             // Counts only whole items that fit. With item 60 and spacing 2, floor(240 / 62) = 3.
-            var sizeX = Mathf.Floor(visibleAreaWidth / (ItemSize.x + space));
+            var itemsPerPage = Mathf.Floor(visibleAreaWidth / (ItemSize.x + space));
             // That gives a step of 62 * 3 = 186, so one page moves by exactly three items.
-            Step = (ItemSize.x + space) * sizeX;
+            Step = (ItemSize.x + space) * itemsPerPage;
         }
 
         /// <summary>
