@@ -99,7 +99,7 @@ namespace MeldeLor.UI
 
         void OnEnable()
         {
-            mImage = GetComponent<Image>() as Image;
+            mImage = GetComponent<Image>();
             if (_mFrames == null || _mFrames.Count <= 0)
                 return;
             _mStop = false;
