@@ -45,8 +45,7 @@ namespace MeldeLor.UI
                     throw new ArgumentOutOfRangeException("index");
                 }
                 // The cast truncates toward zero, e.g. 1.7 reads item 1.
-                var result = this._datas[(int)index.y];
-                return result;
+                return this._datas[(int)index.y];
             }
         }
 

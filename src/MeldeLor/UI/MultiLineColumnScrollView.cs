@@ -344,7 +344,7 @@ namespace MeldeLor.UI
             // With anchors at 0 and 1 and a zero sizeDelta, the scroll view stretches to exactly
             // fill the root.
             scrollViewRect.sizeDelta = Vector2.zero;
-            GridLayoutGroup gridLayout = scrollView.transform.Find("Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
+            scrollView.transform.Find("Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
             var contentSizeFitter = scrollView.transform.Find("Viewport/Content").gameObject.AddComponent<ContentSizeFitter>();
             contentSizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
             contentSizeFitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
@@ -358,7 +358,7 @@ namespace MeldeLor.UI
             tempGameObject.SetActive(false);
             // The component is added last, so its OnEnable finds the whole hierarchy already in
             // place.
-            MultiLineColumnScrollView mlcs = root.AddComponent<MultiLineColumnScrollView>();
+            root.AddComponent<MultiLineColumnScrollView>();
             
             return root;
         }
@@ -384,7 +384,7 @@ namespace MeldeLor.UI
             scrollViewRect.anchorMin = Vector2.zero;
             scrollViewRect.anchorMax = Vector2.one;
             scrollViewRect.sizeDelta = Vector2.zero;
-            GridLayoutGroup gridLayout = scrollView.transform.Find("Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
+            scrollView.transform.Find("Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
             var contentSizeFitter = scrollView.transform.Find("Viewport/Content").gameObject.AddComponent<ContentSizeFitter>();
             contentSizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
             contentSizeFitter.verticalFit = ContentSizeFitter.FitMode.PreferredSize;

@@ -9,8 +9,7 @@ namespace MeldeLor.UI
         /// </summary>
         public static GameObject Create(GameObject root)
         {
-            GameObject ele = UICreator.CreateUIObject("NoneStyle", root);
-            return ele;
+            return UICreator.CreateUIObject("NoneStyle", root);
         }
     }
 }
