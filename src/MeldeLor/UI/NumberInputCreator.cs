@@ -30,7 +30,7 @@ namespace MeldeLor.UI
             var creator = new UguiButtonCreator();
             GameObject child = creator.Create();
 
-            child.name = "Plus";
+            child.name = NumberInputUtils.FuncPlus;
             var rect = child.GetComponent<RectTransform>();
             rect.localPosition = new Vector3(45, 0, 0);
             rect.sizeDelta = new Vector2(30, 30);
@@ -45,7 +45,7 @@ namespace MeldeLor.UI
             var creator = new UguiButtonCreator();
             GameObject child = creator.Create();
 
-            child.name = "Minus";
+            child.name = NumberInputUtils.FuncMinus;
             var rect = child.GetComponent<RectTransform>();
             rect.localPosition = new Vector3(-45, 0, 0);
             rect.sizeDelta = new Vector2(30, 30);
@@ -58,7 +58,7 @@ namespace MeldeLor.UI
             var creator = new UguiInputFieldCreator();
             GameObject child = creator.Create();
 
-            child.name = "Input";
+            child.name = NumberInputUtils.FuncInput;
             var rect = child.GetComponent<RectTransform>();
             rect.sizeDelta = new Vector2(60, 30);
             var input = child.GetComponent<InputField>();

@@ -40,12 +40,12 @@ namespace MeldeLor.UI
         /// </summary>
         static NumberInputUtils()
         {
-            LooseMinusPath = CombineHierarchyPath(new string[] { Root, LooseName, "Minus" });
-            LooseInputPath = CombineHierarchyPath(new string[] { Root, LooseName, "Input" });
-            LoosePlusPath = CombineHierarchyPath(new string[] { Root, LooseName, "Plus" });
-            CompactInputPath = CombineHierarchyPath(new string[] { Root, CompactName, "Input" });
-            CompactMinusPath = CombineHierarchyPath(new string[] { Root, CompactName, CompactBtnsName, CompactVertName, "Minus" });
-            CompactPlusPath = CombineHierarchyPath(new string[] { Root, CompactName, CompactBtnsName, CompactVertName, "Plus" });
+            LooseMinusPath = CombineHierarchyPath(new string[] { Root, LooseName, MinusName });
+            LooseInputPath = CombineHierarchyPath(new string[] { Root, LooseName, InputName });
+            LoosePlusPath = CombineHierarchyPath(new string[] { Root, LooseName, PlusName });
+            CompactInputPath = CombineHierarchyPath(new string[] { Root, CompactName, InputName });
+            CompactMinusPath = CombineHierarchyPath(new string[] { Root, CompactName, CompactBtnsName, CompactVertName, MinusName });
+            CompactPlusPath = CombineHierarchyPath(new string[] { Root, CompactName, CompactBtnsName, CompactVertName, PlusName });
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace MeldeLor.UI
         {
             // Searches only the direct children of root. It throws if no child named "Minus"
             // exists.
-            return GetGameObject(root, "Minus");
+            return GetGameObject(root, FuncMinus);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace MeldeLor.UI
         /// <returns></returns>
         public static GameObject GetFuncPlus(GameObject root)
         {
-            return GetGameObject(root, "Plus");
+            return GetGameObject(root, FuncPlus);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace MeldeLor.UI
         /// <returns></returns>
         public static GameObject GetFuncInput(GameObject root)
         {
-            return GetGameObject(root, "Input");
+            return GetGameObject(root, FuncInput);
         }
 
         /// <summary>
