@@ -53,7 +53,7 @@ namespace MeldeLor.UI
             UguiScrollViewCreator creator = new UguiScrollViewCreator();
             var scrollView = creator.Create();
             scrollView.transform.SetParent(parent.transform);
-            scrollView.name = "OptionContainer";
+            scrollView.name = TabControlDefine.OptionContainer;
 
             var scrollRect = scrollView.GetComponent<ScrollRect>();
             // Only horizontal scrolling is allowed. Clamped stops dragging past either end.
