@@ -194,11 +194,11 @@ namespace MeldeLor.UI
             Image[] imgs = _nodeGroup.GetComponentsInChildren<Image>(true);
             for (int i = 0; i < imgs.Length; i++)
             {
-                var oValue = GetStepValue(i, imgs.Length);
+                var nodeValue = GetStepValue(i, imgs.Length);
 
                 // A non-interactable slider shows every node as disabled, whatever its value.
                 if (SliderExtension.Interactable)
-                    imgs[i].color = oValue <= value ? NodeNormalColor : NodeDisableColor;
+                    imgs[i].color = nodeValue <= value ? NodeNormalColor : NodeDisableColor;
                 else
                     imgs[i].color = NodeDisableColor;
             }
@@ -209,12 +209,12 @@ namespace MeldeLor.UI
             Image[] imgs = _nodeGroup.GetComponentsInChildren<Image>(true);
             for (int i = 0; i < imgs.Length; i++)
             {
-                var oValue = GetStepValue(i, imgs.Length);
+                var nodeValue = GetStepValue(i, imgs.Length);
                 Sprite normal = _nodeTypeEnum == NodeTypeEnum.Circle ? SliderExtension.NodeIcon.CircleNormalSprite : SliderExtension.NodeIcon.RectangleNormalSprite;
                 Sprite disable = _nodeTypeEnum == NodeTypeEnum.Circle ? SliderExtension.NodeIcon.CircleDisableSprite : SliderExtension.NodeIcon.RectangleDisableSprite;
 
                 if (SliderExtension.Interactable)
-                    imgs[i].sprite = oValue <= value ? normal : disable;
+                    imgs[i].sprite = nodeValue <= value ? normal : disable;
                 else
                     imgs[i].sprite = disable;
             }
@@ -228,10 +228,10 @@ namespace MeldeLor.UI
         private float GetStepValue(int index, int length)
         {
             float stepValue = (SliderExtension.MaxValue - SliderExtension.MinValue) / _nodeSegment;
-            float oValue = SliderExtension.MinValue + stepValue * index;
+            float nodeValue = SliderExtension.MinValue + stepValue * index;
             if (index == length - 1)
-                oValue = SliderExtension.MaxValue;
-            return oValue;
+                nodeValue = SliderExtension.MaxValue;
+            return nodeValue;
         }
 
         public int NodeSegment
@@ -313,18 +313,18 @@ namespace MeldeLor.UI
         private void SegmentChange(int nodeSegment)
         {
             int children = _nodeGroup.childCount;
-            int oChildren = nodeSegment + 1;
+            int nodeCount = nodeSegment + 1;
 
-            if (children > oChildren)
+            if (children > nodeCount)
             {
                 // DestroyImmediate is used so childCount and the Image lookups that follow already
                 // see the new count.
-                for (int i = children - 1; i >= oChildren; i--)
+                for (int i = children - 1; i >= nodeCount; i--)
                     GameObject.DestroyImmediate(_nodeGroup.GetChild(i).gameObject);
             }
-            else if (children < oChildren)
+            else if (children < nodeCount)
             {
-                int newCount = oChildren - children;
+                int newCount = nodeCount - children;
                 for (int i = 0; i < newCount; i++)
                     CreateNode(_nodeGroup, _childrenTemplate.gameObject);
             }
