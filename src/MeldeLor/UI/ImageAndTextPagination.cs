@@ -219,9 +219,9 @@ namespace MeldeLor.UI {
 
             // The lambda counts only real pages, so the button count excludes the markers. For
             // example, [0,-1,4,5,6,-2,9] needs five buttons.
-            int tipAmount = _indexes.Count(index => index >= 0);
+            int toggleAmount = _indexes.Count(index => index >= 0);
 
-            Create(tipAmount);
+            Create(toggleAmount);
 
             foreach (int i in _indexes) {
                 if (i == -1) _leftTip.gameObject.SetActive(true);
@@ -234,18 +234,18 @@ namespace MeldeLor.UI {
             for (int i = 0, toggleIndex = 0; i < _indexes.Count; i++) {
                 int index = _indexes[i];
 
-                Transform upForTip;
-                if (index == -1) upForTip = _leftTip.transform;
-                else if (index == -2) upForTip = _rightTip.transform;
+                Transform element;
+                if (index == -1) element = _leftTip.transform;
+                else if (index == -2) element = _rightTip.transform;
                 else {
                     Toggle toggle = _toggles[toggleIndex];
                     UpdateToggleIndex(toggle, index);
-                    upForTip = toggle.transform;
+                    element = toggle.transform;
 
                     toggleIndex++;
                 }
 
-                upForTip.SetSiblingIndex(i);
+                element.SetSiblingIndex(i);
             }
 
             // If Cur is not among the shown pages, GetToggle ends with index equal to the number
@@ -390,12 +390,12 @@ namespace MeldeLor.UI {
         /// 9..12. For display 5 and cur 10, it is 8..12.
         /// </summary>
         public void GetDisplayStartEnd(int display, int cur, out int startIndex, out int endIndex) {
-            var tempHalfDisplay = display / 2;
-            var halfRightDisplay = display - tempHalfDisplay;
+            var halfLeftDisplay = display / 2;
+            var halfRightDisplay = display - halfLeftDisplay;
 
             var rightDisplay = halfRightDisplay;
-            var leftDisplay = tempHalfDisplay;
-            if (tempHalfDisplay == halfRightDisplay) {
+            var leftDisplay = halfLeftDisplay;
+            if (halfLeftDisplay == halfRightDisplay) {
                 //[ center , center + 1 ]
                 leftDisplay--;
             } else {
