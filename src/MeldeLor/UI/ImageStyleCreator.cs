@@ -12,7 +12,7 @@ namespace MeldeLor.UI
         public static GameObject Create(GameObject root)
         {
             UguiScrollViewCreator scrollViewCreator = new UguiScrollViewCreator();
-            UguiToggleCreator toolCreator = new UguiToggleCreator();
+            UguiToggleCreator toggleCreator = new UguiToggleCreator();
 
             GameObject ele = UICreator.CreateUIObject("ImageStyle", root);
             RectTransform eleTrans = ele.GetComponent<RectTransform>();
@@ -51,7 +51,7 @@ namespace MeldeLor.UI
             stepScrollRect.content = content;
             stepScrollRect.viewport = scrollView.transform.Find("Viewport").GetComponent<RectTransform>();
             ToggleGroup toggleGroup = content.gameObject.AddComponent<ToggleGroup>();
-            var itemObj = toolCreator.Create();
+            var itemObj = toggleCreator.Create();
             Utility.SetParentAndAlign(itemObj,content.gameObject);
             var toggle = itemObj.GetComponent<Toggle>();
             toggle.group = toggleGroup;

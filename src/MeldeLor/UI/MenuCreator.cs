@@ -18,18 +18,18 @@ namespace   MeldeLor.UI
             image.type = Image.Type.Sliced;
             // Alpha 0 keeps the Image invisible. It still gives the bar a graphic.
             image.color = new Color(1,1,1,0);
-            Menu Menu = obj.AddComponent<Menu>();
+            Menu menu = obj.AddComponent<Menu>();
             
             obj.layer = LayerMask.NameToLayer("UI");
-            foreach (var child in Menu.GetComponentsInChildren<Transform>())
+            foreach (var child in menu.GetComponentsInChildren<Transform>())
             {
                 child.gameObject.layer = LayerMask.NameToLayer("UI");
             }
             
             // On a new component the layout is already HorizontalRight, so the setter returns
             // early; the explicit call below is what adds the layout group.
-            Menu.CurrentLayoutType = LayoutType.HorizontalRight;
-            Menu.ChangeLayoutType();
+            menu.CurrentLayoutType = LayoutType.HorizontalRight;
+            menu.ChangeLayoutType();
             return obj;
         }
     }

@@ -36,10 +36,10 @@ namespace MeldeLor.UI
             var rectTransformTips = textTips.transform as RectTransform;
             rectTransformTips.sizeDelta = new Vector2(160, 30);
             Utility.SetParentAndAlign(textTips, root);
-            var text1 = textTips.GetComponent<Text>();
-            text1.alignment = TextAnchor.MiddleCenter;
-            text1.color = new Color32(0xC6, 0xC6, 0xC6, 0xFF);
-            text1.text = "暂无相关内容";
+            var tipsLabel = textTips.GetComponent<Text>();
+            tipsLabel.alignment = TextAnchor.MiddleCenter;
+            tipsLabel.color = new Color32(0xC6, 0xC6, 0xC6, 0xFF);
+            tipsLabel.text = "暂无相关内容";
 
             // Added last so that Awake, if it runs on AddComponent, finds every child already in
             // place.
