@@ -15,8 +15,8 @@ namespace MeldeLor.UI
         /// </summary>
         public void Apply(GameObject target)
         {
-            var skin = target.GetComponent<NumberInput>();
-            if (skin.Style == Style.Loose)
+            var numberInput = target.GetComponent<NumberInput>();
+            if (numberInput.Style == Style.Loose)
                 new NumberInputLocalSkinSuiteEntity{DefaultIdentifier = DefaultIdentifier, NumberInputSkinDefine = NumberInputSkinDefine}.NormalSkin(target);
             else
                 new NumberInputLocalSkinSuiteEntity{DefaultIdentifier = DefaultIdentifier, NumberInputSkinDefine = NumberInputSkinDefine}.InlineSkin(target);
