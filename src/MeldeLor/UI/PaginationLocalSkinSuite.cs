@@ -16,22 +16,22 @@ namespace MeldeLor.UI
         /// <param name="target">目标控件</param>
         public void Apply(GameObject target)
         {
-            ButtonLocalSkinSuite t = new ButtonLocalSkinSuite()
+            ButtonLocalSkinSuite previousSkinSuite = new ButtonLocalSkinSuite()
             {
                 DefaultIdentifier = this.DefaultIdentifier,
                 ButtonSkinDefine = new ButtonSkinDefine() { Disable = this.PaginationSkinDefine.PreBtnDisabled, Highlight = this.PaginationSkinDefine.PreBtnHighlighted, Normal = this.PaginationSkinDefine.PreBtnNormal, Pressed = this.PaginationSkinDefine.PreBtnPressed }
             };
             // The previous-page arrow is the left button and uses the Pre* keys. Both arrows share
             // DefaultIdentifier.
-            t.Apply(PaginationUtils.GetLeftBtn(target));
+            previousSkinSuite.Apply(PaginationUtils.GetLeftBtn(target));
             
-            ButtonLocalSkinSuite button = new ButtonLocalSkinSuite()
+            ButtonLocalSkinSuite nextSkinSuite = new ButtonLocalSkinSuite()
             {
                 DefaultIdentifier = this.DefaultIdentifier,
                 ButtonSkinDefine = new ButtonSkinDefine() { Disable = this.PaginationSkinDefine.NxtBtnDisabled, Highlight = this.PaginationSkinDefine.NxtBtnHighlighted, Normal = this.PaginationSkinDefine.NxtBtnNormal, Pressed = this.PaginationSkinDefine.NxtBtnPressed }
             };
             // The next-page arrow is the right button and uses the Nxt* keys.
-            button.Apply(PaginationUtils.GetRightBtn(target));
+            nextSkinSuite.Apply(PaginationUtils.GetRightBtn(target));
 
         }
 
