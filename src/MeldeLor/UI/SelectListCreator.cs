@@ -80,15 +80,15 @@ namespace MeldeLor.UI
             SetLabel(go.transform);
 
             //SelectableColorChange
-            var kolor = go.GetComponentInChildren<TextSelectableColor>();
-            kolor.ColorBlock.NormalColor = new Color32(102, 102, 102, 255);
+            var labelColor = go.GetComponentInChildren<TextSelectableColor>();
+            labelColor.ColorBlock.NormalColor = new Color32(102, 102, 102, 255);
             // Highlight and pressed share one colour, so hover and press look the same on the
             // label text.
-            kolor.ColorBlock.HightLightColor = kolor.ColorBlock.PressColor = new Color32(64, 158, 255, 255);
-            kolor.ColorBlock.DisableColor = new Color32(198, 198, 198, 255);
-            kolor.TargetText = go.transform.Find("Label").GetComponent<Text>();
-            kolor.TargetText.alignment = TextAnchor.MiddleLeft;
-            kolor.TargetText.text = "选择选项";
+            labelColor.ColorBlock.HightLightColor = labelColor.ColorBlock.PressColor = new Color32(64, 158, 255, 255);
+            labelColor.ColorBlock.DisableColor = new Color32(198, 198, 198, 255);
+            labelColor.TargetText = go.transform.Find("Label").GetComponent<Text>();
+            labelColor.TargetText.alignment = TextAnchor.MiddleLeft;
+            labelColor.TargetText.text = "选择选项";
 
             return go;
         }
