@@ -32,10 +32,10 @@ namespace MeldeLor.UI
             // Filled type lets fill amount draw the ring's progress.
             targetImage.type = Image.Type.Filled;
 
-            var ring = _root.transform.Find("Handle Slide Area/Handle");
+            var handle = _root.transform.Find("Handle Slide Area/Handle");
             // The ring has no handle; the linear style does not reactivate it, only PlayProgress
             // hover logic may.
-            ring.gameObject.SetActive(false);
+            handle.gameObject.SetActive(false);
 
             var text = _root.transform.Find("Text");
             var textComponent = text.GetComponent<Text>();
