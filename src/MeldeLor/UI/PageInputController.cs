@@ -63,8 +63,8 @@ namespace MeldeLor.UI
             if (!visible)
             {
                 // Clamped to Amount so an index past the end shows the last page number.
-                var p = Mathf.Min(Pagination.Cur + 1, Pagination.Amount);
-                _inputField.text = p.ToString();
+                var page = Mathf.Min(Pagination.Cur + 1, Pagination.Amount);
+                _inputField.text = page.ToString();
                 _inputField.ActivateInputField();
             }
         }
@@ -72,9 +72,9 @@ namespace MeldeLor.UI
         public void UpdateText()
         {
             // With Cur 4 and Amount 3 this shows "3/3"; with Cur 0 and Amount 5 it shows "1/5".
-            var b = Pagination.Cur + 1;
-            b = Mathf.Min(b, Pagination.Amount);
-            _text.text = string.Format("{0}/{1}", b, Pagination.Amount);
+            var page = Pagination.Cur + 1;
+            page = Mathf.Min(page, Pagination.Amount);
+            _text.text = string.Format("{0}/{1}", page, Pagination.Amount);
         }
 
         /// <summary>
