@@ -22,23 +22,23 @@ namespace MeldeLor.UI
             fillRect.sizeDelta = Vector2.zero;
 
             // The fill is copied inside the same Fill Area so the buffered bar shares its bounds.
-            var CacheFill = GameObject.Instantiate(fill, fillArea, false);
-            if (CacheFill != null)
+            var cacheFill = GameObject.Instantiate(fill, fillArea, false);
+            if (cacheFill != null)
             {
-                CacheFill.name = "CacheFill";
-                var cacheFillRect = CacheFill.GetComponent<RectTransform>();
+                cacheFill.name = "CacheFill";
+                var cacheFillRect = cacheFill.GetComponent<RectTransform>();
                 cacheFillRect.anchorMax = new Vector2(0, 1f);
                 cacheFillRect.anchorMin = new Vector2(0, 0);
                 // As first sibling it draws before the play fill, so the played portion covers the
                 // buffered one.
-                CacheFill.SetAsFirstSibling();
+                cacheFill.SetAsFirstSibling();
 
-                var fillContain = CacheFill.gameObject.AddComponent<CacheFill>();
+                var fillContain = cacheFill.gameObject.AddComponent<CacheFill>();
 
                 DrivenRectTransformTracker tracker = new DrivenRectTransformTracker();
                 // Marks the anchors as driven, so the editor shows them as controlled by
                 // CacheFill.
-                tracker.Add(CacheFill, cacheFillRect, DrivenTransformProperties.Anchors);
+                tracker.Add(cacheFill, cacheFillRect, DrivenTransformProperties.Anchors);
             }
 
             var play = obj.AddComponent<PlayProgress>();
