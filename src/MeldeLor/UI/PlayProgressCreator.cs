@@ -33,7 +33,7 @@ namespace MeldeLor.UI
                 // buffered one.
                 cacheFill.SetAsFirstSibling();
 
-                var fillContain = cacheFill.gameObject.AddComponent<CacheFill>();
+                cacheFill.gameObject.AddComponent<CacheFill>();
 
                 DrivenRectTransformTracker tracker = new DrivenRectTransformTracker();
                 // Marks the anchors as driven, so the editor shows them as controlled by
