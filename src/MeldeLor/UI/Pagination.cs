@@ -410,13 +410,13 @@ namespace MeldeLor.UI
             // These names must match those given by the style creators; an unknown name throws.
             switch (go.name)
             {
-                case "NoneStyle":
+                case PaginationUtils.NoneStyle:
                     return Style.None;
-                case "TextStyle":
+                case PaginationUtils.TextStyle:
                     return Style.Text;
-                case "ImageStyle":
+                case PaginationUtils.ImageStyle:
                     return Style.Image;
-                case "ImageTextStyle":
+                case PaginationUtils.ImageAndTextStyle:
                     return Style.ImageAndText;
                 default:
                     throw new ArgumentOutOfRangeException();
