@@ -50,13 +50,11 @@ namespace MeldeLor.UI
 
         public UIVertex GetUIVertex(Vector2 point, Color color0)
         {
-            UIVertex vertice = new UIVertex
+            return new UIVertex
             {
                 position = point,
                 color = color0
             };
-
-            return vertice;
         }
     }
 }
