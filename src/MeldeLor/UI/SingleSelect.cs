@@ -68,7 +68,7 @@ namespace MeldeLor.UI
 			// The manager may turn this toggle off if the group already has an active element, so
 			// registration comes before the listener is attached.
 			RegisterToGroup((int)groupID, _toggle,_groupAllowAllOff);
-			_toggle.onValueChanged.AddListener(a => { OnToggleValueChanged(_toggle); });
+			_toggle.onValueChanged.AddListener(isOn => { OnToggleValueChanged(_toggle); });
 		}
 		
 		private void RegisterToGroup(int groupId, Toggle toggle)
