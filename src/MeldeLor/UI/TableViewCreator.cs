@@ -17,13 +17,13 @@ namespace MeldeLor.UI
         
         public override GameObject Create()
         {
-            GameObject tableView3A = UICreator.CreateUIElementRoot("TableViewControl", _size);
-            TableView tableView = tableView3A.AddComponent<TableView>();
-            GameObject root = UICreator.CreateUIObject("Root", tableView3A);
+            GameObject tableViewObject = UICreator.CreateUIElementRoot("TableViewControl", _size);
+            TableView tableView = tableViewObject.AddComponent<TableView>();
+            GameObject root = UICreator.CreateUIObject("Root", tableViewObject);
             // The Root child stacks rows vertically; InitTableView runs only after Root exists.
             root.AddComponent<VerticalLayoutGroup>();
             tableView.InitTableView();
-            return tableView3A;
+            return tableViewObject;
         }
     }
 }

@@ -45,10 +45,10 @@ namespace MeldeLor.UI
             // Placeholder detached and hidden so an empty field shows nothing.
             input.placeholder = null;
             placeholder.gameObject.SetActive(false);
-            var rt2 = inputField.GetComponent<RectTransform>();
-            rt2.anchorMin = Vector2.zero;
-            rt2.anchorMax = Vector2.one;
-            rt2.sizeDelta = Vector2.zero;
+            var inputFieldRect = inputField.GetComponent<RectTransform>();
+            inputFieldRect.anchorMin = Vector2.zero;
+            inputFieldRect.anchorMax = Vector2.one;
+            inputFieldRect.sizeDelta = Vector2.zero;
             var text = inputField.GetComponentInChildren<Text>();
             text.alignment = TextAnchor.MiddleCenter; // 设置居中
             // Starts hidden; the controller shows it only when the counter is clicked.
