@@ -53,7 +53,7 @@ namespace MeldeLor.UI
             text.alignment = TextAnchor.MiddleCenter; // 设置居中
             // Starts hidden; the controller shows it only when the counter is clicked.
             inputField.gameObject.SetActive(false);
-            var pageInput = pageAreaGo.AddComponent<PageInputController>();
+            pageAreaGo.AddComponent<PageInputController>();
 
             return pageAreaGo;
         }
