@@ -629,7 +629,7 @@ namespace MeldeLor.UI
         /// <summary>
         /// 设置组件活跃状态
         /// </summary>
-        private void SetTabPageActiveStaus(int index, bool tf)
+        private void SetTabPageActiveStaus(int index, bool active)
         {
             if (!IsIndexValid(index))
             {
@@ -655,14 +655,14 @@ namespace MeldeLor.UI
 
             // Comparing with activeSelf avoids toggling a page already in the requested state,
             // also while the tab control itself is inactive.
-            if(tabPage.Option.gameObject.activeSelf == tf)
+            if(tabPage.Option.gameObject.activeSelf == active)
             {
                 return;
             }
 
-            tabPage.Option.gameObject.SetActive(tf);
+            tabPage.Option.gameObject.SetActive(active);
             // Only the selected page shows its container.
-            tabPage.Container.gameObject.SetActive(tf && index == _currentSelectedIndex);
+            tabPage.Container.gameObject.SetActive(active && index == _currentSelectedIndex);
         }
 
         /// <summary>

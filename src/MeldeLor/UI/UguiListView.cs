@@ -35,9 +35,9 @@ namespace MeldeLor.UI
         /// <summary>
         /// Headers.Parent must be assigned; if it is null this throws NullReferenceException.
         /// </summary>
-        void SetHeaderEnabled(bool tf)
+        void SetHeaderEnabled(bool isEnabled)
         {
-            Headers.Parent.gameObject.SetActive(tf);
+            Headers.Parent.gameObject.SetActive(isEnabled);
         }
 
     }
