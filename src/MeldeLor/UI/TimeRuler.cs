@@ -98,7 +98,7 @@ namespace MeldeLor.UI
 
 
      
-        void InitRuler(int lineIndex,float volume)
+        void InitRuler(int lineIndex,float labelledHeight)
         {
             RectTransform line = _lines[lineIndex];
 
@@ -110,13 +110,13 @@ namespace MeldeLor.UI
 
             // Ticks per displayed second. With 80 lines and a DisplayTime of 10, every 8th tick is
             // tall and labelled. That is lines 8, 16 and so on, counted from 1, giving 10 labels.
-            float btm = LineCount / timeLine.DisplayTime;
+            float ticksPerSecond = LineCount / timeLine.DisplayTime;
                      
 
 
-            if (i % btm == 0)
+            if (i % ticksPerSecond == 0)
             {
-                size.y = volume;
+                size.y = labelledHeight;
                 // _lineTextList and _items grow together, so index i in one always matches index i
                 // in the other.
                 _lineTextList.Add(line.GetComponentInChildren<Text>());
