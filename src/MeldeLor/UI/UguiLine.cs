@@ -139,7 +139,7 @@ namespace MeldeLor.UI
             
             var isInside = RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, screenPoint, eventCamera,
                 out var local)
-                && _segments.Any(segment => !IsInside(segment, local));
+                && _segments.Any(segment => !IsOutside(segment, local));
             return isInside;
         }
 
@@ -318,8 +318,8 @@ namespace MeldeLor.UI
 
             // The left-hand unit normal of start→end, i.e. (-dy, dx). Equal start and end give a
             // zero normal and a flat quad.
-            Vector2 plus = new Vector2(start.y - end.y, end.x - start.x).normalized;
-            Vector2 offset = plus * _thickness / 2;
+            Vector2 normal = new Vector2(start.y - end.y, end.x - start.x).normalized;
+            Vector2 offset = normal * _thickness / 2;
             // v1..v4 go round the quad in order, as AddUIVertexQuad and the polygon test both
             // need.
             var v1 = start - offset;
@@ -345,7 +345,7 @@ namespace MeldeLor.UI
         }
 
         // UGUI代码，判断点击对象
-        static bool IsInside(UIVertex[] verts, Vector2 test)
+        static bool IsOutside(UIVertex[] verts, Vector2 test)
         {
             float testX = test.x, testY = test.y;
             bool result = false;
