@@ -528,12 +528,12 @@ namespace MeldeLor.UI
             if (!_scrollViewReady) return;
             float height = (Template.transform as RectTransform).sizeDelta.y;
 
-            float hourHeight = (int)(HourView.transform as RectTransform).sizeDelta.y / height;
-            hourHeight = hourHeight - 1;
+            float scrollViewPlaceholder = (int)(HourView.transform as RectTransform).sizeDelta.y / height;
+            scrollViewPlaceholder = scrollViewPlaceholder - 1;
 
             // Same padding rule as CalculateContentHeight, applied to the hour list for the new
             // format.
-            float contentHeight = (int)Format._24HourSystem == (int)format ? height * (24 + hourHeight) : height * (12 + hourHeight);
+            float contentHeight = (int)Format._24HourSystem == (int)format ? height * (24 + scrollViewPlaceholder) : height * (12 + scrollViewPlaceholder);
             _hourScrollRect.Content.offsetMin = new Vector2(0, -contentHeight);
             _hourScrollRect.Content.offsetMax = new Vector2(0, 0);
 

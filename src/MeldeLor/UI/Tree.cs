@@ -360,8 +360,8 @@ namespace MeldeLor.UI {
             }
             //增加节点数
             else if (minus < 0) {
-                var num = -minus;
-                for (int i = 0; i < num; i++) {
+                var addCount = -minus;
+                for (int i = 0; i < addCount; i++) {
                     // New frames are appended under the content, so child index i always matches
                     // list index i.
                     var go = _poolMgr.GetObjectFromPool(TreeCreator.Template, true);
