@@ -533,7 +533,7 @@ namespace MeldeLor.UI
 
             // Same padding rule as CalculateContentHeight, applied to the hour list for the new
             // format.
-            float contentHeight = (int)Format._24HourSystem == (int)format ? height * (24 + scrollViewPlaceholder) : height * (12 + scrollViewPlaceholder);
+            float contentHeight = Format._24HourSystem == format ? height * (24 + scrollViewPlaceholder) : height * (12 + scrollViewPlaceholder);
             _hourScrollRect.Content.offsetMin = new Vector2(0, -contentHeight);
             _hourScrollRect.Content.offsetMax = new Vector2(0, 0);
 
