@@ -44,7 +44,7 @@ namespace MeldeLor.UI
         private OptionSizeType _optionSizeType = OptionSizeType.FitOptionContext;
 
         [SerializeField]
-        private float _optionSpacing = 2;
+        private float _optionSpacing = TabControlDefine.OptionSpacing;
 
         [SerializeField]
         private Vector2 _optionSize = TabControlDefine.OptionSize;

@@ -1062,8 +1062,8 @@ namespace MeldeLor.UI
             //截取AM或PM字符
             time.IsAm = ParseAmOrPm(text);
             // The markers are removed before splitting. Example: "09:30 PM" becomes "09:30".
-            if (text.Contains("AM")) text = text.Replace("AM", string.Empty);
-            if (text.Contains("PM")) text = text.Replace("PM", string.Empty);
+            if (text.Contains(TimePicker.TimeData.Am)) text = text.Replace(TimePicker.TimeData.Am, string.Empty);
+            if (text.Contains(TimePicker.TimeData.Pm)) text = text.Replace(TimePicker.TimeData.Pm, string.Empty);
             text = text.Trim();
 
             string[] components = text.Split(':');
@@ -1095,7 +1095,7 @@ namespace MeldeLor.UI
         {
             bool isAm = true;
             if (string.IsNullOrEmpty(text)) return isAm;
-            if (text.Contains("PM")) isAm = false;
+            if (text.Contains(TimePicker.TimeData.Pm)) isAm = false;
             return isAm;
         }
 

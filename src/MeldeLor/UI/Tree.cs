@@ -116,8 +116,8 @@ namespace MeldeLor.UI {
                 _indent = value;
                 // 32 matches TreeCreator.TemplateStartOffset; the node template sits one indent in
                 // and the leaf template two indents in.
-                NodeTemplate.RectTransform.anchoredPosition = new Vector2(32 + _indent, NodeTemplate.RectTransform.anchoredPosition.y);
-                LeafTemplate.RectTransform.anchoredPosition = new Vector2(32 + _indent * 2, LeafTemplate.RectTransform.anchoredPosition.y);
+                NodeTemplate.RectTransform.anchoredPosition = new Vector2(TreeCreator.TemplateStartOffset + _indent, NodeTemplate.RectTransform.anchoredPosition.y);
+                LeafTemplate.RectTransform.anchoredPosition = new Vector2(TreeCreator.TemplateStartOffset + _indent * 2, LeafTemplate.RectTransform.anchoredPosition.y);
                 // The visible rows take their offset from Indent when they are laid out again.
                 RefreshTreeView();
             }
