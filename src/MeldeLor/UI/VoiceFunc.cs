@@ -158,8 +158,8 @@ namespace MeldeLor.UI
             string saveTarget = System.IO.Path.Combine(this.SaveAsPath, VoiceClip.ClipName);
             var converter = VoiceClip.Export(saveTarget);
             // Export finishes later; the status below is reset without waiting for it.
-            converter.OnComplete += (b, s) => {
-                OnSaveFinish?.Invoke(s);
+            converter.OnComplete += (ok, path) => {
+                OnSaveFinish?.Invoke(path);
             };
             ResetRecordStatus();
         }
