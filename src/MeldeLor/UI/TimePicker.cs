@@ -528,12 +528,12 @@ namespace MeldeLor.UI
             if (!_scrollViewReady) return;
             float height = (Template.transform as RectTransform).sizeDelta.y;
 
-            float hourHeight = (int)(HourView.transform as RectTransform).sizeDelta.y / height;
-            hourHeight = hourHeight - 1;
+            float scrollViewPlaceholder = (int)(HourView.transform as RectTransform).sizeDelta.y / height;
+            scrollViewPlaceholder = scrollViewPlaceholder - 1;
 
             // Same padding rule as CalculateContentHeight, applied to the hour list for the new
             // format.
-            float contentHeight = (int)Format._24HourSystem == (int)format ? height * (24 + hourHeight) : height * (12 + hourHeight);
+            float contentHeight = Format._24HourSystem == format ? height * (24 + scrollViewPlaceholder) : height * (12 + scrollViewPlaceholder);
             _hourScrollRect.Content.offsetMin = new Vector2(0, -contentHeight);
             _hourScrollRect.Content.offsetMax = new Vector2(0, 0);
 
@@ -1062,8 +1062,8 @@ namespace MeldeLor.UI
             //截取AM或PM字符
             time.IsAm = ParseAmOrPm(text);
             // The markers are removed before splitting. Example: "09:30 PM" becomes "09:30".
-            if (text.Contains("AM")) text = text.Replace("AM", string.Empty);
-            if (text.Contains("PM")) text = text.Replace("PM", string.Empty);
+            if (text.Contains(TimePicker.TimeData.Am)) text = text.Replace(TimePicker.TimeData.Am, string.Empty);
+            if (text.Contains(TimePicker.TimeData.Pm)) text = text.Replace(TimePicker.TimeData.Pm, string.Empty);
             text = text.Trim();
 
             string[] components = text.Split(':');
@@ -1095,7 +1095,7 @@ namespace MeldeLor.UI
         {
             bool isAm = true;
             if (string.IsNullOrEmpty(text)) return isAm;
-            if (text.Contains("PM")) isAm = false;
+            if (text.Contains(TimePicker.TimeData.Pm)) isAm = false;
             return isAm;
         }
 

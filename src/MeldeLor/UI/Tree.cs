@@ -116,8 +116,8 @@ namespace MeldeLor.UI {
                 _indent = value;
                 // 32 matches TreeCreator.TemplateStartOffset; the node template sits one indent in
                 // and the leaf template two indents in.
-                NodeTemplate.RectTransform.anchoredPosition = new Vector2(32 + _indent, NodeTemplate.RectTransform.anchoredPosition.y);
-                LeafTemplate.RectTransform.anchoredPosition = new Vector2(32 + _indent * 2, LeafTemplate.RectTransform.anchoredPosition.y);
+                NodeTemplate.RectTransform.anchoredPosition = new Vector2(TreeCreator.TemplateStartOffset + _indent, NodeTemplate.RectTransform.anchoredPosition.y);
+                LeafTemplate.RectTransform.anchoredPosition = new Vector2(TreeCreator.TemplateStartOffset + _indent * 2, LeafTemplate.RectTransform.anchoredPosition.y);
                 // The visible rows take their offset from Indent when they are laid out again.
                 RefreshTreeView();
             }
@@ -360,8 +360,8 @@ namespace MeldeLor.UI {
             }
             //增加节点数
             else if (minus < 0) {
-                var num = -minus;
-                for (int i = 0; i < num; i++) {
+                var addCount = -minus;
+                for (int i = 0; i < addCount; i++) {
                     // New frames are appended under the content, so child index i always matches
                     // list index i.
                     var go = _poolMgr.GetObjectFromPool(TreeCreator.Template, true);
