@@ -114,7 +114,7 @@ namespace MeldeLor.UI {
             get => _indent;
             set {
                 _indent = value;
-                // 32 matches TreeCreator.TemplateStartOffset; the node template sits one indent in
+                // From TreeCreator.TemplateStartOffset, the node template sits one indent in
                 // and the leaf template two indents in.
                 NodeTemplate.RectTransform.anchoredPosition = new Vector2(TreeCreator.TemplateStartOffset + _indent, NodeTemplate.RectTransform.anchoredPosition.y);
                 LeafTemplate.RectTransform.anchoredPosition = new Vector2(TreeCreator.TemplateStartOffset + _indent * 2, LeafTemplate.RectTransform.anchoredPosition.y);
